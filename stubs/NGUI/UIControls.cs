@@ -1,0 +1,87 @@
+// Stands in for NGUI 2.x UICheckbox, UIInput and UISlider: the controls whose state the game reads
+// and sets.
+using UnityEngine;
+
+/// <summary>
+/// A toggle: a click flips isChecked; the check sprite shows while checked, and eventReceiver gets
+/// functionName with the new state.
+/// </summary>
+public class UICheckbox : MonoBehaviour
+{
+	public UISprite checkSprite;
+	public GameObject eventReceiver;
+	public string functionName = "OnActivate";
+	[SerializeField] bool mChecked = true;
+
+	public bool isChecked
+	{
+		get { return mChecked; }
+		set { if (mChecked != value) Set(value); }
+	}
+
+	void OnClick ()
+	{
+		if (enabled) isChecked = !isChecked;
+	}
+
+	void Set (bool state)
+	{
+		mChecked = state;
+		if (checkSprite != null)
+		{
+			Color c = checkSprite.color;
+			checkSprite.color = new Color(c.r, c.g, c.b, state ? 1f : 0f);
+		}
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+		{
+			eventReceiver.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}
+
+/// <summary>
+/// A text field: its text is shown on its label.
+/// </summary>
+public class UIInput : MonoBehaviour
+{
+	public UILabel label;
+	public int maxChars = 0;
+
+	[SerializeField] string mText = "";
+
+	public string text
+	{
+		get { return mText; }
+		set
+		{
+			mText = value ?? "";
+			if (maxChars > 0 && mText.Length > maxChars) mText = mText.Substring(0, maxChars);
+			if (label != null) label.text = mText;
+		}
+	}
+}
+
+/// <summary>
+/// A progress bar: sliderValue (0 to 1) stretches the foreground over fullSize.
+/// </summary>
+public class UISlider : MonoBehaviour
+{
+	public Transform foreground;
+	public Vector2 fullSize = Vector2.zero;
+
+	[SerializeField] float rawValue = 1f;
+
+	public float sliderValue
+	{
+		get { return rawValue; }
+		set
+		{
+			rawValue = Mathf.Clamp01(value);
+			if (foreground != null)
+			{
+				Vector3 scale = foreground.localScale;
+				foreground.localScale = new Vector3(fullSize.x * rawValue, scale.y, scale.z);
+			}
+		}
+	}
+}

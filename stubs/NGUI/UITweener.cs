@@ -1,0 +1,227 @@
+// Stands in for NGUI 2.x UITweener and its tweens (TweenPosition, TweenRotation, TweenScale,
+// TweenColor). A tween moves its value from `from` to `to` over `duration` seconds, one step each
+// frame (after `delay`), then disables itself, raises onFinished and sends callWhenFinished to
+// eventReceiver. Play(false) runs it backwards.
+using UnityEngine;
+
+public abstract class UITweener : MonoBehaviour
+{
+	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
+	public enum Style { Once, Loop, PingPong }
+
+	public delegate void OnFinished (UITweener tween);
+
+	public Method method = Method.Linear;
+	public Style style = Style.Once;
+	public float delay = 0f;
+	public float duration = 1f;
+	public int tweenGroup = 0;
+	public GameObject eventReceiver;
+	public string callWhenFinished;
+	public OnFinished onFinished;
+
+	bool mStarted = false;
+	float mStartTime = 0f;
+	float mDirection = 1f;
+	float mFactor = 0f;
+
+	/// <summary>
+	/// How far along the tween is, 0 at `from` and 1 at `to`.
+	/// </summary>
+	public float tweenFactor { get { return mFactor; } }
+
+	void Update ()
+	{
+		if (!mStarted)
+		{
+			mStarted = true;
+			mStartTime = Time.time + delay;
+		}
+		if (Time.time < mStartTime) return;
+
+		mFactor += (duration > 0f) ? mDirection * Time.deltaTime / duration : mDirection;
+
+		if (style == Style.Loop)
+		{
+			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
+		}
+		else if (style == Style.PingPong)
+		{
+			if (mFactor > 1f) { mFactor = 1f - (mFactor - 1f); mDirection = -1f; }
+			else if (mFactor < 0f) { mFactor = -mFactor; mDirection = 1f; }
+		}
+
+		if (style == Style.Once && (mFactor >= 1f || mFactor <= 0f))
+		{
+			mFactor = Mathf.Clamp01(mFactor);
+			Sample(mFactor, true);
+			enabled = false;
+			if (onFinished != null) onFinished(this);
+			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+			{
+				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+		else
+		{
+			Sample(mFactor, false);
+		}
+	}
+
+	/// <summary>
+	/// Sets the value for the factor, shaped by the method.
+	/// </summary>
+	public void Sample (float factor, bool isFinished)
+	{
+		float val = Mathf.Clamp01(factor);
+		if (method == Method.EaseIn) val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
+		else if (method == Method.EaseOut) val = Mathf.Sin(0.5f * Mathf.PI * val);
+		else if (method == Method.EaseInOut) val = val - Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI);
+		OnUpdate(val, isFinished);
+	}
+
+	/// <summary>
+	/// Plays forward (towards `to`) or in reverse (towards `from`) from where it is now.
+	/// </summary>
+	public void Play (bool forward)
+	{
+		mDirection = forward ? 1f : -1f;
+		enabled = true;
+	}
+
+	/// <summary>
+	/// Rewinds to the start of the current direction and sets that value.
+	/// </summary>
+	public void Reset ()
+	{
+		mStarted = false;
+		mFactor = (mDirection < 0f) ? 1f : 0f;
+		Sample(mFactor, false);
+	}
+
+	abstract protected void OnUpdate (float factor, bool isFinished);
+
+	/// <summary>
+	/// Adds the tween to the object (or takes the one it has) and starts it afresh from its start.
+	/// </summary>
+	static public T Begin<T> (GameObject go, float duration) where T : UITweener
+	{
+		T comp = go.GetComponent<T>();
+		if (comp == null) comp = go.AddComponent<T>();
+		comp.mStarted = false;
+		comp.mDirection = 1f;
+		comp.mFactor = 0f;
+		comp.duration = duration;
+		comp.method = Method.Linear;
+		comp.style = Style.Once;
+		comp.eventReceiver = null;
+		comp.callWhenFinished = null;
+		comp.onFinished = null;
+		comp.enabled = true;
+		return comp;
+	}
+}
+
+public class TweenPosition : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void OnUpdate (float factor, bool isFinished)
+	{
+		transform.localPosition = from * (1f - factor) + to * factor;
+	}
+
+	static public TweenPosition Begin (GameObject go, float duration, Vector3 pos)
+	{
+		TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
+		comp.from = go.transform.localPosition;
+		comp.to = pos;
+		if (duration <= 0f)
+		{
+			comp.Sample(1f, true);
+			comp.enabled = false;
+		}
+		return comp;
+	}
+
+	static public TweenPosition Begin (GameObject go, float duration, Vector3 pos, Method method)
+	{
+		TweenPosition comp = Begin(go, duration, pos);
+		comp.method = method;
+		return comp;
+	}
+}
+
+public class TweenScale : UITweener
+{
+	public Vector3 from = Vector3.one;
+	public Vector3 to = Vector3.one;
+
+	protected override void OnUpdate (float factor, bool isFinished)
+	{
+		transform.localScale = from * (1f - factor) + to * factor;
+	}
+
+	static public TweenScale Begin (GameObject go, float duration, Vector3 scale)
+	{
+		TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
+		comp.from = go.transform.localScale;
+		comp.to = scale;
+		if (duration <= 0f)
+		{
+			comp.Sample(1f, true);
+			comp.enabled = false;
+		}
+		return comp;
+	}
+
+	static public TweenScale Begin (GameObject go, float duration, Vector3 scale, Method method)
+	{
+		TweenScale comp = Begin(go, duration, scale);
+		comp.method = method;
+		return comp;
+	}
+}
+
+/// <summary>
+/// Turns between two sets of Euler angles.
+/// </summary>
+public class TweenRotation : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void OnUpdate (float factor, bool isFinished)
+	{
+		transform.localEulerAngles = from * (1f - factor) + to * factor;
+	}
+
+	static public TweenRotation Begin (GameObject go, float duration, Quaternion rot)
+	{
+		TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
+		comp.from = go.transform.localEulerAngles;
+		comp.to = rot.eulerAngles;
+		if (duration <= 0f)
+		{
+			comp.Sample(1f, true);
+			comp.enabled = false;
+		}
+		return comp;
+	}
+}
+
+/// <summary>
+/// Tweens the colour of the widget on the same object.
+/// </summary>
+public class TweenColor : UITweener
+{
+	public Color from = Color.white;
+	public Color to = Color.white;
+
+	protected override void OnUpdate (float factor, bool isFinished)
+	{
+		UIWidget widget = GetComponent<UIWidget>();
+		if (widget != null) widget.color = from * (1f - factor) + to * factor;
+	}
+}
