@@ -1,5 +1,30 @@
 // The host's part: builds the start scene, adds MainRoot and runs the frame loop.
+using System;
+using UnityEngine;
+
 public static class Program {
-	public static void Main(string[] args) {
+	public static int Main(string[] args) {
+		StartScene.Build();
+		FrameLoop.Run(3f);
+		Console.WriteLine("{0} frames, {1:F2} s of game time; {2} log entries, {3} errors.",
+			Time.frameCount, Time.time, Debug.Entries.Count, Debug.Errors.Count);
+		return Debug.Errors.Count == 0 ? 0 : 1;
+	}
+}
+
+/// <summary>The start scene's root objects, as the game expects to find them.</summary>
+public static class StartScene {
+	/// <summary>Unity's built-in "UI" layer, where the foreground panels live.</summary>
+	public const int UILayer = 5;
+
+	public static MainRoot Build() {
+		MainRoot root = new GameObject("MainRoot").AddComponent<MainRoot>();
+		GameObject foreground = new GameObject("ForegroundUI");
+		foreground.layer = UILayer;
+		GameObject respawn = new GameObject("respawnTra");
+		respawn.layer = UILayer;
+		respawn.transform.parent = foreground.transform;
+		foreground.AddComponent<ForegroundUI>().respawnTra = respawn.transform;
+		return root;
 	}
 }

@@ -1,0 +1,200 @@
+// Stand-in for the Unity 4 engine (UnityEngine.dll): Time, Input, Application, SystemInfo, Debug and
+// Resources. What a device or the editor would provide (keys, platform, the Resources folder) the
+// host sets through the few members marked "host".
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace UnityEngine
+{
+	/// <summary>Moved only by the frame loop.</summary>
+	public static class Time
+	{
+		internal static double now, real;
+		static float delta;
+		static int frames;
+
+		public static float time { get { return (float)now; } }
+		public static float deltaTime { get { return delta; } }
+		public static float realtimeSinceStartup { get { return (float)real; } }
+		public static int frameCount { get { return frames; } }
+
+		internal static void Advance(float dt)
+		{
+			frames++;
+			delta = dt;
+			now += dt;
+			real += dt;
+		}
+		internal static void Reset() { now = real = 0; delta = 0; frames = 0; }
+	}
+
+	/// <summary>Keys and mouse position. The host presses and releases keys and moves the mouse; each
+	/// change shows from the next frame on.</summary>
+	public static class Input
+	{
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> nextDown = new HashSet<KeyCode>(), nextUp = new HashSet<KeyCode>();
+		static Vector3 mouse, nextMouse;
+
+		/// <summary>host: the key goes down at the next frame.</summary>
+		public static void PressKey(KeyCode key) { nextDown.Add(key); }
+		/// <summary>host: the key comes up at the next frame.</summary>
+		public static void ReleaseKey(KeyCode key) { nextUp.Add(key); }
+		/// <summary>host: the mouse is at this screen position from the next frame on.</summary>
+		public static void MoveMouse(Vector3 position) { nextMouse = position; }
+
+		public static bool GetKey(KeyCode key) { return held.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
+		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
+		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
+		public static Vector3 mousePosition { get { return mouse; } }
+
+		internal static void NextFrame()
+		{
+			down.Clear(); up.Clear();
+			foreach (KeyCode k in nextDown) { down.Add(k); held.Add(k); }
+			foreach (KeyCode k in nextUp) { up.Add(k); held.Remove(k); }
+			nextDown.Clear(); nextUp.Clear();
+			mouse = nextMouse;
+		}
+		internal static void Reset()
+		{
+			held.Clear(); down.Clear(); up.Clear(); nextDown.Clear(); nextUp.Clear();
+			mouse = nextMouse = Vector3.zero;
+		}
+	}
+
+	public static class Application
+	{
+		/// <summary>Set by the host; a desktop player by default.</summary>
+		public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
+		/// <summary>host: every URL the game asked to open, in order.</summary>
+		public static readonly List<string> OpenedURLs = new List<string>();
+
+		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
+		public static void OpenURL(string url)
+		{
+			OpenedURLs.Add(url);
+			Debug.Log("OpenURL: " + url);
+		}
+		internal static void Reset() { platform = RuntimePlatform.WindowsPlayer; OpenedURLs.Clear(); }
+	}
+
+	public static class SystemInfo
+	{
+		/// <summary>Set by the host; Desktop by default.</summary>
+		public static DeviceType deviceType = DeviceType.Desktop;
+		/// <summary>Set by the host; by default a hash of this machine's and user's names, as stable as Unity's.</summary>
+		public static string deviceUniqueIdentifier = MachineId();
+
+		static string MachineId()
+		{
+			byte[] h = SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
+			return Convert.ToHexString(h).ToLowerInvariant();
+		}
+		internal static void Reset() { deviceType = DeviceType.Desktop; deviceUniqueIdentifier = MachineId(); }
+	}
+
+	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+
+	/// <summary>Writes to the console and keeps a record the host can read (Entries).</summary>
+	public static class Debug
+	{
+		public struct Entry
+		{
+			public LogType type;
+			public string message;
+			public override string ToString() { return type + ": " + message; }
+		}
+		static readonly List<Entry> entries = new List<Entry>();
+
+		public static bool isDebugBuild { get { return true; } }
+
+		/// <summary>host: a copy of everything logged since the last FrameLoop.Clear().</summary>
+		public static List<Entry> Entries { get { lock (entries) return new List<Entry>(entries); } }
+		/// <summary>host: the messages logged as errors or exceptions.</summary>
+		public static List<string> Errors
+		{
+			get
+			{
+				List<string> list = new List<string>();
+				foreach (Entry e in Entries)
+					if (e.type == LogType.Error || e.type == LogType.Exception) list.Add(e.message);
+				return list;
+			}
+		}
+
+		public static void Log(object message) { Write(LogType.Log, message); }
+		public static void Log(object message, Object context) { Write(LogType.Log, message); }
+		public static void LogWarning(object message) { Write(LogType.Warning, message); }
+		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
+		public static void LogError(object message) { Write(LogType.Error, message); }
+		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
+		public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
+
+		static void Write(LogType type, object message)
+		{
+			Entry e = new Entry { type = type, message = message == null ? "Null" : message.ToString() };
+			lock (entries)
+			{
+				entries.Add(e);
+				Console.WriteLine(type == LogType.Log ? e.message : e.ToString());
+			}
+		}
+		internal static void Reset() { lock (entries) entries.Clear(); }
+	}
+
+	/// <summary>The Resources folder. Loading it is the host's part: the host registers each asset
+	/// under its path; a registered GameObject is a prefab, whose scripts never run.</summary>
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+		/// <summary>host: Time.time at each UnloadUnusedAssets call.</summary>
+		public static readonly List<float> UnloadTimes = new List<float>();
+
+		/// <summary>host: puts an asset under a path (e.g. "Prefabs/ForegroundUI/Panel-Settings").
+		/// A GameObject becomes a prefab: it and all its children leave the scene.</summary>
+		public static void Register(string path, Object asset)
+		{
+			GameObject go = asset as GameObject;
+			if (go != null)
+			{
+				go.isAsset = true;
+				go.Sync();
+			}
+			assets[path] = asset;
+		}
+		/// <summary>host: an empty prefab registered under path and named after its last part. Children
+		/// parented to it, and components added to it, are part of the prefab and never run.</summary>
+		public static GameObject NewPrefab(string path)
+		{
+			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), true);
+			Register(path, go);
+			return go;
+		}
+
+		public static Object Load(string path)
+		{
+			Object o;
+			return assets.TryGetValue(path, out o) && o ? o : null;
+		}
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			Object o = Load(path);
+			return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null;
+		}
+		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+
+		/// <summary>Frees assets nothing uses any more; done from the next frame on.</summary>
+		public static AsyncOperation UnloadUnusedAssets()
+		{
+			UnloadTimes.Add(Time.time);
+			return new AsyncOperation();
+		}
+		internal static void Reset() { assets.Clear(); UnloadTimes.Clear(); }
+	}
+}
