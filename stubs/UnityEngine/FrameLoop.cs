@@ -147,7 +147,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Calls script methods by name, as Unity does: private ones too, the most derived
-	/// declaration first; a method returning IEnumerator is started as a coroutine.</summary>
+	/// declaration first (an override or a hiding method wins over the base's); a method returning IEnumerator is started as a coroutine.</summary>
 	static class Scripts
 	{
 		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo[]> cache = new Dictionary<KeyValuePair<Type, string>, MethodInfo[]>();
@@ -159,15 +159,11 @@ namespace UnityEngine
 			lock (cache)
 			{
 				if (cache.TryGetValue(key, out found)) return found;
-				found = new MethodInfo[0];
+				List<MethodInfo> list = new List<MethodInfo>();
 				for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-				{
-					List<MethodInfo> here = new List<MethodInfo>();
 					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1) here.Add(m);
-					if (here.Count > 0) { found = here.ToArray(); break; }
-				}
-				cache[key] = found;
+						if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1) list.Add(m);
+				cache[key] = found = list.ToArray();
 			}
 			return found;
 		}
@@ -188,8 +184,8 @@ namespace UnityEngine
 			foreach (MethodInfo m in Find(mb.GetType(), name))
 			{
 				ParameterInfo[] ps = m.GetParameters();
-				if (ps.Length == 0) none = m;
-				else if (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value)) one = m;
+				if (ps.Length == 0) { if (none == null) none = m; }
+				else if (one == null && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value))) one = m;
 			}
 			if (one != null && (value != null || none == null)) Invoke(mb, one, new[] { value });
 			else if (none != null) Invoke(mb, none, null);

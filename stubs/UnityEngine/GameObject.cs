@@ -15,12 +15,11 @@ namespace UnityEngine
 		[NonSerialized] internal bool activeSelfFlag = true;
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, true) { }
 		public GameObject(string name, params Type[] components) : this(name)
 		{
 			foreach (Type t in components) AddComponent(t);
 		}
-		internal GameObject(string name, bool quiet)
+		public GameObject(string name)
 		{
 			this.name = name;
 			tra = new Transform();
@@ -170,7 +169,7 @@ namespace UnityEngine
 			dying = true;
 			foreach (Transform child in tra.children.ToArray()) child.gameObject.DestroyNow();
 			foreach (Component c in components.ToArray())
-				if (c != tra) c.DestroyNow();
+				if (!ReferenceEquals(c, tra)) c.DestroyNow();
 			tra.SetParentRaw(null);
 			tra.destroyed = true;
 			destroyed = true;

@@ -92,7 +92,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<object, object> map)
 		{
-			GameObject dst = new GameObject(src.name, true);
+			GameObject dst = new GameObject(src.name);
 			dst.layer = src.layer;
 			dst.tag = src.tag;
 			dst.activeSelf = src.activeSelf;

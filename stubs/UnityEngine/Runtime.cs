@@ -172,7 +172,7 @@ namespace UnityEngine
 		/// parented to it, and components added to it, are part of the prefab and never run.</summary>
 		public static GameObject NewPrefab(string path)
 		{
-			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), true);
+			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
 			Register(path, go);
 			return go;
 		}
