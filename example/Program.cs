@@ -25,6 +25,7 @@ public static class StartScene {
 		respawn.layer = UILayer;
 		respawn.transform.parent = foreground.transform;
 		foreground.AddComponent<ForegroundUI>().respawnTra = respawn.transform;
+		ForegroundScene.Build(ForegroundUI.Instance);
 		return root;
 	}
 }
