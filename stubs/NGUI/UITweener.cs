@@ -90,6 +90,16 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Stops the tween where it is (the game's local addition to NGUI, sent as a message before Play
+	/// so that Play starts afresh: its delay runs again).
+	/// </summary>
+	public void Stop ()
+	{
+		mStarted = false;
+		enabled = false;
+	}
+
+	/// <summary>
 	/// Rewinds to the start of the current direction and sets that value.
 	/// </summary>
 	public void Reset ()
