@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using Guandan;
+using Proto.Model;
 using Xunit;
 
 // Card rules: Poker ids, hand order (SortByNumWithHost) and the rules Matcher rests on.
 // Level is 5 throughout: 5h is the wild card (逢人配), 5s is a plain level card.
-public class CardRulesTests
+public class CardRulesTests : SceneTest
 {
     const PokerNumType Level = PokerNumType.P5;
 
