@@ -19,6 +19,7 @@ public static class StartScene {
 
 	public static MainRoot Build() {
 		MainRoot root = new GameObject("MainRoot").AddComponent<MainRoot>();
+		root.gameObject.AddComponent<AnalysisManager>();
 		GameObject foreground = new GameObject("ForegroundUI");
 		foreground.layer = UILayer;
 		GameObject respawn = new GameObject("respawnTra");

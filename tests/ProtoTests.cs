@@ -6,7 +6,7 @@ using Proto.Model;
 using Xunit;
 
 // The protocol layer: messages through their own GetData / ParseFrom and the Proto.Basic codec.
-public class ProtoTests
+public class ProtoTests : SceneTest
 {
 	static byte[] Cat(params byte[][] parts) { return parts.SelectMany(p => p).ToArray(); }
 
@@ -160,5 +160,22 @@ public class ProtoTests
 		Assert.Equal("SRegisterResult:result=0user id=42", Proto.PUCmd.SRegisterResult.ParseFrom(buf, 0, buf.Length).ToString());
 		buf = ProtoBasic.EncoderBody(1, 5);
 		Assert.Equal("SRegisterResult:result=5", Proto.PUCmd.SRegisterResult.ParseFrom(buf, 0, buf.Length).ToString());
+	}
+
+	[Fact]
+	public void PayChannelsFollowTheSaleChannel()
+	{
+		StartGame();
+		var web = new PayChannel { pay_channel_id = PayChannel.CHANNEL_WEB_ALIPAY };
+		var sms = new PayChannel { pay_channel_id = PayChannel.CHANNEL_WEIYUN_SMS };
+		AnalysisManager.Instance.saleChannel = AnalysisManager.SaleChannelName.AppStore;
+		Assert.False(web.IsAvailableForThisPlatform);
+		AnalysisManager.Instance.saleChannel = AnalysisManager.SaleChannelName.Baoruan;
+		Assert.False(web.IsAvailableForThisPlatform);
+		AnalysisManager.Instance.saleChannel = AnalysisManager.SaleChannelName.Suqian;
+		Assert.True(web.IsAvailableForThisPlatform);
+		Assert.False(sms.IsAvailableForThisPlatform);
+		AnalysisManager.Instance.saleChannel = AnalysisManager.SaleChannelName.Wiyun;
+		Assert.True(sms.IsAvailableForThisPlatform);
 	}
 }
