@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// The server addresses from settings.txt, which ships beside the game's assembly. MainRoot reads
+/// it at start (unless it was read or set already, as a test does to point at its own servers).
+/// </summary>
+public static class ServerSettings {
+	public const string FILE_NAME = "settings.txt";
+
+	public static string hallIp;
+	public static int hallPort;
+	public static string gameIp;
+	public static int gamePort;
+	public static bool IsLoaded { get; private set; }
+
+	public static string DefaultPath {
+		get { return Path.Combine(System.AppContext.BaseDirectory, FILE_NAME); }
+	}
+
+	public static void EnsureLoaded() {
+		if (!IsLoaded) {
+			Load(DefaultPath);
+		}
+	}
+
+	/// <summary>
+	/// Lines "key=ip:port"; '#' starts a comment. A missing file or a bad line is logged and leaves
+	/// that address unset.
+	/// </summary>
+	public static void Load(string path) {
+		IsLoaded = true;
+		if (!File.Exists(path)) {
+			Debug.LogError("no settings file " + path);
+			return;
+		}
+		Dictionary<string, string> values = new Dictionary<string, string>();
+		foreach (string raw in File.ReadAllLines(path)) {
+			string line = raw.Trim();
+			int eq = line.IndexOf('=');
+			if (line.Length == 0 || line.StartsWith("#")) {
+				continue;
+			}
+			if (eq <= 0) {
+				Debug.LogError("bad settings line: " + line);
+				continue;
+			}
+			values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+		}
+		ParseAddress(values, "hall", out hallIp, out hallPort);
+		ParseAddress(values, "game", out gameIp, out gamePort);
+	}
+
+	private static void ParseAddress(Dictionary<string, string> values, string key, out string ip, out int port) {
+		ip = null;
+		port = 0;
+		string value;
+		if (!values.TryGetValue(key, out value)) {
+			Debug.LogError("settings: no " + key + " address");
+			return;
+		}
+		int colon = value.LastIndexOf(':');
+		if (colon <= 0 || !int.TryParse(value.Substring(colon + 1), out port) || port <= 0 || port > 65535) {
+			Debug.LogError("settings: bad " + key + " address " + value);
+			port = 0;
+			return;
+		}
+		ip = value.Substring(0, colon);
+	}
+}

@@ -1,0 +1,217 @@
+// Stands in for the game's hall server (Proto.FenmeTo over the shared Cmd framing). It decodes each
+// request with the game's own message classes (filled from the received fields), keeps it for the
+// host or a test to read, and answers with the plain reply that lets the client's response path
+// run: an OK result, with the account, bag, rooms and levels from hall-data.txt. No game rules:
+// nothing is priced, checked or stored. PushToAll sends any hall message to the clients.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Proto;
+using Proto.FenmeTo;
+
+namespace Servers {
+	public class HallServer : StandInServer {
+		public const string DATA_FILE = "hall-data.txt";
+
+		// CUser's fields by name: number, and whether the value is text.
+		private static readonly Dictionary<string, KeyValuePair<int, bool>> userFields = new Dictionary<string, KeyValuePair<int, bool>> {
+			{ "username", new KeyValuePair<int, bool>(1, true) },
+			{ "nickname", new KeyValuePair<int, bool>(2, true) },
+			{ "gender", new KeyValuePair<int, bool>(3, false) },
+			{ "description", new KeyValuePair<int, bool>(4, true) },
+			{ "level", new KeyValuePair<int, bool>(5, false) },
+			{ "exp", new KeyValuePair<int, bool>(6, false) },
+			{ "money", new KeyValuePair<int, bool>(7, false) },
+			{ "cash", new KeyValuePair<int, bool>(8, false) },
+			{ "vip_level", new KeyValuePair<int, bool>(9, false) },
+			{ "win_count", new KeyValuePair<int, bool>(10, false) },
+			{ "lose_count", new KeyValuePair<int, bool>(11, false) },
+			{ "escape_count", new KeyValuePair<int, bool>(12, false) },
+			{ "ready", new KeyValuePair<int, bool>(13, false) },
+			{ "temp_leave", new KeyValuePair<int, bool>(14, false) },
+			{ "race_score", new KeyValuePair<int, bool>(15, false) },
+			{ "desk_item", new KeyValuePair<int, bool>(16, true) },
+			{ "email", new KeyValuePair<int, bool>(17, true) },
+		};
+
+		private readonly DataFile data;
+		private readonly List<object> received = new List<object>();
+
+		public HallServer() : this(Path.Combine(AppContext.BaseDirectory, DATA_FILE)) {
+		}
+
+		public HallServer(string dataPath) : base("hall") {
+			data = new DataFile(dataPath);
+		}
+
+		/// <summary>
+		/// The requests decoded so far, oldest first, as the game's message objects.
+		/// </summary>
+		public object[] Received {
+			get {
+				lock (received) {
+					return received.ToArray();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Sends a hall message of that type to every client.
+		/// </summary>
+		public void PushToAll(CmdType type, byte[] content) {
+			PushAll(new Cmd(type, content).GetData());
+		}
+
+		protected override void OnCmd(Peer peer, byte[] bytes) {
+			Cmd cmd = Cmd.ParseFrom(bytes, 0, bytes.Length);
+			MessageReader m = new MessageReader(cmd.content);
+			object request;
+			CmdType replyType;
+			byte[] reply;
+			switch (cmd.type) {
+			case CmdType.U_LOGIN:
+				ULogin login = new ULogin(m.Str(1), m.Str(2));
+				peer.username = login.username;
+				request = login;
+				replyType = CmdType.S_LOGIN_RESULT;
+				reply = Ok().Msg(2, User(login.username)).Msg(3, HallData()).GetData();
+				break;
+			case CmdType.U_USER_INFO:
+				UUserInfo info = new UUserInfo(m.Str(1), new List<byte>(m.Bytes(2) ?? new byte[0]));
+				request = info;
+				replyType = CmdType.S_USER_INFO;
+				reply = Ok().Msg(2, User(info.username)).GetData();
+				break;
+			case CmdType.U_MY_BAG:
+				request = new UMyBag();
+				replyType = CmdType.S_MY_BAG_RESULT;
+				reply = Ok().Msg(2, Bag()).GetData();
+				break;
+			case CmdType.U_BUY_COMMODITY:
+				UBuyCommodity buy = m.Has(3)
+					? new UBuyCommodity(m.Str(1), m.Int(2), m.Str(3), m.Int(4), m.Int(5))
+					: new UBuyCommodity(m.Str(1), m.Int(2), m.Int(4), m.Int(5));
+				request = buy;
+				replyType = CmdType.S_BUY_RESULT;
+				// SBuyResult: result, cname, current money, current count (the bag's and the bought).
+				reply = Ok().Str(2, buy.cname).Long(3, UserLong("money")).Int(4, BagCount(buy.cname) + buy.count).GetData();
+				break;
+			case CmdType.U_EDIT_USER_INFO:
+				UEditUserInfo edit = new UEditUserInfo();
+				if (m.Has(1)) edit.SetNewNickname(m.Str(1));
+				if (m.Has(2)) edit.SetSex(m.Int(2));
+				if (m.Has(3)) edit.SetEmail(m.Str(3));
+				if (m.Has(4)) edit.SetDescription(m.Str(4));
+				request = edit;
+				replyType = CmdType.S_EDIT_USER_INFO_RESULT;
+				reply = Ok().GetData();
+				break;
+			case CmdType.U_SUBMIT_WEIBO_INFO:
+				USubmitWeiboInfo weibo = new USubmitWeiboInfo();
+				if (m.Has(1)) weibo.SetUID(m.Str(1));
+				if (m.Has(2)) weibo.SetToken(m.Str(2));
+				if (m.Has(3)) weibo.SetValidity(m.Int(3));
+				if (m.Has(4)) weibo.SetRefreshToken(m.Str(4));
+				if (m.Has(5)) weibo.SetWeiboUsername(m.Str(5));
+				if (m.Has(6)) weibo.SetWeiboPassword(m.Str(6));
+				if (m.Has(7)) weibo.SetWeiboAuthType(m.Int(7));
+				request = weibo;
+				replyType = CmdType.S_SUBMIT_WEIBO_RESULT;
+				reply = Ok().GetData();
+				break;
+			case CmdType.U_LEAVE_ROOM:
+				request = new ULeaveRoom();
+				replyType = CmdType.S_LEAVE_ROOM_RESULT;
+				MessageWriter rooms = Ok();
+				foreach (string[] r in data.Records("room")) {
+					rooms.Msg(2, new MessageWriter().Long(1, long.Parse(r[0])).Int(2, int.Parse(r[1])).Str(10, r[2]).GetData());
+				}
+				reply = rooms.GetData();
+				break;
+			case CmdType.U_LEAVE_HALL:
+				request = new ULeaveHall();
+				replyType = CmdType.S_LEAVE_HALL_RESULT;
+				reply = Ok().GetData();
+				break;
+			case CmdType.U_GET_PRIVACY:
+				request = new UGetPrivacy();
+				replyType = CmdType.S_PRIVACY_RESULT;
+				Proto.Model.CUserPrivacy privacy = new Proto.Model.CUserPrivacy();
+				foreach (string[] r in data.Records("privacy")) {
+					typeof(Proto.Model.CUserPrivacy).GetMethod("Set" + r[0]).Invoke(privacy, new object[] { r[1] });
+				}
+				reply = Ok().Msg(2, privacy.GetData()).GetData();
+				break;
+			default:
+				Log("unknown cmd " + cmd.type + " from peer " + peer.id);
+				return;
+			}
+			lock (received) {
+				received.Add(request);
+			}
+			Log("peer " + peer.id + ": " + cmd.type + " -> " + replyType);
+			peer.Send(new Cmd(replyType, reply).GetData());
+		}
+
+		private static MessageWriter Ok() {
+			return new MessageWriter().Int(1, (int)ResultType.OK);
+		}
+
+		/// <summary>
+		/// The account from the data file under the given user name.
+		/// </summary>
+		private byte[] User(string username) {
+			MessageWriter user = new MessageWriter().Str(1, username);
+			foreach (string[] r in data.Records("user")) {
+				KeyValuePair<int, bool> f = userFields[r[0]];
+				if (f.Value) {
+					user.Str(f.Key, r[1]);
+				} else {
+					user.Long(f.Key, long.Parse(r[1]));
+				}
+			}
+			return user.GetData();
+		}
+
+		private long UserLong(string field) {
+			foreach (string[] r in data.Records("user")) {
+				if (r[0] == field) {
+					return long.Parse(r[1]);
+				}
+			}
+			return 0;
+		}
+
+		private int BagCount(string cname) {
+			foreach (string[] r in data.Records("bag")) {
+				if (r[0] == cname) {
+					return int.Parse(r[1]);
+				}
+			}
+			return 0;
+		}
+
+		private byte[] Bag() {
+			MessageWriter bag = new MessageWriter();
+			foreach (string[] r in data.Records("bag")) {
+				bag.Msg(1, new MessageWriter().Str(1, r[0]).Int(2, int.Parse(r[1])).Int(3, int.Parse(r[2])).GetData());
+			}
+			return bag.GetData();
+		}
+
+		/// <summary>
+		/// SHallData: chat server address (4), bag (5), level table (8).
+		/// </summary>
+		private byte[] HallData() {
+			MessageWriter hall = new MessageWriter();
+			foreach (string[] r in data.Records("chat_server_addr")) {
+				hall.Str(4, r[0]);
+			}
+			hall.Msg(5, Bag());
+			foreach (string[] r in data.Records("level")) {
+				hall.Msg(8, new MessageWriter().Int(1, int.Parse(r[0])).Str(2, r[1]).Long(3, long.Parse(r[2])).GetData());
+			}
+			return hall.GetData();
+		}
+	}
+}

@@ -1,0 +1,50 @@
+// Stands in for the game's servers: the console program that starts every stand-in server on the
+// ports in the game's settings.txt, then reads commands from standard input:
+//   push hall <CmdType name or number> [hex bytes of the message]   sends a hall message to every client
+//   quit                                                              stops
+using System;
+using System.Threading;
+
+namespace Servers {
+	public static class Program {
+		public static int Main(string[] args) {
+			ServerSettings.Load(args.Length > 0 ? args[0] : ServerSettings.DefaultPath);
+			if (ServerSettings.hallPort == 0) {
+				Console.Error.WriteLine("no hall address in the settings");
+				return 1;
+			}
+			HallServer hall = new HallServer();
+			hall.Start(ServerSettings.hallPort);
+			Console.WriteLine("stand-in servers ready");
+
+			string line;
+			while ((line = Console.ReadLine()) != null) {
+				string[] words = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (words.Length == 0) {
+					continue;
+				}
+				if (words[0] == "quit") {
+					hall.Stop();
+					return 0;
+				}
+				if (words[0] == "push" && words.Length >= 3 && words[1] == "hall") {
+					Proto.FenmeTo.CmdType type;
+					if (!Enum.TryParse(words[2], out type)) {
+						Console.WriteLine("unknown hall cmd type " + words[2]);
+						continue;
+					}
+					try {
+						hall.PushToAll(type, words.Length > 3 ? Convert.FromHexString(words[3]) : new byte[0]);
+					} catch (FormatException) {
+						Console.WriteLine("bad hex " + words[3]);
+					}
+					continue;
+				}
+				Console.WriteLine("commands: push hall <type> [hex] | quit");
+			}
+			// No input (started in the background): serve until the process is ended.
+			Thread.Sleep(Timeout.Infinite);
+			return 0;
+		}
+	}
+}
