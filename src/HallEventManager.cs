@@ -93,7 +93,9 @@ public class HallEventManager : IServerConnectionListener {
 
 	public void RequestEditUserInfo(UEditUserInfo request) {
 		DebugManager.RequestFunctionDebug(">H.RequestEditUserInfo");
-		sentEdits.Enqueue(request);
+		if (connection.IsConnected) {
+			sentEdits.Enqueue(request);
+		}
 		SendCmd(new Cmd(CmdType.U_EDIT_USER_INFO, request.GetData()));
 	}
 

@@ -39,6 +39,23 @@ public class ServerConnection {
 		}
 	}
 
+	/// <summary>
+	/// Cmds and events waiting for the next hand-over, over all connections.
+	/// </summary>
+	public static int PendingCount {
+		get {
+			int n = 0;
+			lock (live) {
+				foreach (ServerConnection c in live) {
+					lock (c.queue) {
+						n += c.queue.Count;
+					}
+				}
+			}
+			return n;
+		}
+	}
+
 	private enum EventKind { Cmd, CanNotConnect, DisConnect }
 
 	private struct Event {
@@ -175,11 +192,14 @@ public class ServerConnection {
 				break;
 			}
 		}
+		// Without a link only stale events can still come, so nothing is left to hand over.
+		bool done;
 		lock (queue) {
-			if (queue.Count == 0 && link == null) {
-				lock (live) {
-					live.Remove(this);
-				}
+			done = queue.Count == 0 && link == null;
+		}
+		if (done) {
+			lock (live) {
+				live.Remove(this);
 			}
 		}
 	}
