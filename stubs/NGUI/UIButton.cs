@@ -47,7 +47,7 @@ public class UIButton : MonoBehaviour
 /// </summary>
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnPress, OnRelease, OnDoubleClick }
+	public enum Trigger { OnClick, OnPress, OnRelease, OnDoubleClick, OnMouseOver, OnMouseOut }
 
 	public GameObject target;
 	public string functionName;
@@ -56,6 +56,11 @@ public class UIButtonMessage : MonoBehaviour
 	void OnClick () { if (enabled && trigger == Trigger.OnClick) Send(); }
 
 	void OnDoubleClick () { if (enabled && trigger == Trigger.OnDoubleClick) Send(); }
+
+	void OnHover (bool isOver)
+	{
+		if (enabled && ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut))) Send();
+	}
 
 	void OnPress (bool isPressed)
 	{
