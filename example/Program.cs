@@ -27,6 +27,7 @@ public static class StartScene {
 		respawn.transform.parent = foreground.transform;
 		foreground.AddComponent<ForegroundUI>().respawnTra = respawn.transform;
 		ForegroundScene.Build(ForegroundUI.Instance);
+		ProfileScene.Build(ForegroundUI.Instance);
 		return root;
 	}
 }

@@ -1,0 +1,112 @@
+// The host's part for the player's own frame: the hall's PersonInfoPanel and the PhotoManager in
+// the start scene, and the prefabs of the extend menu and of the panels it and the profile open,
+// registered the way the host loads the Resources folder. Each button is a UIButtonMessage that
+// sends its handler's name to its panel.
+using UnityEngine;
+
+public static class ProfileScene {
+	public const string Dir = "Prefabs/ForegroundUI/";
+	/// <summary>Height of one extend menu button.</summary>
+	public const float MenuButtonHeight = 48;
+
+	public static void Build(ForegroundUI foreground) {
+		new GameObject("PhotoManager").AddComponent<PhotoManager>();
+
+		GameObject frame = new GameObject("Panel-PersonInfo");
+		frame.layer = foreground.gameObject.layer;
+		frame.transform.localPosition = new Vector3(-360, 200, 0);
+		PersonInfoPanel person = frame.AddComponent<PersonInfoPanel>();
+		person.sprFigure = Add<UISprite>(frame, "Sprite-Figure");
+		person.maleFigure = "figure-男";
+		person.femaleFigure = "figure-女";
+		person.lblNickname = Add<UILabel>(frame, "Label-Nickname");
+		person.lblLevel = Add<UILabel>(frame, "Label-Level");
+		person.lblMoney = Add<UILabel>(frame, "Label-Money");
+		person.lblCash = Add<UILabel>(frame, "Label-Cash");
+		person.btnExtend = Button(frame, frame, "Button-Extend", "OnExtendBtnClick");
+
+		ExtendMenu menu = Panel<ExtendMenu>("Panel-ExtendMenu");
+		menu.oriPnt = new Vector3(0, -120, 0);
+		menu.fgCldr = Add<BoxCollider>(menu.gameObject, "Collider").transform;
+		menu.uiSlcSpr = Add<UISlicedSprite>(menu.gameObject, "Sprite-Background");
+		menu.uiSlcSpr.transform.localPosition = new Vector3(0, -150, 0);
+		GameObject item = Resources.NewPrefab(Dir + "Button-ExtendMenu");
+		Button(item, item, null, "OnExtendMenuBtnClick");
+		ExtendMenuButton eb = item.AddComponent<ExtendMenuButton>();
+		eb.height = MenuButtonHeight;
+		eb.uiSprite = Add<UISprite>(item, "Sprite-Icon");
+		eb.uiLabel = Add<UILabel>(item, "Label");
+		menu.extendMenuButtonPrefab = item;
+
+		UserInfoPanel user = Panel<UserInfoPanel>("Panel-UserInfo");
+		user.lblUsername = Add<UILabel>(user.gameObject, "Label-Username");
+		user.iptNickname = Add<UIInput>(user.gameObject, "Input-Nickname");
+		user.iptEmail = Add<UIInput>(user.gameObject, "Input-Email");
+		user.iptDescription = Add<UIInput>(user.gameObject, "Input-Description");
+		user.chkMale = Add<UICheckbox>(user.gameObject, "Checkbox-Male");
+		user.chkFemale = Add<UICheckbox>(user.gameObject, "Checkbox-Female");
+		user.grpForVisitor = Child(user.gameObject, "Group-Visitor");
+		Button(user.grpForVisitor, user.gameObject, "Button-Regularize", "OnVisitorRegulizeBtnClick");
+		user.grpForNonVisitor = Child(user.gameObject, "Group-NonVisitor");
+		Button(user.grpForNonVisitor, user.gameObject, "Button-EditPassword", "OnEditPasswordBtnClick");
+		Button(user.gameObject, user.gameObject, "Button-Save", "OnSaveBtnClick");
+
+		BindSNSPanel bind = Panel<BindSNSPanel>("Panel-BindSNS");
+		bind.lblWeiboNickname = Add<UILabel>(bind.gameObject, "Label-WeiboNickname");
+		bind.grpUnbound = Child(bind.gameObject, "Group-Unbound");
+		bind.weiboEmail = Add<UIInput>(bind.grpUnbound, "Input-Email");
+		bind.weiboPsw = Add<UIInput>(bind.grpUnbound, "Input-Password");
+		bind.btnQuickBind = Button(bind.grpUnbound, bind.gameObject, "Button-QuickBind", "OnQuickBindBtnClick");
+		bind.btnSafeBind = Button(bind.grpUnbound, bind.gameObject, "Button-SafeBind", "OnSafeBindBtnClick");
+		bind.grpBound = Child(bind.gameObject, "Group-Bound");
+		bind.iptTextWeibo = Add<UIInput>(bind.grpBound, "Input-Text");
+		GameObject follow = Button(bind.grpBound, bind.gameObject, "Button-FollowUs", "OnFollowUsBtnClick");
+		bind.btnMsgFollowUs = follow.GetComponent<UIButtonMessage>();
+		bind.btnLblFollowUs = Add<UILabel>(follow, "Label");
+		Button(bind.grpBound, bind.gameObject, "Button-Fabu", "OnFabuBtnClick");
+		Button(bind.grpBound, bind.gameObject, "Button-CancelBind", "OnCancelBindBtnClick");
+
+		UpdateStatusPanel status = Panel<UpdateStatusPanel>("Panel-UpdateStatus");
+		status.uiInput = Add<UIInput>(status.gameObject, "Input-Text");
+		status.photo = Add<UITexture>(status.gameObject, "Texture-Photo");
+		status.chkWithPhoto = Add<UICheckbox>(status.gameObject, "Checkbox-WithPhoto");
+		status.lblRewardInfo = Add<UILabel>(status.gameObject, "Label-RewardInfo");
+		status.lblScreenName = Add<UILabel>(status.gameObject, "Label-ScreenName");
+		Button(status.gameObject, status.gameObject, "Button-Fabu", "OnFabuBtnClick");
+
+		Panel<EditPasswordPanel>("Panel-EditPassword");
+		Panel<VisitorRegularizePanel>("Panel-VisitorRegularize");
+		Panel<PrivacyPanel>("Panel-Privacy");
+		Panel<SettingsPanel>("Panel-Settings");
+		Panel<VIPInfoPanel>("Panel-VipInfo");
+	}
+
+	/// <summary>A panel prefab under the ForegroundUI folder, with its close button.</summary>
+	static T Panel<T>(string name) where T : MonoBehaviour {
+		GameObject root = Resources.NewPrefab(Dir + name);
+		Button(root, root, "Button-Close", "OnCloseBtnClick");
+		return root.AddComponent<T>();
+	}
+
+	/// <summary>A button under parent (parent itself when name is null) whose click sends
+	/// functionName to target.</summary>
+	static GameObject Button(GameObject parent, GameObject target, string name, string functionName) {
+		GameObject go = name == null ? parent : Child(parent, name);
+		go.AddComponent<BoxCollider>();
+		UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
+		msg.target = target;
+		msg.functionName = functionName;
+		return go;
+	}
+
+	static GameObject Child(GameObject parent, string name) {
+		GameObject go = new GameObject(name);
+		go.layer = parent.layer;
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static T Add<T>(GameObject parent, string name) where T : Component {
+		return Child(parent, name).AddComponent<T>();
+	}
+}
