@@ -4,8 +4,8 @@
 set -e
 cd "$(dirname "$0")"
 export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
-dotnet build stubs/Servers -v q -nologo
-dotnet build example -v q -nologo
+dotnet build stubs/Servers -v q -nologo -clp:NoSummary
+dotnet build example -v q -nologo -clp:NoSummary
 dotnet stubs/Servers/bin/Debug/net10.0/Servers.dll < /dev/null &
 servers=$!
 trap 'kill $servers 2>/dev/null' EXIT

@@ -24,7 +24,34 @@ public class MainRoot : MonoBehaviour {
 
 	void Awake() {
 		Instance = this;
-		// 在这里创建并连接各个管理器（大厅、游戏、聊天），地址取自设置文件。
+		// 创建并连接各个管理器（大厅、游戏、聊天），地址取自设置文件。
+		ServerSettings.EnsureLoaded();
+		gameObject.AddComponent<UIManager>();
+		PlayerEventManager.Instance = new PlayerEventManager();
+		HallEventManager.Instance = new HallEventManager();
+		HallEventManager.Instance.RequestInit(ServerSettings.hallIp, ServerSettings.hallPort);
+		// 游客登录：用户名是设备号。
+		HallEventManager.Instance.RequestLogin(new Proto.FenmeTo.ULogin(SystemInfo.deviceUniqueIdentifier, string.Empty));
+	}
+
+	/// <summary>
+	/// 每帧把各连接收到的命令交给它们的管理器（主线程）。
+	/// </summary>
+	void Update() {
+		ServerConnection.HandOverAll();
+	}
+
+	/// <summary>
+	/// 游戏结束：断开连接，忘掉这次启动的管理器和玩家。
+	/// </summary>
+	void OnDestroy() {
+		if (HallEventManager.Instance != null) {
+			HallEventManager.Instance.RequestShutDown();
+			HallEventManager.Instance = null;
+		}
+		PlayerEventManager.Instance = null;
+		MyInfo.Instance = null;
+		StateManager.State = new StateManager.NotLoggedIn();
 	}
 
 	/// <summary>

@@ -26,8 +26,8 @@ public static class ServerSettings {
 	}
 
 	/// <summary>
-	/// Lines "key=ip:port"; '#' starts a comment. A missing file or a bad line is logged and leaves
-	/// that address unset.
+	/// Lines "key=ip:port"; '#' starts a comment. A missing file or a bad line is logged; an address
+	/// missing or bad stays unset (null, port 0).
 	/// </summary>
 	public static void Load(string path) {
 		IsLoaded = true;
@@ -57,7 +57,6 @@ public static class ServerSettings {
 		port = 0;
 		string value;
 		if (!values.TryGetValue(key, out value)) {
-			Debug.LogError("settings: no " + key + " address");
 			return;
 		}
 		int colon = value.LastIndexOf(':');
