@@ -19,12 +19,14 @@ public static class StartScene {
 
 	public static MainRoot Build() {
 		MainRoot root = new GameObject("MainRoot").AddComponent<MainRoot>();
+		root.gameObject.AddComponent<AnalysisManager>();
 		GameObject foreground = new GameObject("ForegroundUI");
 		foreground.layer = UILayer;
 		GameObject respawn = new GameObject("respawnTra");
 		respawn.layer = UILayer;
 		respawn.transform.parent = foreground.transform;
 		foreground.AddComponent<ForegroundUI>().respawnTra = respawn.transform;
+		ForegroundScene.Build(ForegroundUI.Instance);
 		return root;
 	}
 }
