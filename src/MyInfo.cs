@@ -56,7 +56,7 @@ public class MyInfo : PlayerInfo {
 	public long cash;
 	public long exp;
 	public int gender;
-	public string email;
+	public string email = string.Empty;
 	public string token;
 	public string chatServerAddr;
 	public WeiboSSO weibo;

@@ -13,7 +13,7 @@ public class PlayerInfo {
 
 	public string username;
 	public string nickname;
-	public string description;
+	public string description = string.Empty;
 	public int level;
 	public int vipLevel;
 	public int winCount;
