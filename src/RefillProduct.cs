@@ -11,7 +11,7 @@ public class RefillProduct : Prepayment, IProduct
 {
 	public const string CURRENCY_CODE_RMB = "RMB";
 	
- private bool isValidInAppStore=true;
+ private bool isValidInAppStore=false;
     public RefillProduct(Prepayment prepayment)
     {
         name = prepayment.name;
