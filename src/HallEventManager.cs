@@ -202,6 +202,12 @@ public class HallEventManager : IServerConnectionListener {
 			if (result.hall_data.has_my_bag) {
 				me.MyBagItems = result.hall_data.myBag.items;
 			}
+			// 商店：支付渠道和充值产品
+			PayChannel.ResetPayChannels(result.hall_data.pay_channels);
+			RefillProduct.totalList.Clear();
+			foreach (Prepayment prepayment in result.hall_data.prepayment) {
+				RefillProduct.totalList.Add(new RefillProduct(prepayment));
+			}
 		}
 		if (result.has_room_data) {
 			me.roomID = result.room_data.roomid;

@@ -1,7 +1,8 @@
 // Stands in for the game's hall server (Proto.FenmeTo over the shared Cmd framing). It decodes each
 // request with the game's own message classes (filled from the received fields), keeps it for the
 // host or a test to read, and answers with the plain reply that lets the client's response path
-// run: an OK result, with the account, bag, rooms and levels from hall-data.txt. No game rules:
+// run: an OK result, with the account, bag, rooms, levels and the store's lists (commodities,
+// refill products, pay channels, exchanges) from hall-data.txt. No game rules:
 // nothing is priced, checked or stored. PushToAll sends any hall message to the clients.
 using System;
 using System.Collections.Generic;
@@ -200,10 +201,15 @@ namespace Servers {
 		}
 
 		/// <summary>
-		/// SHallData: chat server address (4), bag (5), level table (8).
+		/// SHallData: commodities (2), chat server address (4), bag (5), level table (8), refill
+		/// products (9), pay channels (10), exchanges (15).
 		/// </summary>
 		private byte[] HallData() {
 			MessageWriter hall = new MessageWriter();
+			foreach (string[] r in data.Records("commodity")) {
+				hall.Msg(2, new MessageWriter().Str(1, r[0]).Int(2, int.Parse(r[1])).Str(3, r[2]).Int(4, int.Parse(r[3]))
+					.Int(5, int.Parse(r[4])).Str(6, Rest(r, 7)).Int(10, int.Parse(r[6])).Int(15, int.Parse(r[5])).GetData());
+			}
 			foreach (string[] r in data.Records("chat_server_addr")) {
 				hall.Str(4, r[0]);
 			}
@@ -211,7 +217,29 @@ namespace Servers {
 			foreach (string[] r in data.Records("level")) {
 				hall.Msg(8, new MessageWriter().Int(1, int.Parse(r[0])).Str(2, r[1]).Long(3, long.Parse(r[2])).GetData());
 			}
+			foreach (string[] r in data.Records("prepayment")) {
+				MessageWriter p = new MessageWriter().Str(1, r[0]).Str(2, r[1]).Str(3, Rest(r, 7)).Double(4, double.Parse(r[2]))
+					.Int(5, int.Parse(r[3])).Long(6, long.Parse(r[4])).Str(8, r[5]);
+				foreach (string channel in r[6].Split(',')) {
+					p.Int(7, int.Parse(channel));
+				}
+				hall.Msg(9, p.GetData());
+			}
+			foreach (string[] r in data.Records("pay_channel")) {
+				hall.Msg(10, new MessageWriter().Int(1, int.Parse(r[0])).Str(2, r[1]).Str(3, r.Length > 2 ? r[2] : null).GetData());
+			}
+			foreach (string[] r in data.Records("exchange")) {
+				hall.Msg(15, new MessageWriter().Str(1, r[0]).Str(2, r[1]).Str(3, Rest(r, 7)).Str(4, r[2]).Int(5, int.Parse(r[3]))
+					.Long(6, long.Parse(r[4])).Int(7, int.Parse(r[5])).Long(8, long.Parse(r[6])).GetData());
+			}
 			return hall.GetData();
+		}
+
+		/// <summary>
+		/// The values from index on, joined by spaces (a description may hold spaces).
+		/// </summary>
+		private static string Rest(string[] r, int index) {
+			return index < r.Length ? string.Join(" ", r, index, r.Length - index) : string.Empty;
 		}
 	}
 }

@@ -19,6 +19,11 @@ namespace Servers {
 			return this;
 		}
 
+		public MessageWriter Double(int field, double value) {
+			buffer.AddBytes(ProtoBasic.EncoderBody(field, value));
+			return this;
+		}
+
 		/// <summary>
 		/// A null string is left out.
 		/// </summary>
