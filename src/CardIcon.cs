@@ -1,0 +1,68 @@
+using UnityEngine;
+
+/// <summary>
+/// 一张牌的显示：牌面精灵由 poker 决定。手牌里的牌点一下就选中或取消（交给所在的 MagicianCardLayout）。
+/// </summary>
+public class CardIcon : MonoBehaviour
+{
+	public enum CardType
+	{
+		Horizontal,	// 正面朝上的牌（手牌、桌面上的牌）
+	}
+
+	public Poker poker;
+	public UISprite sprCard;
+	[HideInInspector]
+	public CardType cardType = CardType.Horizontal;
+
+	void Awake()
+	{
+		if (sprCard == null)
+		{
+			sprCard = GetComponent<UISprite>();
+		}
+	}
+
+	/// <summary>
+	/// 按 poker 换牌面。两副牌中相同的牌（牌号差 54）用同一个精灵。
+	/// </summary>
+	public void Refresh(CardType type)
+	{
+		cardType = type;
+		if (poker == null)
+		{
+			Debug.LogError("CardIcon.Refresh: no poker on " + name);
+			return;
+		}
+		sprCard.spriteName = GetSpriteName(poker);
+	}
+
+	public static string GetSpriteName(Poker p)
+	{
+		return "poker_" + (p.pokerID % 54);
+	}
+
+	/// <summary>
+	/// 出掉的牌不能再点
+	/// </summary>
+	public void DisableCollider()
+	{
+		if (collider != null)
+		{
+			collider.enabled = false;
+		}
+	}
+
+	void OnClick()
+	{
+		if (collider != null && !collider.enabled)
+		{
+			return;
+		}
+		MagicianCardLayout layout = transform.parent != null ? transform.parent.GetComponent<MagicianCardLayout>() : null;
+		if (layout != null)
+		{
+			layout.OnCardClick(this);
+		}
+	}
+}
