@@ -53,16 +53,18 @@ public class CardIcon : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// 手牌里的牌被点到：交给所在的牌列（MagicianCardLayout.OnCardClick）
+	/// </summary>
 	void OnClick()
 	{
 		if (collider != null && !collider.enabled)
 		{
 			return;
 		}
-		MagicianCardLayout layout = transform.parent != null ? transform.parent.GetComponent<MagicianCardLayout>() : null;
-		if (layout != null)
+		if (transform.parent != null)
 		{
-			layout.OnCardClick(this);
+			transform.parent.SendMessage("OnCardClick", this, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

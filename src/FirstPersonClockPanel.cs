@@ -64,6 +64,7 @@ public class FirstPersonClockPanel : MonoBehaviour
 	{
 		HideClock();
 		// 钟自己开始倒计时（StartTick），时间到了自己隐藏
+		NGUITools.SetActive(clocks[figID].gameObject, true);
 		clocks[figID].SendMessage("StartTick", time);
 	}
 }
