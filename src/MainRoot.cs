@@ -32,6 +32,8 @@ public class MainRoot : MonoBehaviour {
 		HallEventManager.Instance.RequestInit(ServerSettings.hallIp, ServerSettings.hallPort);
 		// 游客登录：用户名是设备号。
 		HallEventManager.Instance.RequestLogin(new Proto.FenmeTo.ULogin(SystemInfo.deviceUniqueIdentifier, string.Empty));
+		GameEventManager.Instance = new RealGameEventManager();
+		GameEventManager.Instance.RequestInit(ServerSettings.gameIp, ServerSettings.gamePort);
 	}
 
 	/// <summary>
@@ -49,6 +51,8 @@ public class MainRoot : MonoBehaviour {
 			HallEventManager.Instance.RequestShutDown();
 			HallEventManager.Instance = null;
 		}
+		GameEventManager.Instance.RequestShutDown();
+		GameEventManager.Instance = null;
 		PlayerEventManager.Instance = null;
 		MyInfo.Instance = null;
 		StateManager.State = new StateManager.NotLoggedIn();

@@ -7,6 +7,8 @@ public abstract class SceneTest
 {
 	/// <summary>The stand-in hall server of the running start (loopback, a free port).</summary>
 	protected static HallServer hall;
+	/// <summary>The stand-in game (table) server of the running start.</summary>
+	protected static GameServer game;
 	static MainRoot root;
 
 	protected SceneTest()
@@ -14,8 +16,14 @@ public abstract class SceneTest
 		// The previous test's start ends as on quitting: MainRoot closes its connections.
 		if (root) Object.DestroyImmediate(root.gameObject);
 		if (hall != null) hall.Stop();
+		if (game != null) game.Stop();
 		root = null;
 		hall = null;
+		game = null;
+		// The table is static in the game manager: the previous test's seats and spectators go.
+		System.Array.Clear(GameEventManager.windPlayers, 0, 4);
+		GameEventManager.presenters.Clear();
+		GameEventManager.watchers.Clear();
 		FrameLoop.Clear();
 	}
 
@@ -25,8 +33,10 @@ public abstract class SceneTest
 	{
 		hall = new HallServer();
 		hall.Start(0);
+		game = new GameServer();
+		game.Start(0);
 		string settings = Path.GetTempFileName();
-		File.WriteAllText(settings, "hall=127.0.0.1:" + hall.Port + "\n");
+		File.WriteAllText(settings, "hall=127.0.0.1:" + hall.Port + "\ngame=127.0.0.1:" + game.Port + "\n");
 		ServerSettings.Load(settings);
 		File.Delete(settings);
 		root = StartScene.Build();

@@ -1,6 +1,7 @@
 // Stands in for the game's servers: the console program that starts every stand-in server on the
 // ports in the game's settings.txt, then reads commands from standard input:
 //   push hall <CmdType name or number> [hex bytes of the message]   sends a hall message to every client
+//   push game <CmdType name or number> [hex bytes of the message]   sends a game message to every client
 //   quit                                                              stops
 using System;
 using System.Threading;
@@ -15,6 +16,11 @@ namespace Servers {
 			}
 			HallServer hall = new HallServer();
 			hall.Start(ServerSettings.hallPort);
+			GameServer game = null;
+			if (ServerSettings.gamePort != 0) {
+				game = new GameServer();
+				game.Start(ServerSettings.gamePort);
+			}
 			Console.WriteLine("stand-in servers ready");
 
 			string line;
@@ -25,6 +31,7 @@ namespace Servers {
 				}
 				if (words[0] == "quit") {
 					hall.Stop();
+					if (game != null) game.Stop();
 					return 0;
 				}
 				if (words[0] == "push" && words.Length >= 3 && words[1] == "hall") {
@@ -40,7 +47,20 @@ namespace Servers {
 					}
 					continue;
 				}
-				Console.WriteLine("commands: push hall <type> [hex] | quit");
+				if (words[0] == "push" && words.Length >= 3 && words[1] == "game" && game != null) {
+					Proto.GUCmd.CmdType type;
+					if (!Enum.TryParse(words[2], out type)) {
+						Console.WriteLine("unknown game cmd type " + words[2]);
+						continue;
+					}
+					try {
+						game.PushToAll(type, words.Length > 3 ? Convert.FromHexString(words[3]) : new byte[0]);
+					} catch (FormatException) {
+						Console.WriteLine("bad hex " + words[3]);
+					}
+					continue;
+				}
+				Console.WriteLine("commands: push hall|game <type> [hex] | quit");
 			}
 			// No input (started in the background): serve until the process is ended.
 			Thread.Sleep(Timeout.Infinite);
