@@ -28,6 +28,7 @@ public static class StartScene {
 		foreground.AddComponent<ForegroundUI>().respawnTra = respawn.transform;
 		ForegroundScene.Build(ForegroundUI.Instance);
 		ProfileScene.Build(ForegroundUI.Instance);
+		GiftScene.Build();
 		return root;
 	}
 }

@@ -163,6 +163,12 @@ public class HallEventManager : IServerConnectionListener {
 		case CmdType.S_PRIVACY_RESULT:
 			ResponsePrivacyResult(SPrivacyResult.ParseFrom(c, 0, c.Length));
 			break;
+		case CmdType.S_GIFT_RESULT:
+			ResponseGiftResult(SGiftResult.ParseFrom(c, 0, c.Length));
+			break;
+		case CmdType.S_REWARD_RESULT:
+			ResponseRewardResult(SRewardResult.ParseFrom(c, 0, c.Length));
+			break;
 		default:
 			Debug.LogError("大厅收到未知消息类型:" + cmd.type);
 			break;
@@ -341,6 +347,35 @@ public class HallEventManager : IServerConnectionListener {
 		DebugManager.ResponseFunctionDebug("<H.ResponsePrivacyResult(result=" + result.result + (result.has_pricacy_data ? "," + result.privacy_data : string.Empty));
 		if ((ResultType)result.result != ResultType.OK) {
 			Toast.CreateUnknownErrorToast(result.result);
+		}
+	}
+
+	/// <summary>
+	/// A gift opens as a gift box in the gift panel; its things reach MyInfo as they pop and are
+	/// collected.
+	/// </summary>
+	public void ResponseGiftResult(SGiftResult result) {
+		DebugManager.ResponseFunctionDebug("<H.ResponseGiftResult(result=" + result.result + (result.has_gift ? "," + result.gift : string.Empty));
+		if ((ResultType)result.result != ResultType.OK) {
+			Toast.CreateUnknownErrorToast(result.result);
+			return;
+		}
+		if (result.has_gift && IsLoggedIn("SGiftResult")) {
+			GiftPanel.ShowAGift(result.gift);
+		}
+	}
+
+	/// <summary>
+	/// A reward pops its things straight into the gift panel, with no box to open.
+	/// </summary>
+	public void ResponseRewardResult(SRewardResult result) {
+		DebugManager.ResponseFunctionDebug("<H.ResponseRewardResult(result=" + result.result + (result.has_gift ? "," + result.gift : string.Empty));
+		if ((ResultType)result.result != ResultType.OK) {
+			Toast.CreateUnknownErrorToast(result.result);
+			return;
+		}
+		if (result.has_gift && IsLoggedIn("SRewardResult")) {
+			GiftPanel.ShowAReward(result.gift);
 		}
 	}
 }

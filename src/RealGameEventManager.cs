@@ -1142,7 +1142,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	}
 
 	/// <summary>
-	/// 收到礼包：金币、经验、钻石、物品都加到自己身上。
+	/// 收到礼包：礼物面板里出现一个礼盒，打开后物品记进背包，金币、经验、钻石在收取时加到自己身上。
 	/// </summary>
 	public override void ResponseGift(SGift result) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseGift(result=" + result.result);
@@ -1150,15 +1150,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 			Toast.CreateUnknownErrorToast(result.result);
 			return;
 		}
-		CGift gift = result.gift;
-		MyInfo me = MyInfo.Instance;
-		if (gift.has_money) me.money += gift.money;
-		if (gift.has_exp) me.exp += gift.exp;
-		if (gift.has_second_money) me.cash += gift.second_money;
-		foreach (CBagItem item in gift.items) {
-			me.AttainItems(item.cname, item.count);
-		}
-		Toast.CreateToast("获得礼包" + (gift.has_gift_name ? gift.gift_name : string.Empty));
+		GiftPanel.ShowAGift(result.gift);
 	}
 
 	/// <summary>
