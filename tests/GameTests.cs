@@ -1,0 +1,426 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Stopwatch = System.Diagnostics.Stopwatch;
+using UnityEngine;
+using Xunit;
+using Proto.GUCmd;
+using Proto.Model;
+using Servers;
+
+/// <summary>Issue 8: the game manager and the table (seats, ladder, kick, items), over the stand-in game server.</summary>
+public class GameTests : SceneTest
+{
+	static void Until(Func<bool> done)
+	{
+		Stopwatch sw = Stopwatch.StartNew();
+		while (!done())
+		{
+			Assert.True(sw.ElapsedMilliseconds < 5000, "timed out");
+			FrameLoop.Step(0.02f);
+			Thread.Sleep(1);
+		}
+	}
+
+	static int Got<T>() { return game.Received.OfType<T>().Count(); }
+	static T Last<T>() { return game.Received.OfType<T>().Last(); }
+
+	/// <summary>Everything sent before is answered once a host-info request made now is.</summary>
+	static void Flush()
+	{
+		int n = Got<UHostInfo>();
+		GameEventManager.Instance.RequestHostInfo(new UHostInfo());
+		Until(() => Got<UHostInfo>() > n);
+		FrameLoop.Step(0.02f);
+	}
+
+	static void Push(CmdType type, MessageWriter m) { game.PushToAll(type, m.GetData()); }
+
+	static string LastToast()
+	{
+		Transform t = ToastPanel.Instance.toastRespawnParent;
+		return t.childCount == 0 ? null : t.GetChild(t.childCount - 1).GetComponent<Toast>().toastLabel.text;
+	}
+
+	static byte[] User(string name, string nick = null) { return new MessageWriter().Str(1, name).Str(2, nick).GetData(); }
+
+	/// <summary>Logged in to the hall and the game server, seated at table 101 in seat 0.</summary>
+	static void SitDown()
+	{
+		MyInfo.Instance = null;	// a test without the start may have left its own
+		StartGame();
+		Until(() => MyInfo.Instance != null);
+		MyInfo.Instance.roomInfo = new CRoom();
+		GameEventManager.Instance.RequestLogin(new ULogin(MyInfo.Username, ""));
+		GameEventManager.Instance.RequestChooseTable(new UChooseTable(101, 1));
+		Until(() => StateManager.State is StateManager.WindSubPanel);
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static UILabel Label(GameObject parent, string name) { return Child(parent, name).AddComponent<UILabel>(); }
+
+	static UIButton Button(GameObject go) { go.AddComponent<BoxCollider>(); return go.AddComponent<UIButton>(); }
+
+	static WindSubPanel SeatPanel()
+	{
+		GameObject go = new GameObject("WindSubPanel");
+		WindSubPanel p = go.AddComponent<WindSubPanel>();
+		p.btnReady = Child(go, "Ready");
+		p.btnCancelReady = Child(go, "CancelReady");
+		p.lblYuyinCount = Label(go, "Yuyin");
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject s = Child(go, "Wind" + i);
+			Button(s);
+			WindIcon w = s.AddComponent<WindIcon>();
+			w.figure = Child(s, "Figure").AddComponent<FigureOrHead>();
+			w.figure.sprFigure = Child(w.figure.gameObject, "Sprite").AddComponent<UISprite>();
+			w.readySprite = Child(s, "ReadySign").AddComponent<TweenColor>();
+			w.frmNickname = Child(s, "Nickname").AddComponent<NicknameFrame>();
+			w.frmNickname.lblNickname = Label(w.frmNickname.gameObject, "Label");
+			w.lblLevel = Label(s, "Level"); w.lblChenghao = Label(s, "Title"); w.winRateLabel = Label(s, "Win");
+			w.escapeRateLabel = Label(s, "Escape"); w.lblDescription = Label(s, "Descr");
+			w.sprCover3Label = Child(s, "Cover3").AddComponent<UISprite>();
+			w.windInfoTra = Child(s, "Info").transform;
+			w.btnKick = Button(Child(w.windInfoTra.gameObject, "Kick"));
+			w.btnJiaweihaoyou = Button(Child(w.windInfoTra.gameObject, "Friend"));
+			p.windArray[i] = w;
+		}
+		FrameLoop.Step(0.02f);
+		return p;
+	}
+
+	/// <summary>Table 101: me in seat 0, 老王 (level 3, 3 won, 1 lost, 1 escaped, score 66, ready) in seat 2.</summary>
+	static MessageWriter TableWithWang()
+	{
+		byte[] wang = new MessageWriter().Str(1, "wang").Str(2, "老王").Str(4, "常胜").Int(5, 3).Int(10, 3).Int(11, 1).Int(12, 1).Int(13, 1).Int(15, 66).GetData();
+		return new MessageWriter().Long(2, 101).Msg(6, User(MyInfo.Username)).Msg(8, wang);
+	}
+
+	[Fact]
+	public void SeatsShowTheirPlayersAndTheirButtonsSendTheRequests()
+	{
+		SitDown();
+		WindSubPanel panel = SeatPanel();
+		Push(CmdType.B_TABLE_CHANGED, new MessageWriter().Msg(1, TableWithWang().GetData()));
+		WindIcon wang = panel.windArray[2], empty = panel.windArray[1], mine = panel.windArray[0];
+		Until(() => wang.frmNickname.lblNickname.text == "老王");
+		Assert.Equal(new[] { "3级", "熟手", "75%", "20%", "逃跑率", "常胜" },
+			new[] { wang.lblLevel.text, wang.lblChenghao.text, wang.winRateLabel.text, wang.escapeRateLabel.text, wang.sprCover3Label.spriteName, wang.lblDescription.text });
+		FrameLoop.Run(1.2f);
+		Assert.Equal(0f, wang.readySprite.tweenFactor);	// ready plays the sign back, not ready forward
+		Assert.Equal(1f, empty.readySprite.tweenFactor);
+		Assert.Equal("", empty.frmNickname.lblNickname.text);
+		Assert.Equal("", empty.winRateLabel.text);
+		Assert.False(mine.btnKick.isEnabled);
+		Assert.False(mine.GetComponent<UIButton>().isEnabled);
+		Assert.True(wang.btnKick.isEnabled);
+
+		MyInfo.RoomInfo.race_id = 7;	// a race room shows the ladder score
+		WindSubPanel.RefreshInterface();
+		Assert.Equal("66", wang.escapeRateLabel.text);
+		Assert.Equal("积分", wang.sprCover3Label.spriteName);
+
+		wang.SendMessage("OnWindFrameBtnClick");
+		Assert.True(wang.windInfoTra.gameObject.activeSelf);
+		wang.SendMessage("OnKickBtnClick");
+		Assert.False(wang.windInfoTra.gameObject.activeSelf);
+		Until(() => GameEventManager.windPlayers[2] == null);	// the kick broadcast empties the seat
+		Assert.Equal(2, Last<UKickOut>().seat);
+
+		GameEventManager.Character = CharacterType.Watcher;	// only players may take a seat
+		empty.SendMessage("OnWindFrameBtnClick");
+		Flush();
+		Assert.Equal(0, Got<UChooseSeat>());
+		GameEventManager.Character = CharacterType.Player;
+		empty.SendMessage("OnWindFrameBtnClick");
+		Until(() => MyInfo.WindID == 1);
+		Assert.Null(GameEventManager.windPlayers[0]);
+		Assert.Equal(MyInfo.Nickname, empty.frmNickname.lblNickname.text);
+	}
+
+	[Fact]
+	public void TableResponsesUpdateTheSeatsAndTheSeatPanel()
+	{
+		SitDown();
+		WindSubPanel panel = SeatPanel();
+		Assert.True(panel.btnReady.activeSelf);
+		Push(CmdType.S_SHOW_TABLE_RESULT, new MessageWriter().Int(1, 0).Msg(2, TableWithWang().GetData()));
+		Push(CmdType.B_PLAYER_CHOOSE_SEAT, new MessageWriter().Str(1, "wang").Int(2, 3));
+		Push(CmdType.B_USER_READY, new MessageWriter().Int(1, 3).Int(2, 0));
+		Until(() => panel.windArray[3].playerInfo != null && !panel.windArray[3].playerInfo.isReady);
+		Assert.Null(GameEventManager.windPlayers[2]);
+		Assert.Equal("老王", panel.windArray[3].frmNickname.lblNickname.text);
+
+		GameEventManager.Instance.RequestReady(new UReady(1));	// answered with BUserReady for my seat
+		Until(() => MyInfo.Instance.isReady);
+		Assert.True(panel.btnCancelReady.activeSelf);
+		Assert.False(panel.btnReady.activeSelf);
+		Assert.False(panel.windArray[1].GetComponent<UIButton>().isEnabled);	// no seat change once ready
+
+		Push(CmdType.B_TABLE_IN_OUT, new MessageWriter().Int(1, 1).Long(2, 101).Int(3, 3).Msg(4, User("kan", "看客")));
+		Push(CmdType.B_KICK_OUT, new MessageWriter().Int(1, 3).Str(2, "wang"));
+		Until(() => GameEventManager.windPlayers[3] == null && GameEventManager.watchers.Count == 1);
+		Assert.Equal(new[] { MyInfo.Username, "kan" }, GameEventManager.GetInTableUsernames());
+
+		long money = MyInfo.Instance.money;
+		StateManager.State = new StateManager.Playing();
+		Push(CmdType.B_ROUND_END, new MessageWriter().Str(1, MyInfo.Username).Int(5, 4).Int(6, 3).Int(7, 2).Int(8, 2).Int(12, 100));
+		Until(() => StateManager.State is StateManager.WindSubPanel);
+		Assert.Equal(money + 100, MyInfo.Instance.money);
+		Assert.Equal(PokerNumType.P4, GameEventManager.Instance.team1Host);
+		Assert.Equal(PokerNumType.P3, GameEventManager.HostNum);	// team 2 on level, we are team 1
+		Assert.False(MyInfo.Instance.isReady);
+		Assert.True(panel.btnReady.activeSelf);
+
+		Push(CmdType.B_KICK_OUT, new MessageWriter().Int(1, 0).Str(2, MyInfo.Username));	// kicked myself
+		Until(() => StateManager.State is StateManager.Hall);
+		Assert.Equal(-1, MyInfo.TableID);
+		Assert.Empty(GameEventManager.GetInTableUsernames());
+		Assert.Equal("您被踢出了牌桌", LastToast());
+	}
+
+	[Fact]
+	public void RefusedKickOpensTheHintWhoseButtonsOpenTheExchangeOrBuyAKickCard()
+	{
+		SitDown();
+		Resources.NewPrefab("Prefabs/ForegroundUI/Panel-KickFailHint").AddComponent<KickFailHintPanel>();
+		GameObject exchange = Resources.NewPrefab("Prefabs/ForegroundUI/Panel-Exchange");
+		exchange.AddComponent<ExchangePanel>().lblProductName = Label(exchange, "Name");
+
+		Push(CmdType.S_KICK_OUT_RESULT, new MessageWriter().Int(1, 3));
+		Until(() => KickFailHintPanel.HasInstance);
+		KickFailHintPanel.Instance.SendMessage("OnBuyVipBtnClick");
+		Assert.Equal(ExchangePanel.Common2VipExchangeProduct, ExchangePanel.Instance.product);
+		Assert.Equal("VIP", ExchangePanel.Instance.lblProductName.text);
+		Until(() => !KickFailHintPanel.HasInstance);
+
+		KickFailHintPanel.Load();
+		int kickCards = MyInfo.Instance.GetItemCount("kickCard");
+		KickFailHintPanel.Instance.SendMessage("OnBuyKickCardBtnClick");
+		Until(() => MyInfo.Instance.GetItemCount("kickCard") == kickCards + 1);
+		UBuyCommodity buy = Last<UBuyCommodity>();
+		Assert.Equal(new object[] { "kickCard", 1, 1, 0 }, new object[] { buy.cname, buy.count, buy.time_unit, buy.currency_type });
+		Assert.False(KickFailHintPanel.HasInstance);
+		Assert.Contains("kick_click_chongzhivip", MobclickAgent.Events);
+	}
+
+	[Fact]
+	public void LadderBoardMatchingAndReturn()
+	{
+		SitDown();
+		GameObject go = new GameObject("Tianti");
+		go.SetActive(false);
+		TiantiSubPanel t = go.AddComponent<TiantiSubPanel>();
+		t.sprPic = Child(go, "Pic").AddComponent<UISprite>();
+		t.padMyScore = Child(go, "PadScore"); t.padMyRank = Child(go, "PadRank");
+		t.lblScoreName = Label(go, "ScoreName"); t.lblMyScore = Label(go, "MyScore"); t.lblMyRank = Label(go, "MyRank");
+		t.lblRoomDispID = Label(go, "RoomID"); t.lblRoomDescrp = Label(go, "Descr");
+		GameObject board = Child(go, "Board");
+		t.topRankLabel = Label(board, "Rank").gameObject; t.topRankLabel.transform.localPosition = new Vector3(-100, 100, 0);
+		t.topNameLabel = Label(board, "Name").gameObject; t.topNameLabel.transform.localPosition = new Vector3(0, 100, 0);
+		t.bottomScoreLabel = Label(board, "Score").gameObject; t.bottomScoreLabel.transform.localPosition = new Vector3(100, -100, 0);
+		t.howManyNames = 5;
+		t.btnKuaisupipei = Child(go, "Match"); t.btnZhongzhipipei = Child(go, "Cancel");
+		t.fanhuiBtn = Button(Child(go, "Return"));
+		t.tiantiPipeiAnimationPrefab = Resources.NewPrefab("Prefabs/TiantiPipei");
+		t.tiantiPipeiAnimationPrefab.AddComponent<TiantiPipeiAnimation>();
+		go.SetActive(true);
+		FrameLoop.Step(0.02f);
+
+		Assert.Equal(new[] { 100f, 50f, 0f, -50f, -100f }, Enumerable.Range(0, 5).Select(i => board.transform.Find("Score " + i).localPosition.y));
+		Assert.Equal(100f, board.transform.Find("Score 0").localPosition.x);
+		Assert.Equal("5", board.transform.Find("Rank 4").GetComponent<UILabel>().text);
+		GameEventManager.Instance.RequestLadderInfo(new ULadderInfo(10));
+		UILabel name2 = board.transform.Find("Name 2").GetComponent<UILabel>(), name3 = board.transform.Find("Name 3").GetComponent<UILabel>();
+		name3.text = "old";
+		Until(() => name2.text == "小李飞刀");
+		Assert.Equal("640", board.transform.Find("Score 2").GetComponent<UILabel>().text);
+		Assert.Equal("", name3.text);
+		Assert.Equal(new[] { "我的天梯积分", "120", "37" }, new[] { t.lblScoreName.text, t.lblMyScore.text, t.lblMyRank.text });
+
+		t.SendMessage("OnTiantiKuaisupipeiBtnClick");
+		Assert.False(t.fanhuiBtn.isEnabled);
+		Assert.True(t.btnZhongzhipipei.activeSelf && !t.btnKuaisupipei.activeSelf);
+		Assert.True(TiantiPipeiAnimation.Instance != null);
+		t.SendMessage("OnTiantiZhongzhipipeiBtnClick");
+		Until(() => t.fanhuiBtn.isEnabled);	// the cancel result restores the buttons
+		Assert.True(t.btnKuaisupipei.activeSelf && !t.btnZhongzhipipei.activeSelf);
+		Assert.True(TiantiPipeiAnimation.Instance == null);
+		Assert.Equal(1, Got<UMatch>());
+		Assert.Equal(1, Got<UCancelMatch>());
+
+		MyInfo.Instance.curRaceInfo = null;
+		t.Reset();
+		Assert.False(t.padMyScore.activeSelf || t.padMyRank.activeSelf);
+		Assert.Equal(211f, t.lblRoomDescrp.transform.localPosition.y);
+
+		t.OnTableReturnBtnClick();
+		Until(() => hall.Received.OfType<Proto.FenmeTo.ULeaveRoom>().Any() && MyInfo.TableID == -1);
+	}
+
+	[Fact]
+	public void UsingAnItemUpdatesTheBagAndEachErrorHasItsToast()
+	{
+		SitDown();
+		GameEventManager.Instance.RequestCommoditylist(new UCommodityList());
+		GameEventManager.Instance.RequestMyBag(new UMyBag());
+		Until(() => MyInfo.Instance.FindMyBagItem("deskTea") >= 0);
+		Assert.True(Commodity.GetCommodityByName("expCard").CanUseInStore);
+		Assert.False(Commodity.GetCommodityByName("speaker").CanUseInStore);
+
+		MyInfo.Instance.SetItemCount("expCard", 9);
+		int userInfos = hall.Received.OfType<Proto.FenmeTo.UUserInfo>().Count();
+		GameEventManager.Instance.RequestUseCommodity(new UUseCommodity("expCard", 1, 1));	// answered with the bag's 3
+		Until(() => MyInfo.Instance.GetItemCount("expCard") == 3);
+		Until(() => hall.Received.OfType<Proto.FenmeTo.UUserInfo>().Count() == userInfos + 1);	// usable in the store: refetch
+
+		GameEventManager.Instance.RequestUseCommodity(new UUseCommodity("deskTea", 1, 1));
+		CBagItem tea = MyInfo.Instance.MyBagItems[MyInfo.Instance.FindMyBagItem("deskTea")];
+		CBagItem coffee = MyInfo.Instance.MyBagItems[MyInfo.Instance.FindMyBagItem("deskCoffee")];
+		Until(() => tea.state == 1);
+		Assert.Equal(0, coffee.state);	// one equipped item per type
+
+		var errors = new Dictionary<int, string> { { 5, "物品已经装备了！" }, { 6, "物品已经卸下了" }, { 4, "物品数量不够" },
+			{ 3, "您不拥有此物品" }, { 7, "物品已经过期" }, { 8, "不需要使用此物品" } };
+		foreach (var e in errors)
+		{
+			Push(CmdType.S_USE_COMMODITY_RESULT, new MessageWriter().Int(1, e.Key).Str(2, "deskTea"));
+			Until(() => LastToast() == e.Value);
+		}
+		Push(CmdType.S_USE_COMMODITY_RESULT, new MessageWriter().Int(1, 0).Str(2, "nothing"));
+		Until(() => Debug.Errors.Any(x => x.Contains("can't find item nothing")));
+		Assert.Equal(1, tea.state);
+	}
+
+	[Fact]
+	public void DebuggingManagerAnswersLocally()
+	{
+		SitDown();
+		GameEventManager.Instance.RequestShutDown();
+		GameEventManager.Instance = new ForUpperGameEventMgr();
+		GameEventManager.Instance.RequestReady(new UReady(1));
+		Assert.True(GameEventManager.windPlayers[0].isReady);
+
+		GameEventManager.Instance.RequestChuPai(new UChuPai("k", new CPokerPattern(2, new List<byte> { 7, 20 })));
+		Assert.IsType<Guandan.AA>(GameEventManager.Instance.lastChuPai);
+		Assert.Equal(new byte[] { 7, 20 }, GameEventManager.Instance.lastChuPai.Pokers.Select(p => p.pokerID));
+
+		GameEventManager.Instance.RequestTmpLeave(new UTempLeave(1));
+		Assert.True(MyInfo.Instance.isZanli);
+
+		GameEventManager.Instance.RequestJudgeShowStats(new JShowStats(4));
+		Assert.Null(GameEventManager.Instance.stats);
+		Assert.Contains("只有主持人可以发送该请求！", Debug.Errors.Last());
+		UIManager.Instance.character = CharacterType.Presenter;
+		GameEventManager.Instance.RequestJudgeShowStats(new JShowStats(4));
+		Assert.Equal(4, GameEventManager.Instance.stats.type);
+		Assert.Empty(game.Received.OfType<UReady>());
+	}
+
+	[Fact]
+	public void SidePanelTurnsAwayInTheSeatPanelAndBack()
+	{
+		Transform side = new GameObject("Left").AddComponent<LeftRotationParent>().transform;
+		StateManager.State = new StateManager.WindSubPanel();
+		FrameLoop.Run(0.08f, 0.02f);
+		Assert.Equal(0f, side.localEulerAngles.y);
+		FrameLoop.Run(0.5f, 0.02f);
+		Assert.Equal(90f, side.localEulerAngles.y, 2);
+		StateManager.State = new StateManager.Hall();
+		FrameLoop.Run(0.5f, 0.02f);
+		Assert.Equal(0f, side.localEulerAngles.y, 2);
+	}
+
+	[Fact]
+	public void TableLookups()
+	{
+		MyInfo.Instance = null;
+		MyInfo.Instance = new MyInfo(new CUser { has_username = true, username = "me" }, "");
+		UIManager ui = new GameObject("UI").AddComponent<UIManager>();
+		ui.character = CharacterType.Player;
+		MyInfo.Instance.windID = 1;
+		PlayerInfo a = new PlayerInfo { username = "a" }, dupPresenter = new PlayerInfo { username = "a" };
+		GameEventManager.windPlayers[1] = MyInfo.Instance;
+		GameEventManager.windPlayers[3] = a;
+		GameEventManager.presenters.Add(dupPresenter);
+		GameEventManager.presenters.Add(new PlayerInfo { username = "judge" });
+		GameEventManager.watchers.Add(new PlayerInfo { username = "w" });
+		GameEventManager m = GameEventManager.Instance;
+		m.team1Host = PokerNumType.P5; m.team2Host = PokerNumType.P9;
+
+		Assert.Same(a, GameEventManager.GetPlayerByUsername("a"));	// seats before presenters
+		Assert.Equal("w", GameEventManager.GetPlayerByUsername("w").username);
+		Assert.Null(GameEventManager.GetPlayerByUsername("nobody"));
+		Assert.Contains("nobody", Debug.Errors.Last());
+		Assert.Equal(new[] { "me", "a", "a", "judge", "w" }, GameEventManager.GetInTableUsernames());
+		Assert.Equal(new[] { "a" }, GameEventManager.GetInTableUsernamesWithoutMe());
+		Assert.Equal(3, GameEventManager.GetPlayerWindID("a"));
+		Assert.Equal(-1, GameEventManager.GetPlayerWindID("judge"));
+
+		Assert.Equal(PokerNumType.P9, GameEventManager.OurHostNum);	// seat 1 plays for team 2
+		Assert.Equal(PokerNumType.P5, GameEventManager.TheirHostNum);
+		var hosts = new[] { 2, 1, 0 }.Select(team => { SetHostTeam(m, team); return Tuple.Create(GameEventManager.WhoseHost, GameEventManager.HostNum); });
+		Assert.Equal(new[] { Tuple.Create(GameEventManager.OUR_HOST, PokerNumType.P9), Tuple.Create(GameEventManager.THEIR_HOST, PokerNumType.P5),
+			Tuple.Create(GameEventManager.NONE_HOST, PokerNumType.P5) }, hosts.ToArray());
+
+		Assert.Equal(new[] { 3, 0, 1, 2 }, Enumerable.Range(0, 4).Select(GameEventManager.WindID2FigID));
+		Assert.Equal(1, GameEventManager.FigID2WindID(0));
+		ui.character = CharacterType.Watcher;	// a spectator looks from seat 0
+		Assert.Equal(new[] { 0, 1, 2, 3 }, Enumerable.Range(0, 4).Select(GameEventManager.WindID2FigID));
+		Assert.Equal(2, GameEventManager.FigID2WindID(2));
+	}
+
+	/// <summary>The team on level comes from the server: SHostInfo sets it.</summary>
+	static void SetHostTeam(GameEventManager m, int team)
+	{
+		m.ResponseHostInfo(new SHostInfo { team1_host = m.team1Host, team2_host = m.team2Host, host_team = team });
+	}
+
+	[Fact]
+	public void RoundPlaysAndConnectionFaults()
+	{
+		SitDown();
+		Push(CmdType.S_START_ROUND, new MessageWriter().Int(1, 3).Int(2, 3).Int(3, 1).Msg(4, new byte[] { 53, 1, 20, 5 }).Int(9, 2));
+		Until(() => StateManager.State is StateManager.Playing);
+		Assert.Equal(new byte[] { 5, 20, 1, 53 }, GameEventManager.MyPokers.Select(p => p.pokerID));	// 7, 9, the level 3, the joker
+		Assert.Equal(27, GameEventManager.Instance.leftNoPokersArray[2]);
+		Assert.Equal(2, GameEventManager.Instance.noRound);
+
+		Push(CmdType.S_CHU_PAI_KEY, new MessageWriter().Str(1, "key7").Int(2, 20).Int(3, 1));
+		Until(() => GameEventManager.Instance.myChupaiKey == "key7");
+		GameEventManager.Instance.RequestChuPai(new UChuPai("key7", new CPokerPattern(1, new List<byte> { 1 })));
+		Until(() => GameEventManager.Instance.lastChuPai != null);
+		Assert.Equal("key7", Last<UChuPai>().key);
+		Assert.Equal(26, GameEventManager.Instance.leftNoPokersArray[0]);
+
+		Push(CmdType.B_CHU_PAI, new MessageWriter().Int(1, 1).Msg(2, new CPokerPattern(0, new List<byte>()).GetData()).Int(3, 25));
+		Push(CmdType.S_CHU_PAI_RESULT, new MessageWriter().Int(1, 2));
+		Until(() => LastToast() == "您的牌不够大");
+		Assert.Equal(25, GameEventManager.Instance.leftNoPokersArray[1]);
+		Assert.IsType<Guandan.A>(GameEventManager.Instance.lastChuPai);	// a pass keeps the last play
+		Push(CmdType.S_CHU_PAI_RESULT, new MessageWriter().Int(1, 1));
+		Until(() => LastToast() == "牌型不对，请重新出牌");
+
+		Push(CmdType.S_HB_REQ, new MessageWriter().Long(1, 123456789L));
+		Until(() => game.Received.OfType<UHBRes>().Any(h => h.timestamp == 123456789L));
+		game.PushToAll((CmdType)999, new byte[0]);
+		Until(() => Debug.Errors.Any(e => e.Contains("游戏收到未知消息类型:999")));
+
+		Push(CmdType.B_PAUSE_GAME, new MessageWriter());
+		Until(() => GameEventManager.IsPaused);
+		game.Stop();
+		Until(() => StateManager.State is StateManager.Hall);
+		Assert.Equal("与游戏服务器断开连接", LastToast());
+		Assert.Empty(GameEventManager.MyPokers);
+		Assert.False(GameEventManager.IsPaused);
+		Assert.Equal(CharacterType.None, GameEventManager.Character);
+	}
+}
