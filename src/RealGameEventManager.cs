@@ -32,10 +32,6 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		connection = new ServerConnection("Game", this);
 	}
 
-	public bool IsConnected {
-		get { return connection.IsConnected; }
-	}
-
 	private void SendCmd(CmdType type, byte[] content) {
 		DebugManager.SendCmdTypeDebug("######游戏客户端发送消息类型：" + type + "######");
 		connection.WriteCmd(new Cmd(type, content).GetData());

@@ -423,4 +423,29 @@ public class GameTests : SceneTest
 		Assert.False(GameEventManager.IsPaused);
 		Assert.Equal(CharacterType.None, GameEventManager.Character);
 	}
+
+	[Fact]
+	public void RoomTableListFollowsTheServer()
+	{
+		SitDown();
+		GameEventManager.Instance.RequestShowRoom(new UShowRoom());
+		Until(() => GameEventManager.TotalTableInfoList.Count == 3);
+		Assert.Equal(new long[] { 101, 102, 103 }, GameEventManager.TotalTableInfoList.Select(t => t.tableID));
+		Assert.Equal(2, GameEventManager.GetTableIndexByID(103));
+		Assert.Null(GameEventManager.GetTableInfoByID(999));
+
+		// Another table's change joins the list; who enters another table is not ours to seat.
+		Push(CmdType.B_TABLE_CHANGED, new MessageWriter().Msg(1, new MessageWriter().Long(2, 104).Msg(6, User("x")).GetData()));
+		Push(CmdType.B_TABLE_IN_OUT, new MessageWriter().Int(1, 1).Long(2, 104).Int(3, 2).Msg(4, User("y")));
+		Push(CmdType.S_SHOW_ROOM, new MessageWriter().Int(1, 3));
+		Until(() => LastToast() == "错误:3---COMMODITY_USER_NOT_HAVE");
+		Assert.Equal(4, GameEventManager.TotalTableInfoList.Count);
+		Assert.Equal(new[] { MyInfo.Username }, GameEventManager.GetInTableUsernames());
+
+		GameEventManager.Instance.RequestLeaveTable(new ULeaveTable());
+		Until(() => StateManager.State is StateManager.Hall);
+		Assert.Equal(3, GameEventManager.TotalTableInfoList.Count);
+		Assert.Equal(-1, MyInfo.WindID);
+		Assert.False(GameEventManager.IsPlayer);
+	}
 }
