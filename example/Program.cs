@@ -27,6 +27,9 @@ public static class StartScene {
 		respawn.transform.parent = foreground.transform;
 		foreground.AddComponent<ForegroundUI>().respawnTra = respawn.transform;
 		ForegroundScene.Build(ForegroundUI.Instance);
+		GameObject chatUI = new GameObject("ChatUI");
+		chatUI.layer = UILayer;
+		ChatScene.Build(chatUI);
 		return root;
 	}
 }

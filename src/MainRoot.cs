@@ -7,6 +7,7 @@ using UnityEngine;
 public class MainRoot : MonoBehaviour {
 
 	static MainRoot instance;
+	string chatUsername;	// 聊天服务器上登录的账号
 	public static MainRoot Instance {
 		get {
 			if(instance == null) {
@@ -32,6 +33,38 @@ public class MainRoot : MonoBehaviour {
 		HallEventManager.Instance.RequestInit(ServerSettings.hallIp, ServerSettings.hallPort);
 		// 游客登录：用户名是设备号。
 		HallEventManager.Instance.RequestLogin(new Proto.FenmeTo.ULogin(SystemInfo.deviceUniqueIdentifier, string.Empty));
+		// 聊天服务器的地址由大厅在登录时给出
+		HallEventManager.Instance.refreshMyInfo += ConnectChat;
+	}
+
+	void Start() {
+		// 场景里的面板都已Awake：聊天面板按当前状态摆好（收起聊天子面板）
+		if (ChatPanel.Instance) {
+			ChatPanel.Instance.Reset();
+		}
+	}
+
+	/// <summary>
+	/// 大厅登录成功后连接聊天服务器（大厅给的chatServerAddr，端口11142）并登录；同一账号的信息刷新不再连接。
+	/// 大厅没给聊天地址时聊天关闭（EmptyChatEventMgr）。
+	/// </summary>
+	void ConnectChat(MyInfo me) {
+		if (me.username == chatUsername) {
+			return;
+		}
+		chatUsername = me.username;
+		if (ChatEventManager.Instance == null) {
+			if (string.IsNullOrEmpty(me.chatServerAddr)) {
+				ChatEventManager.Instance = new EmptyChatEventMgr();
+			} else {
+				ChatEventManager.Instance = new RealChatEventManager();
+			}
+		}
+		ChatEventManager.Instance.RequestInit(me.chatServerAddr, 11142);
+		ChatEventManager.Instance.RequestLogin(new Proto.CUCmd.ULogin(me.username, me.token));
+		if (ChatPanel.Instance) {
+			ChatPanel.Instance.Reset();
+		}
 	}
 
 	/// <summary>
@@ -45,6 +78,10 @@ public class MainRoot : MonoBehaviour {
 	/// 游戏结束：断开连接，忘掉这次启动的管理器和玩家。
 	/// </summary>
 	void OnDestroy() {
+		if (ChatEventManager.Instance != null) {
+			ChatEventManager.Instance.RequestShutDown();
+			ChatEventManager.Instance = null;
+		}
 		if (HallEventManager.Instance != null) {
 			HallEventManager.Instance.RequestShutDown();
 			HallEventManager.Instance = null;

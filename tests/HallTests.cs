@@ -35,7 +35,7 @@ public class HallTests : SceneTest
 	static void LogIn()
 	{
 		StartGame();
-		Until(() => StateManager.State is StateManager.Hall);
+		Until(() => StateManager.State is StateManager.Hall && ChatLoggedIn());
 	}
 
 	static byte[] Result(int result) { return new MessageWriter().Int(1, result).GetData(); }
@@ -50,7 +50,7 @@ public class HallTests : SceneTest
 	{
 		LogIn();
 		Assert.Equal(SystemInfo.deviceUniqueIdentifier, MyInfo.Username);	// the visitor login
-		Assert.Equal("127.0.0.1", MyInfo.Instance.chatServerAddr);
+		Assert.Equal(chatAddress, MyInfo.Instance.chatServerAddr);
 		int raised = 0;
 		HallEventManager.Instance.refreshMyInfo += m => raised++;
 

@@ -1,4 +1,7 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Servers;
 
@@ -7,6 +10,10 @@ public abstract class SceneTest
 {
 	/// <summary>The stand-in hall server of the running start (loopback, a free port).</summary>
 	protected static HallServer hall;
+	/// <summary>The stand-in chat server: the client's fixed chat port on a free loopback address,
+	/// which the hall names at login.</summary>
+	protected static ChatServer chat;
+	protected static string chatAddress;
 	static MainRoot root;
 
 	protected SceneTest()
@@ -14,16 +21,44 @@ public abstract class SceneTest
 		// The previous test's start ends as on quitting: MainRoot closes its connections.
 		if (root) Object.DestroyImmediate(root.gameObject);
 		if (hall != null) hall.Stop();
+		if (chat != null) chat.Stop();
 		root = null;
 		hall = null;
+		chat = null;
 		FrameLoop.Clear();
+	}
+
+	/// <summary>Whether the chat login result has been handed to the chat manager.</summary>
+	protected static bool ChatLoggedIn()
+	{
+		return Debug.Entries.Exists(e => e.message.StartsWith("<Chat.ResponseLoginResult(result=0"));
 	}
 
 	/// <summary>The start scene as the example builds it, connected to stand-in servers that the
 	/// settings point at.</summary>
 	protected static MainRoot StartGame()
 	{
-		hall = new HallServer();
+		string data = Path.GetTempFileName();
+		chat = new ChatServer();
+		System.Random random = new System.Random();
+		for (int tries = 0; ; tries++)
+		{
+			IPAddress address = new IPAddress(new byte[] { 127, (byte)random.Next(1, 255), (byte)random.Next(1, 255), (byte)random.Next(1, 255) });
+			try
+			{
+				chat.Start(address, ChatServer.PORT);
+				chatAddress = address.ToString();
+				File.WriteAllText(data, Regex.Replace(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, HallServer.DATA_FILE)),
+					"^chat_server_addr .*$", "chat_server_addr " + address, RegexOptions.Multiline));
+				break;
+			}
+			catch (SocketException)
+			{
+				if (tries == 20) throw;
+			}
+		}
+		hall = new HallServer(data);
+		File.Delete(data);
 		hall.Start(0);
 		string settings = Path.GetTempFileName();
 		File.WriteAllText(settings, "hall=127.0.0.1:" + hall.Port + "\n");

@@ -1,6 +1,7 @@
 // Stands in for the game's servers: the console program that starts every stand-in server on the
 // ports in the game's settings.txt, then reads commands from standard input:
 //   push hall <CmdType name or number> [hex bytes of the message]   sends a hall message to every client
+//   push chat <CmdType name or number> [hex bytes of the message]   sends a chat message to every client
 //   quit                                                              stops
 using System;
 using System.Threading;
@@ -15,6 +16,10 @@ namespace Servers {
 			}
 			HallServer hall = new HallServer();
 			hall.Start(ServerSettings.hallPort);
+			// The chat server listens where hall-data.txt's chat_server_addr points, on the client's
+			// fixed chat port.
+			ChatServer chat = new ChatServer();
+			chat.Start(ChatServer.PORT);
 			Console.WriteLine("stand-in servers ready");
 
 			string line;
@@ -25,6 +30,7 @@ namespace Servers {
 				}
 				if (words[0] == "quit") {
 					hall.Stop();
+					chat.Stop();
 					return 0;
 				}
 				if (words[0] == "push" && words.Length >= 3 && words[1] == "hall") {
@@ -40,7 +46,20 @@ namespace Servers {
 					}
 					continue;
 				}
-				Console.WriteLine("commands: push hall <type> [hex] | quit");
+				if (words[0] == "push" && words.Length >= 3 && words[1] == "chat") {
+					Proto.CUCmd.CmdType type;
+					if (!Enum.TryParse(words[2], out type)) {
+						Console.WriteLine("unknown chat cmd type " + words[2]);
+						continue;
+					}
+					try {
+						chat.PushToAll(type, words.Length > 3 ? Convert.FromHexString(words[3]) : new byte[0]);
+					} catch (FormatException) {
+						Console.WriteLine("bad hex " + words[3]);
+					}
+					continue;
+				}
+				Console.WriteLine("commands: push hall|chat <type> [hex] | quit");
 			}
 			// No input (started in the background): serve until the process is ended.
 			Thread.Sleep(Timeout.Infinite);

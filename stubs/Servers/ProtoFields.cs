@@ -110,6 +110,19 @@ namespace Servers {
 			return b == null ? null : Encoding.UTF8.GetString(b);
 		}
 
+		/// <summary>
+		/// Every value of a repeated text field, in order (none: empty).
+		/// </summary>
+		public List<string> Strs(int field) {
+			List<string> all = new List<string>();
+			if (Has(field)) {
+				foreach (object v in fields[field]) {
+					all.Add(Encoding.UTF8.GetString((byte[])v));
+				}
+			}
+			return all;
+		}
+
 		private object Last(int field) {
 			List<object> list = fields[field];
 			return list[list.Count - 1];

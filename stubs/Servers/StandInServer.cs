@@ -70,7 +70,15 @@ namespace Servers {
 		/// Listens on 127.0.0.1:port; port 0 takes a free one (see Port).
 		/// </summary>
 		public void Start(int port) {
-			listener = new TcpListener(IPAddress.Loopback, port);
+			Start(IPAddress.Loopback, port);
+		}
+
+		/// <summary>
+		/// Listens on that loopback address (any of 127.0.0.0/8) and port, for a server whose port
+		/// the client fixes.
+		/// </summary>
+		public void Start(IPAddress address, int port) {
+			listener = new TcpListener(address, port);
 			listener.Start();
 			Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 			running = true;
@@ -78,7 +86,7 @@ namespace Servers {
 			accept.IsBackground = true;
 			accept.Name = name + " accept";
 			accept.Start();
-			Log("listening on 127.0.0.1:" + Port);
+			Log("listening on " + address + ":" + Port);
 		}
 
 		/// <summary>
