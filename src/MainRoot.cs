@@ -33,6 +33,8 @@ public class MainRoot : MonoBehaviour {
 		HallEventManager.Instance.RequestInit(ServerSettings.hallIp, ServerSettings.hallPort);
 		// 游客登录：用户名是设备号。
 		HallEventManager.Instance.RequestLogin(new Proto.FenmeTo.ULogin(SystemInfo.deviceUniqueIdentifier, string.Empty));
+		GameEventManager.Instance = new RealGameEventManager();
+		GameEventManager.Instance.RequestInit(ServerSettings.gameIp, ServerSettings.gamePort);
 		// 聊天服务器的地址由大厅在登录时给出
 		HallEventManager.Instance.refreshMyInfo += ConnectChat;
 	}
@@ -86,6 +88,8 @@ public class MainRoot : MonoBehaviour {
 			HallEventManager.Instance.RequestShutDown();
 			HallEventManager.Instance = null;
 		}
+		GameEventManager.Instance.RequestShutDown();
+		GameEventManager.Instance = null;
 		PlayerEventManager.Instance = null;
 		MyInfo.Instance = null;
 		StateManager.State = new StateManager.NotLoggedIn();
