@@ -8,6 +8,7 @@ public class MainRoot : MonoBehaviour {
 
 	static MainRoot instance;
 	string chatUsername;	// 聊天服务器上登录的账号
+	System.Type chatLayoutState;	// 聊天面板按其摆放的状态
 	public static MainRoot Instance {
 		get {
 			if(instance == null) {
@@ -39,13 +40,6 @@ public class MainRoot : MonoBehaviour {
 		HallEventManager.Instance.refreshMyInfo += ConnectChat;
 	}
 
-	void Start() {
-		// 场景里的面板都已Awake：聊天面板按当前状态摆好（收起聊天子面板）
-		if (ChatPanel.Instance) {
-			ChatPanel.Instance.Reset();
-		}
-	}
-
 	/// <summary>
 	/// 大厅登录成功后连接聊天服务器（大厅给的chatServerAddr，端口11142）并登录；同一账号的信息刷新不再连接。
 	/// 大厅没给聊天地址时聊天关闭（EmptyChatEventMgr）。
@@ -64,16 +58,31 @@ public class MainRoot : MonoBehaviour {
 		}
 		ChatEventManager.Instance.RequestInit(me.chatServerAddr, 11142);
 		ChatEventManager.Instance.RequestLogin(new Proto.CUCmd.ULogin(me.username, me.token));
-		if (ChatPanel.Instance) {
-			ChatPanel.Instance.Reset();
-		}
 	}
 
 	/// <summary>
-	/// 每帧把各连接收到的命令交给它们的管理器（主线程）。
+	/// 状态变了，聊天面板按新状态摆放（收起聊天子面板）；离开桌子时清掉这一桌的聊天。
+	/// </summary>
+	void FollowStateWithChat() {
+		object state = StateManager.State;
+		if (!ChatPanel.Instance || state.GetType() == chatLayoutState) {
+			return;
+		}
+		bool leftTable = (chatLayoutState == typeof(StateManager.WindSubPanel) || chatLayoutState == typeof(StateManager.Playing))
+			&& !StateManager.IsInGServer;
+		chatLayoutState = state.GetType();
+		if (leftTable) {
+			ChatPanel.Instance.Clear();
+		}
+		ChatPanel.Instance.Reset();
+	}
+
+	/// <summary>
+	/// 每帧把各连接收到的命令交给它们的管理器（主线程），聊天面板跟上状态。
 	/// </summary>
 	void Update() {
 		ServerConnection.HandOverAll();
+		FollowStateWithChat();
 	}
 
 	/// <summary>

@@ -63,7 +63,7 @@ public class ChatTests : SceneTest
 			GameEventManager.windPlayers[1] = new PlayerInfo { username = "other", nickname = "对家" };
 		}
 		StateManager.State = state;
-		ChatPanel.Instance.Reset();
+		FrameLoop.Step(0.02f);	// the chat panel follows the state
 		return other;
 	}
 
@@ -130,12 +130,19 @@ public class ChatTests : SceneTest
 		Assert.Equal("对家:", LastBubble.label.text);
 		Assert.Equal("[大笑]", ((TextBubble)LastBubble).emoticonSprite.spriteName);
 
-		StateManager.State = new StateManager.Hall();
+		GameEventManager.windPlayers[1] = null;	// now watching: no seat, no figure
+		GameEventManager.watchers.Add(new PlayerInfo { username = "other", nickname = "对家" });
 		other.Say("你好");
 		Until(() => panel.chatBubbles.Count == 3);
 		Assert.Equal("对家:你好", LastBubble.label.text);
 		Assert.Equal("对家:你好", Newest(panel.figurelessCloudParent).GetComponent<FigurelessTextCloud>().phraseLbl.text);
 		Assert.Empty(Debug.Errors);
+
+		ChatBubble first = panel.chatBubbles[0];
+		StateManager.State = new StateManager.Hall();	// leaving the table clears its chat
+		FrameLoop.Step(0.02f);
+		Assert.Empty(panel.chatBubbles);
+		Assert.False(first);
 	}
 
 	[Fact]
@@ -189,7 +196,7 @@ public class ChatTests : SceneTest
 		Assert.False(sub.gameObject.activeSelf);
 		Assert.True(game.IsInputEnabled);
 		StateManager.State = new StateManager.Hall();
-		panel.Reset();
+		FrameLoop.Step(0.02f);
 		Assert.Equal(UIAnchor.Side.Center, panel.myAnchor.side);
 		Assert.Equal(new Vector3(269, 18, 0), panel.sendBoxParent.localPosition);
 		Assert.Equal(0, panel.cloudParent.localPosition.y);
