@@ -29,6 +29,9 @@ public static class StartScene {
 		ForegroundScene.Build(ForegroundUI.Instance);
 		ProfileScene.Build(ForegroundUI.Instance);
 		GiftScene.Build();
+		GameObject chatUI = new GameObject("ChatUI");
+		chatUI.layer = UILayer;
+		ChatScene.Build(chatUI);
 		return root;
 	}
 }

@@ -7,6 +7,8 @@ using UnityEngine;
 public class MainRoot : MonoBehaviour {
 
 	static MainRoot instance;
+	string chatUsername;	// 聊天服务器上登录的账号
+	System.Type chatLayoutState;	// 聊天面板按其摆放的状态
 	public static MainRoot Instance {
 		get {
 			if(instance == null) {
@@ -34,19 +36,63 @@ public class MainRoot : MonoBehaviour {
 		HallEventManager.Instance.RequestLogin(new Proto.FenmeTo.ULogin(SystemInfo.deviceUniqueIdentifier, string.Empty));
 		GameEventManager.Instance = new RealGameEventManager();
 		GameEventManager.Instance.RequestInit(ServerSettings.gameIp, ServerSettings.gamePort);
+		// 聊天服务器的地址由大厅在登录时给出
+		HallEventManager.Instance.refreshMyInfo += ConnectChat;
 	}
 
 	/// <summary>
-	/// 每帧把各连接收到的命令交给它们的管理器（主线程）。
+	/// 大厅登录成功后连接聊天服务器（大厅给的chatServerAddr，端口11142）并登录；同一账号的信息刷新不再连接。
+	/// 大厅没给聊天地址时聊天关闭（EmptyChatEventMgr）。
+	/// </summary>
+	void ConnectChat(MyInfo me) {
+		if (me.username == chatUsername) {
+			return;
+		}
+		chatUsername = me.username;
+		if (ChatEventManager.Instance == null) {
+			if (string.IsNullOrEmpty(me.chatServerAddr)) {
+				ChatEventManager.Instance = new EmptyChatEventMgr();
+			} else {
+				ChatEventManager.Instance = new RealChatEventManager();
+			}
+		}
+		ChatEventManager.Instance.RequestInit(me.chatServerAddr, 11142);
+		ChatEventManager.Instance.RequestLogin(new Proto.CUCmd.ULogin(me.username, me.token));
+	}
+
+	/// <summary>
+	/// 状态变了，聊天面板按新状态摆放（收起聊天子面板）；离开桌子时清掉这一桌的聊天。
+	/// </summary>
+	void FollowStateWithChat() {
+		object state = StateManager.State;
+		if (!ChatPanel.Instance || state.GetType() == chatLayoutState) {
+			return;
+		}
+		bool leftTable = (chatLayoutState == typeof(StateManager.WindSubPanel) || chatLayoutState == typeof(StateManager.Playing))
+			&& !StateManager.IsInGServer;
+		chatLayoutState = state.GetType();
+		if (leftTable) {
+			ChatPanel.Instance.Clear();
+		}
+		ChatPanel.Instance.Reset();
+	}
+
+	/// <summary>
+	/// 每帧把各连接收到的命令交给它们的管理器（主线程），聊天面板跟上状态。
 	/// </summary>
 	void Update() {
 		ServerConnection.HandOverAll();
+		FollowStateWithChat();
 	}
 
 	/// <summary>
 	/// 游戏结束：断开连接，忘掉这次启动的管理器和玩家。
 	/// </summary>
 	void OnDestroy() {
+		if (ChatEventManager.Instance != null) {
+			ChatEventManager.Instance.RequestShutDown();
+			ChatEventManager.Instance = null;
+		}
 		if (HallEventManager.Instance != null) {
 			HallEventManager.Instance.RequestShutDown();
 			HallEventManager.Instance = null;
