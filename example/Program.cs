@@ -29,6 +29,7 @@ public static class StartScene {
 		ForegroundScene.Build(ForegroundUI.Instance);
 		ProfileScene.Build(ForegroundUI.Instance);
 		GiftScene.Build();
+		StoreScene.Build(ForegroundUI.Instance);
 		GameObject chatUI = new GameObject("ChatUI");
 		chatUI.layer = UILayer;
 		ChatScene.Build(chatUI);

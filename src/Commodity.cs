@@ -46,6 +46,8 @@ public class Commodity : CCommodity, IProduct
 		description = c.description;
 		hasMinAmount = c.hasMinAmount;
 		minAmount = c.minAmount;
+		hasTagID = c.hasTagID;
+		tagID = c.tagID;
 		has_currency_type = c.has_currency_type;
 		currency_type = c.currency_type;
 	}

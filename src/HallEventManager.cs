@@ -208,12 +208,17 @@ public class HallEventManager : IServerConnectionListener {
 			if (result.hall_data.has_my_bag) {
 				me.MyBagItems = result.hall_data.myBag.items;
 			}
-			// 商店：支付渠道和充值产品
+			// 商店：支付渠道、充值产品、商品和兑换
 			PayChannel.ResetPayChannels(result.hall_data.pay_channels);
 			RefillProduct.totalList.Clear();
 			foreach (Prepayment prepayment in result.hall_data.prepayment) {
 				RefillProduct.totalList.Add(new RefillProduct(prepayment));
 			}
+			Commodity.totalDict.Clear();
+			foreach (CCommodity commodity in result.hall_data.commoditys) {
+				Commodity.totalDict[commodity.cname] = new Commodity(commodity);
+			}
+			ExchangeSubPanel.totalList = result.hall_data.exchange;
 		}
 		if (result.has_room_data) {
 			me.roomID = result.room_data.roomid;
@@ -250,6 +255,7 @@ public class HallEventManager : IServerConnectionListener {
 			return;
 		}
 		MyInfo.Instance.MyBagItems = result.has_myBag ? result.bag.items : null;
+		BagSubPanel.RefreshInterface();
 	}
 
 	/// <summary>
@@ -278,6 +284,7 @@ public class HallEventManager : IServerConnectionListener {
 			me.cash = result.current_second_money;
 		}
 		me.SetItemCount(result.cname, result.current_count);
+		BuyPanel.CloseBuyPanelInterface(result.cname);
 		Toast.CreateToast("购买成功");
 		RaiseRefreshMyInfo();
 	}

@@ -38,6 +38,9 @@ public class MainRoot : MonoBehaviour {
 		GameEventManager.Instance.RequestInit(ServerSettings.gameIp, ServerSettings.gamePort);
 		// 聊天服务器的地址由大厅在登录时给出
 		HallEventManager.Instance.refreshMyInfo += ConnectChat;
+		// 苹果内购（StoreKit）的回答
+		StoreKitBinding.productListReceivedEvent += RechargePanel.OnAppleProductListReceived;
+		StoreKitBinding.purchaseFailedEvent += RechargePanel.OnApplePurchaseFailed;
 	}
 
 	/// <summary>
@@ -89,6 +92,8 @@ public class MainRoot : MonoBehaviour {
 	/// 游戏结束：断开连接，忘掉这次启动的管理器和玩家。
 	/// </summary>
 	void OnDestroy() {
+		StoreKitBinding.productListReceivedEvent -= RechargePanel.OnAppleProductListReceived;
+		StoreKitBinding.purchaseFailedEvent -= RechargePanel.OnApplePurchaseFailed;
 		if (ChatEventManager.Instance != null) {
 			ChatEventManager.Instance.RequestShutDown();
 			ChatEventManager.Instance = null;

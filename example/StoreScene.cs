@@ -1,0 +1,196 @@
+// The host's part for the store: the lobby's left panel (tips, announcements, the daily goods) in
+// the start scene, and the prefabs of the store, buy, recharge and exchange panels and of the frames
+// the store's tabs fill, registered the way the host loads the Resources folder. Each button is a
+// UIButtonMessage that sends its handler's name to its panel.
+using UnityEngine;
+
+public static class StoreScene {
+	public const string Dir = "Prefabs/ForegroundUI/";
+	public const string FrameDir = "Prefabs/Store/";
+	/// <summary>Where the store's arrow points for purchase, bag, refill and exchange.</summary>
+	public static readonly Vector3[] ArrowTargets = {
+		new Vector3(-300, 240, 0), new Vector3(-180, 240, 0), new Vector3(-60, 240, 0), new Vector3(60, 240, 0) };
+	/// <summary>Size of a page's cell in the store's tabs.</summary>
+	public static readonly Vector2 Cell = new Vector2(200, 160);
+
+	public static void Build(ForegroundUI foreground) {
+		Lobby(foreground.gameObject.layer);
+		Store();
+		Buy();
+		Recharge();
+		GameObject exchange = Resources.NewPrefab(Dir + "Panel-Exchange");
+		exchange.AddComponent<ExchangePanel>().lblProductName = Add<UILabel>(exchange, "Label-Name");
+		Button(exchange, exchange, "Button-Close", "OnCloseBtnClick");
+		UIAtlas items = AtlasManager.itemAtlas;
+		items.spriteList.Add(new UIAtlas.Sprite("goodsicon-cash", 120, 80));
+		items.spriteList.Add(new UIAtlas.Sprite("goodsicon-cashbox", 150, 120));
+		items.spriteList.Add(new UIAtlas.Sprite("deskCoffee", 200, 120));
+		items.spriteList.Add(new UIAtlas.Sprite("lockCard", 150, 100));
+	}
+
+	/// <summary>The lobby's left panel: a tip with its next button, the announcements, and the
+	/// daily goods button whose buy button the panel handles.</summary>
+	public static LeftPanelTurn1 Lobby(int layer) {
+		GameObject go = new GameObject("Panel-LeftTurn1");
+		go.layer = layer;
+		LeftPanelTurn1 lobby = go.AddComponent<LeftPanelTurn1>();
+		lobby.LblGameTip = Add<UILabel>(go, "Label-Tip");
+		Button(go, go, "Button-NextTip", "OnNextTipBtnClick");
+		GameObject announcement = Child(go, "Label-Announcement");
+		announcement.AddComponent<UILabel>();
+		lobby.AnmLblAnnouncement = announcement.AddComponent<AnimatedLabel>();
+		lobby.GdBtnDailyCommodity = GoodsButton(Child(go, "Button-DailyGoods"), go);
+		return lobby;
+	}
+
+	static void Store() {
+		GameObject root = Resources.NewPrefab(Dir + "Panel-Store");
+		StorePanel store = root.AddComponent<StorePanel>();
+		store.subPanelParent = Child(root, "SubPanels").transform;
+		store.springPositionArrow = Add<SpringPosition>(root, "Sprite-Arrow");
+		store.springPositionArrow.enabled = false;
+		store.targetPositions = ArrowTargets;
+		store.lblMoney = Add<UILabel>(root, "Label-Money");
+		store.lblCash = Add<UILabel>(root, "Label-Cash");
+		Button(root, root, "Button-Close", "OnCloseBtnClick");
+		// The hall's entry has every tab and refill; the game's only purchase and bag.
+		store.defaultGroup = Child(root, "Group-Hall");
+		Button(store.defaultGroup, root, "Button-Purchase", "GotoPurchaseSubPanel");
+		Button(store.defaultGroup, root, "Button-Exchange", "GotoExchangeSubPanel");
+		Button(store.defaultGroup, root, "Button-Bag", "GotoBagSubPanel");
+		store.btnGotoRefill = Button(store.defaultGroup, root, "Button-Refill", "OnRefillBtnClick").gameObject;
+		store.undefaultGroup = Child(root, "Group-Game");
+		Button(store.undefaultGroup, root, "Button-Purchase", "GotoPurchaseSubPanel");
+		Button(store.undefaultGroup, root, "Button-Bag", "GotoBagSubPanel");
+
+		// Each tab sits where sliding the parent to its x shows it at 0.
+		GameObject tabs = store.subPanelParent.gameObject;
+		PurchaseSubPanel purchase = Tab<PurchaseSubPanel>(tabs, "SubPanel-Purchase", -113, 3);
+		purchase.goodsFramePrefab = GoodsButton(Resources.NewPrefab(FrameDir + "Frame-Goods"), null).gameObject;
+		ExchangeSubPanel exchange = Tab<ExchangeSubPanel>(tabs, "SubPanel-Exchange", 29887, 0);
+		exchange.exchangeFramePrefab = ExchangeFrame();
+		RefillSubPanel refill = Tab<RefillSubPanel>(tabs, "SubPanel-Refill", 19887, 0);
+		refill.goodsFramePrefab = RefillFrame();
+		GameObject bagGo = Child(tabs, "SubPanel-Bag");
+		bagGo.transform.localPosition = new Vector3(9887, 0, 0);
+		BagSubPanel bag = bagGo.AddComponent<BagSubPanel>();
+		bag.framesTable = Add<UITable>(bagGo, "Table-Items");
+		bag.itemFramePrefab = BagItemFrame();
+	}
+
+	/// <summary>A tab: its navigation buttons and its page system.</summary>
+	static T Tab<T>(GameObject parent, string name, float x, int pages) where T : InStoreSubPanel {
+		GameObject go = Child(parent, name);
+		go.transform.localPosition = new Vector3(x, 0, 0);
+		UIButton[] nav = new UIButton[pages];
+		for (int i = 0; i < pages; i++) {
+			nav[i] = Button(go, go, "Button-Nav" + i, "OnNavigationBtnClick");
+		}
+		UIPageSystem pageSys = Add<UIPageSystem>(go, "PageSystem");
+		pageSys.rows = 2;
+		pageSys.columns = 3;
+		pageSys.cellSize = Cell;
+		pageSys.pageWidth = 3 * Cell.x;
+		T tab = go.AddComponent<T>();
+		tab.myPageSys = pageSys;
+		tab.navButtons = nav;
+		return tab;
+	}
+
+	/// <summary>A goods button; its buy button sends OnBuyBtnClick to target (the button itself
+	/// when null).</summary>
+	static GoodsButton GoodsButton(GameObject go, GameObject target) {
+		GoodsButton goods = go.AddComponent<GoodsButton>();
+		goods.lblDispName = Add<UILabel>(go, "Label-Name");
+		goods.lblPrice = Add<UILabel>(go, "Label-Price");
+		goods.sprPic = Add<UISprite>(go, "Sprite-Pic");
+		Button(go, target ?? go, "Button-Buy", "OnBuyBtnClick");
+		return goods;
+	}
+
+	static GameObject RefillFrame() {
+		GameObject go = Resources.NewPrefab(FrameDir + "Frame-Refill");
+		RefillFrame frame = go.AddComponent<RefillFrame>();
+		frame.lblDispName = Add<UILabel>(go, "Label-Name");
+		frame.lblPrice = Add<UILabel>(go, "Label-Price");
+		frame.lblTargetCurrencyAmount = Add<UILabel>(go, "Label-Target");
+		frame.sprPic = Add<UISprite>(go, "Sprite-Pic");
+		Button(go, go, "Button-Buy", "OnBuyBtnClick");
+		return go;
+	}
+
+	static GameObject ExchangeFrame() {
+		GameObject go = Resources.NewPrefab(FrameDir + "Frame-Exchange");
+		Add<UILabel>(go, "Label-Name");
+		Add<UILabel>(go, "Label-Price");
+		Add<UISprite>(go, "Sprite-Pic");
+		Button(go, null, "Button-Exchange", "OnExchangeBtnClick");
+		return go;
+	}
+
+	static GameObject BagItemFrame() {
+		GameObject go = Resources.NewPrefab(FrameDir + "Frame-BagItem");
+		BagItemFrame frame = go.AddComponent<BagItemFrame>();
+		frame.sprPic = Add<UISprite>(go, "Sprite-Pic");
+		frame.lblCount = Add<UILabel>(go, "Label-Count");
+		frame.equippedSign = Child(go, "Sprite-Equipped");
+		return go;
+	}
+
+	static void Buy() {
+		GameObject go = Resources.NewPrefab(Dir + "Panel-Buy");
+		BuyPanel buy = go.AddComponent<BuyPanel>();
+		buy.lblDispName = Add<UILabel>(go, "Label-Name");
+		buy.lblCount = Add<UILabel>(go, "Label-Count");
+		buy.lblInputAmout = Add<UILabel>(go, "Label-Amount");
+		buy.lblTotalCost = Add<UILabel>(go, "Label-TotalCost");
+		buy.lblInfo = Add<UILabel>(go, "Label-Info");
+		buy.pic = Add<UISprite>(go, "Sprite-Pic");
+		// Plus and minus: a click steps once, holding repeats until release.
+		foreach (string name in new[] { "GoLess", "GoMore" }) {
+			UIButton btn = Button(go, go, "Button-" + name, "On" + name + "BtnClick");
+			Message(btn.gameObject, go, "On" + name + "BtnPress", UIButtonMessage.Trigger.OnPress);
+			Message(btn.gameObject, go, "On" + name + "BtnRelease", UIButtonMessage.Trigger.OnRelease);
+		}
+		Button(go, go, "Button-Confirm", "OnConfirmBtnClick");
+		Button(go, go, "Button-Cancel", "OnCancelBtnClick");
+	}
+
+	static void Recharge() {
+		GameObject go = Resources.NewPrefab(Dir + "Panel-Recharge");
+		RechargePanel recharge = go.AddComponent<RechargePanel>();
+		recharge.lblDispName = Add<UILabel>(go, "Label-Name");
+		recharge.lblPrice = Add<UILabel>(go, "Label-Price");
+		recharge.lblTargetCurrencyAmount = Add<UILabel>(go, "Label-Target");
+		recharge.lblChannel = Add<UILabel>(go, "Label-Channel");
+		recharge.lblState = Add<UILabel>(go, "Label-State");
+		recharge.btnPay = Button(go, go, "Button-Pay", "OnPayBtnClick");
+		Button(go, go, "Button-Close", "OnCloseBtnClick");
+	}
+
+	/// <summary>A button with a collider, sending fn to target on a click.</summary>
+	static UIButton Button(GameObject parent, GameObject target, string name, string fn) {
+		GameObject go = Child(parent, name);
+		go.AddComponent<BoxCollider>();
+		Message(go, target, fn, UIButtonMessage.Trigger.OnClick);
+		return go.AddComponent<UIButton>();
+	}
+
+	static void Message(GameObject go, GameObject target, string fn, UIButtonMessage.Trigger trigger) {
+		UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
+		msg.target = target;
+		msg.functionName = fn;
+		msg.trigger = trigger;
+	}
+
+	static GameObject Child(GameObject parent, string name) {
+		GameObject go = new GameObject(name);
+		go.layer = parent.layer;
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static T Add<T>(GameObject parent, string name) where T : Component {
+		return Child(parent, name).AddComponent<T>();
+	}
+}
