@@ -33,6 +33,7 @@ public static class StartScene {
 		GameObject chatUI = new GameObject("ChatUI");
 		chatUI.layer = UILayer;
 		ChatScene.Build(chatUI);
+		InGameScene.Build();
 		return root;
 	}
 }

@@ -439,6 +439,9 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		}
 		RefreshCharacter();
 		StateManager.State = new StateManager.Hall();
+		if (FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.CleanUp();
+		}
 	}
 
 	/// <summary>
@@ -451,10 +454,43 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	}
 
 	/// <summary>
-	/// 座位有变化：选座面板重画。
+	/// 座位有变化：选座面板和游戏面板重画。
 	/// </summary>
 	private void RefreshTablePanels() {
 		WindSubPanel.RefreshInterface();
+		if (MyInfo.Instance != null) {
+			FirstPersonGamePanel.RefreshInterface();
+		}
+	}
+
+	/// <summary>
+	/// 一局开始（或断线后回到牌局）：游戏面板重置、重画人物和级数，把手牌发到面板上，暂停时盖上暂停蒙层。
+	/// </summary>
+	private void ShowRoundOnPanel() {
+		FirstPersonGamePanel panel = FirstPersonGamePanel.Instance;
+		if (!panel) {
+			return;
+		}
+		panel.Reset();
+		FirstPersonGamePanel.RefreshInterface();
+		panel.StartRound();
+		if (IsPlayer) {
+			panel.DealCards();
+		}
+		if (isPaused) {
+			panel.ShowPauseMask();
+		}
+	}
+
+	/// <summary>
+	/// 游戏面板上这些人物的剩余牌数重画。
+	/// </summary>
+	private static void RefreshLeftPokerCounts(params int[] figIDs) {
+		if (FirstPersonGamePanel.Instance) {
+			foreach (int fig in figIDs) {
+				FirstPersonGamePanel.Instance.RefreshLeftPokerCount(fig);
+			}
+		}
 	}
 
 	/// <summary>
@@ -509,6 +545,9 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 				StateManager.State = new StateManager.WindSubPanel();
 			}
 			RefreshTablePanels();
+			if (result.table.has_playing_data) {
+				ShowRoundOnPanel();
+			}
 		}
 	}
 
@@ -570,6 +609,9 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		if (result.has_table && result.table != null) {
 			ApplyTable(result.table);
 			RefreshTablePanels();
+			if (result.table.has_playing_data) {
+				ShowRoundOnPanel();
+			}
 		}
 	}
 
@@ -685,6 +727,9 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		team1Host = hostinfo.team1_host;
 		team2Host = hostinfo.team2_host;
 		hostTeam = hostinfo.host_team;
+		if (FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.RefreshHostSigns();
+		}
 	}
 
 	/// <summary>
@@ -766,17 +811,28 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		}
 		isPaused = false;
 		StateManager.State = new StateManager.Playing();
+		ShowRoundOnPanel();
 	}
 
 	public override void ResponseJinGongRequest(BJinGongRequest jingongRequest) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseJinGongRequest(seat1=" + jingongRequest.seat1 + ",time=" + jingongRequest.time);
+		if (FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.JingongRequest(jingongRequest);
+		}
 	}
 
 	public override void ResponseJinGongResult(SJinGongResult result) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseJinGongResult(result=" + result.result);
+		FirstPersonGamePanel panel = FirstPersonGamePanel.Instance;
 		if (!IsOK(result.result)) {
+			if (panel) {
+				panel.JingongFailed();
+			}
 			Toast.CreateUnknownErrorToast(result.result);
 			return;
+		}
+		if (panel) {
+			panel.JingongSucceed();
 		}
 	}
 
@@ -786,6 +842,10 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	public override void ResponseJinGongPoker(BJinGongPoker jingong) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseJinGongPoker(from=" + jingong.from_seat + ",poker=" + jingong.poker);
 		leftNoPokersArray[FigOf(jingong.from_seat)]--;
+		if (FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.Jingonged(jingong);
+		}
+		RefreshLeftPokerCounts(FigOf(jingong.from_seat));
 	}
 
 	/// <summary>
@@ -797,17 +857,37 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		if (jingongresult.has_to_seat2) {
 			leftNoPokersArray[FigOf(jingongresult.to_seat2)]++;
 		}
+		if (FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.JingongFinish(jingongresult);
+		}
+		RefreshLeftPokerCounts(FigOf(jingongresult.to_seat1), FigOf(jingongresult.has_to_seat2 ? jingongresult.to_seat2 : jingongresult.to_seat1));
 	}
 
 	public override void ResponseHuangongRequest(BHuanGongRequest huangongRequest) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseHuangongRequest(seat1=" + huangongRequest.seat1 + ",time=" + huangongRequest.time);
+		FirstPersonGamePanel panel = FirstPersonGamePanel.Instance;
+		if (!panel) {
+			return;
+		}
+		if (huangongRequest.seat1 == WindID || (huangongRequest.has_seat2 && huangongRequest.seat2 == WindID)) {
+			panel.PleaseHuanGong(huangongRequest.time);
+		} else {
+			panel.WaitHuanGong(FigOf(huangongRequest.seat1), huangongRequest.time);
+		}
 	}
 
 	public override void ResponseSHuangongResult(SHuanGongResult result) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseSHuangongResult(result=" + result.result);
+		FirstPersonGamePanel panel = FirstPersonGamePanel.Instance;
 		if (!IsOK(result.result)) {
+			if (panel) {
+				panel.HuanGongFailed();
+			}
 			Toast.CreateUnknownErrorToast(result.result);
 			return;
+		}
+		if (panel) {
+			panel.HuanGongSucceed();
 		}
 	}
 
@@ -820,6 +900,18 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		int toFig = FigOf(huangong.to_seat);
 		leftNoPokersArray[fromFig]--;
 		leftNoPokersArray[toFig]++;
+		FirstPersonGamePanel panel = FirstPersonGamePanel.Instance;
+		if (!panel) {
+			return;
+		}
+		if (fromFig == 0) {
+			panel.IHuanGongToOther(toFig, huangong.poker);
+		} else if (toFig == 0) {
+			panel.OtherHuanGongToMe(fromFig, huangong.poker);
+		} else {
+			panel.OtherHuangongToOther(fromFig, toFig, new Poker(huangong.poker));
+		}
+		RefreshLeftPokerCounts(fromFig, toFig);
 	}
 
 	public override void ResponseKanGong(BKangGong kangong) {
@@ -833,6 +925,10 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 
 	public override void ResponseChupaiKeyOwner(BChuPaiKeyOwner owner) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseChupaiKeyOwner(seat=" + owner.seat + ",left_time=" + owner.left_time);
+		// 轮到自己时由 SChuPaiKey 让自己出牌
+		if (owner.seat != WindID && FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.WaitChuPai(FigOf(owner.seat), owner.left_time);
+		}
 	}
 
 	/// <summary>
@@ -846,7 +942,18 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		BasePokersPattern pattern = chupai.has_pattern ? PatternFromProto(chupai.pattern) : null;
 		if (pattern != null) {
 			lastChuPai = pattern;
+			Guandan.PokerLogic.Instance.LastChuPai = pattern;
 		}
+		FirstPersonGamePanel panel = FirstPersonGamePanel.Instance;
+		if (fig == 0 || !panel) {
+			return;
+		}
+		if (pattern != null) {
+			panel.OtherChuPai(fig, pattern);
+		} else {
+			panel.OtherBuChu(fig);
+		}
+		panel.RefreshLeftPokerCount(fig);
 	}
 
 	/// <summary>
@@ -855,6 +962,9 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	public override void ResponseChupaiKey(SChuPaiKey chupaikey) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseChupaiKey(key=" + chupaikey.key + ",must=" + chupaikey.must_chupai + ",left_time=" + chupaikey.left_time);
 		myChupaiKey = chupaikey.key;
+		if (FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.PleaseChuPai(chupaikey.must_chupai == 1, chupaikey.left_time);
+		}
 	}
 
 	/// <summary>
@@ -870,6 +980,9 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 				lastChuPai = pattern;
 				leftNoPokersArray[0] = Mathf.Max(0, leftNoPokersArray[0] - pattern.Pokers.Count);
 			}
+			if (FirstPersonGamePanel.Instance) {
+				FirstPersonGamePanel.Instance.ChupaiOrBuchuSucceed(result);
+			}
 			return;
 		case CHUPAI_NOT_MATCH:
 			Toast.CreateErrorToast("牌型不对，请重新出牌");
@@ -880,6 +993,9 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		default:
 			Toast.CreateUnknownErrorToast(result.result);
 			break;
+		}
+		if (FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.ChuPaiFailed();
 		}
 	}
 
@@ -930,6 +1046,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 			return;
 		}
 		MyInfo.Instance.isZanli = result.temp_leave_or_not == 1;
+		FirstPersonGamePanel.RefreshZanliInterface();
 	}
 
 	/// <summary>
@@ -964,6 +1081,31 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		ClearRound();
 		StateManager.State = new StateManager.WindSubPanel();
 		RefreshTablePanels();
+		ShowRoundEndOnPanel(usernames);
+	}
+
+	/// <summary>
+	/// 一局结束的输赢表情：usernames 按出完牌的先后（头游在前），头游一方赢；头游和二游是同一方（双上）时，
+	/// 另一方被炸黑。然后收起这一局的牌。
+	/// </summary>
+	private void ShowRoundEndOnPanel(string[] usernames) {
+		FirstPersonGamePanel panel = FirstPersonGamePanel.Instance;
+		if (!panel) {
+			return;
+		}
+		int first = GetPlayerWindID(usernames[0]);
+		int second = GetPlayerWindID(usernames[1]);
+		if (first < 0) {
+			Debug.LogError("round end: the first one is not seated " + usernames[0]);
+			return;
+		}
+		if (IsPlayer) {
+			panel.WinOrLose(first % 2 == WindID % 2);
+		}
+		if (second >= 0 && second % 2 == first % 2) {
+			panel.ZhaheiEnemies(FigOf(first));
+		}
+		panel.CleanUp();
 	}
 
 	/// <summary>
@@ -1036,6 +1178,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		}
 		int seat = GetPlayerWindID(usecom.username);
 		if (seat >= 0) {
+			FirstPersonGamePanel.RefreshPlayerInterface(seat);
 		}
 	}
 	#endregion
@@ -1058,11 +1201,17 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	public override void ResponseResumeGame(BResumeGame result) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseResumeGame");
 		isPaused = false;
+		if (FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.HidePauseMask();
+		}
 	}
 
 	public override void ResponsePauseGame(BPauseGame result) {
 		DebugManager.ResponseFunctionDebug("<G.ResponsePauseGame");
 		isPaused = true;
+		if (FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.ShowPauseMask();
+		}
 	}
 
 	/// <summary>
@@ -1071,6 +1220,9 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	public override void ResponseBRecoverData(BRecoverData data) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseBRecoverData");
 		ClearRound();
+		if (FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.CleanUp();
+		}
 	}
 
 	/// <summary>
@@ -1113,6 +1265,9 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 			Toast.CreateUnknownErrorToast(result.result);
 			return;
 		}
+		if (FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.PeeperShown(FigOf(result.seat), result.pokers);
+		}
 	}
 
 	public override void ResponseClosePokerPeeperResult(SClosePokerPeeperResult result) {
@@ -1120,6 +1275,9 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		if (!IsOK(result.result)) {
 			Toast.CreateUnknownErrorToast(result.result);
 			return;
+		}
+		if (FirstPersonGamePanel.Instance) {
+			FirstPersonGamePanel.Instance.PeeperClosed(FigOf(result.seat));
 		}
 	}
 
