@@ -1,4 +1,7 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Servers;
 
@@ -9,6 +12,10 @@ public abstract class SceneTest
 	protected static HallServer hall;
 	/// <summary>The stand-in game (table) server of the running start.</summary>
 	protected static GameServer game;
+	/// <summary>The stand-in chat server: the client's fixed chat port on a free loopback address,
+	/// which the hall names at login.</summary>
+	protected static ChatServer chat;
+	protected static string chatAddress;
 	static MainRoot root;
 
 	protected SceneTest()
@@ -17,9 +24,11 @@ public abstract class SceneTest
 		if (root) Object.DestroyImmediate(root.gameObject);
 		if (hall != null) hall.Stop();
 		if (game != null) game.Stop();
+		if (chat != null) chat.Stop();
 		root = null;
 		hall = null;
 		game = null;
+		chat = null;
 		// The table is static in the game manager: the previous test's seats and spectators go.
 		System.Array.Clear(GameEventManager.windPlayers, 0, 4);
 		GameEventManager.presenters.Clear();
@@ -27,11 +36,37 @@ public abstract class SceneTest
 		FrameLoop.Clear();
 	}
 
+	/// <summary>Whether the chat login result has been handed to the chat manager.</summary>
+	protected static bool ChatLoggedIn()
+	{
+		return Debug.Entries.Exists(e => e.message.StartsWith("<Chat.ResponseLoginResult(result=0"));
+	}
+
 	/// <summary>The start scene as the example builds it, connected to stand-in servers that the
 	/// settings point at.</summary>
 	protected static MainRoot StartGame()
 	{
-		hall = new HallServer();
+		string data = Path.GetTempFileName();
+		chat = new ChatServer();
+		System.Random random = new System.Random();
+		for (int tries = 0; ; tries++)
+		{
+			IPAddress address = new IPAddress(new byte[] { 127, (byte)random.Next(1, 255), (byte)random.Next(1, 255), (byte)random.Next(1, 255) });
+			try
+			{
+				chat.Start(address, ChatServer.PORT);
+				chatAddress = address.ToString();
+				File.WriteAllText(data, Regex.Replace(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, HallServer.DATA_FILE)),
+					"^chat_server_addr .*$", "chat_server_addr " + address, RegexOptions.Multiline));
+				break;
+			}
+			catch (SocketException)
+			{
+				if (tries == 20) throw;
+			}
+		}
+		hall = new HallServer(data);
+		File.Delete(data);
 		hall.Start(0);
 		game = new GameServer();
 		game.Start(0);
