@@ -65,13 +65,38 @@ public abstract class ChatEventManager {
 	public virtual void ResponseMailDetail(SMailDetail result) {
 		DebugManager.ResponseFunctionDebug("<C.ResponseMailDetail(" + result + ")");
 	}
+	/// <summary>
+	/// A reward the server sends of itself: its things pop into the gift panel, its words in a toast.
+	/// </summary>
 	public virtual void ResponseReward(SReward result) {
 		DebugManager.ResponseFunctionDebug("<C.ResponseReward(" + result + ")");
+		if (result.has_gift) {
+			GiftPanel.ShowAReward(result.gift);
+		}
+		if (result.has_msg) {
+			Toast.CreateToast(result.msg);
+		}
 	}
+	/// <summary>
+	/// A good promotion code brings a gift box to open.
+	/// </summary>
 	public virtual void ResponseProtCodeResult(SPromtCodeResult result) {
 		DebugManager.ResponseFunctionDebug("<C.ResponseProtCodeResult(" + result + ")");
+		if ((Proto.ResultType)result.result != Proto.ResultType.OK) {
+			Toast.CreateUnknownErrorToast(result.result);
+		} else if (result.has_gift) {
+			GiftPanel.ShowAGift(result.gift);
+		}
 	}
+	/// <summary>
+	/// A granted reward request pops its things into the gift panel.
+	/// </summary>
 	public virtual void ResponseRewardResult(SRewardResult result) {
 		DebugManager.ResponseFunctionDebug("<C.ResponseRewardResult(" + result + ")");
+		if ((Proto.ResultType)result.result != Proto.ResultType.OK) {
+			Toast.CreateUnknownErrorToast(result.result);
+		} else if (result.has_gift) {
+			GiftPanel.ShowAReward(result.gift);
+		}
 	}
 }

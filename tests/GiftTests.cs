@@ -6,6 +6,7 @@ using Xunit;
 using Servers;
 using GCmd = Proto.GUCmd.CmdType;
 using HCmd = Proto.FenmeTo.CmdType;
+using CCmd = Proto.CUCmd.CmdType;
 
 /// <summary>Issue 11: the gift panel, opening a gift, collecting its items.</summary>
 public class GiftTests : SceneTest
@@ -21,11 +22,11 @@ public class GiftTests : SceneTest
 		}
 	}
 
-	/// <summary>Logged in to the hall, with the goods list from the game server.</summary>
+	/// <summary>Logged in to the hall and chat, with the goods list from the game server.</summary>
 	static void Ready()
 	{
 		StartGame();
-		Until(() => StateManager.State is StateManager.Hall && game.Peers.Length > 0);
+		Until(() => StateManager.State is StateManager.Hall && game.Peers.Length > 0 && ChatLoggedIn());
 		Commodity.totalDict.Clear();
 		GameEventManager.Instance.RequestCommoditylist(new Proto.GUCmd.UCommodityList());
 		Until(() => Commodity.GetCommodityByName("GoldEgg") != null);
@@ -33,7 +34,7 @@ public class GiftTests : SceneTest
 
 	static byte[] Item(string cname, int count) { return new MessageWriter().Str(1, cname).Int(2, count).Int(3, 0).GetData(); }
 
-	/// <summary>A gift reply (game SGift, hall SGiftResult / SRewardResult): result 1, gift 2.</summary>
+	/// <summary>A gift reply (game SGift, hall SGiftResult / SRewardResult, chat SPromtCodeResult): result 1, gift 2.</summary>
 	static byte[] Reply(MessageWriter gift, int result = 0) { return new MessageWriter().Int(1, result).Msg(2, gift == null ? null : gift.GetData()).GetData(); }
 
 	static Transform Panel() { return ForegroundUI.Instance.respawnTra.Find("Panel-Gift(Clone)"); }
@@ -41,11 +42,11 @@ public class GiftTests : SceneTest
 	static string LastToast() { Transform t = ToastPanel.Instance.toastRespawnParent; return t.GetChild(t.childCount - 1).GetComponent<Toast>().toastLabel.text; }
 
 	[Fact]
-	public void AGiftFromTheGameServerOpensABoxThatBurstsOnClickOrAfterEightSeconds()
+	public void AGiftOpensABoxThatBurstsOnClickOrAfterEightSeconds()
 	{
 		Ready();
 		game.PushToAll(GCmd.S_GIFT, Reply(new MessageWriter().Msg(3, Item("speaker", 2)).Str(5, "新手礼包")));
-		game.PushToAll(GCmd.S_GIFT, Reply(new MessageWriter().Msg(3, Item("kickCard", 1))));
+		chat.PushToAll(CCmd.S_PROMT_CODE_RESULT, Reply(new MessageWriter().Msg(3, Item("kickCard", 1))));	// a promotion code's
 		Until(() => Panel() != null && Panel().childCount == 2);
 		Assert.Equal(1, ForegroundUI.Instance.respawnTra.childCount);	// one panel, two boxes
 		HallGift[] boxes = Panel().GetComponentsInChildren<HallGift>();
@@ -157,8 +158,9 @@ public class GiftTests : SceneTest
 	public void ThePanelClosesItselfOnceNothingIsLeftAndOpensAfreshForTheNextGift()
 	{
 		Ready();
-		hall.PushToAll(HCmd.S_REWARD_RESULT, Reply(new MessageWriter().Msg(3, Item("noSuchThing", 1))));
+		chat.PushToAll(CCmd.S_REWARD, new MessageWriter().Msg(1, new MessageWriter().Msg(3, Item("noSuchThing", 1)).GetData()).Str(2, "登录奖励").GetData());
 		Until(() => GiftPanel.HasInstance);
+		Assert.Equal("登录奖励", LastToast());
 		FrameLoop.Step(0.02f);
 		Assert.False(GiftPanel.HasInstance);	// nothing popped: closed at once
 		Assert.Null(Panel());
