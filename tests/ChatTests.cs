@@ -177,7 +177,7 @@ public class ChatTests : SceneTest
 	public void ChatButtonTogglesTheSubPanelTabsListPhrasesAndEmoticonsLayoutFollowsTheState()
 	{
 		Seat(new StateManager.Playing(), false);
-		GameUI game = new GameObject("GameUI").AddComponent<GameUI>();
+		GameUI game = GameUI.Instance;
 		ChatPanel panel = ChatPanel.Instance;
 		Assert.Equal(UIAnchor.Side.Bottom, panel.myAnchor.side);
 		Assert.Equal(new Vector3(-282, -100, 0), panel.sendBoxParent.localPosition);
@@ -208,8 +208,6 @@ public class ChatTests : SceneTest
 	public void VoiceIsRecordedSentHeardAndCostsASpeaker()
 	{
 		Other other = Seat(new StateManager.WindSubPanel());
-		TopdownGamePanel topdown = new GameObject("TopdownGamePanel").AddComponent<TopdownGamePanel>();
-		topdown.lblSpeakerCount = new GameObject("Count").AddComponent<UILabel>();
 		MyInfo.Instance.SetItemCount("speaker", 0);
 		Speak(0.1f, 0.25f);
 		Assert.True(BuyPanel.HasInstance);
@@ -220,7 +218,7 @@ public class ChatTests : SceneTest
 		ChatPanel panel = ChatPanel.Instance;
 		Until(() => panel.chatBubbles.Count == 1 && other.voices.Count == 1);
 		Assert.Equal(4, MyInfo.Instance.GetItemCount("speaker"));
-		Assert.Equal("4", topdown.lblSpeakerCount.text);
+		Assert.Equal("4", FirstPersonGamePanel.Instance.lblSpeakerCount.text);
 		Assert.Equal("2\":" + MyInfo.Nickname, LastBubble.label.text);	// 1 s held and 0.5 s after release
 		Assert.Equal(panel.windCloudPositions[0], Newest(panel.cloudParent).localPosition);
 		float[] heard = Samples(new UnitySpeex.ClipDecoder(new Speex.OggSpeexDecoder(other.voices[0].content).GetSpeexFrames()).GetClip());
