@@ -22,14 +22,12 @@ public class GiftTests : SceneTest
 		}
 	}
 
-	/// <summary>Logged in to the hall and chat, with the goods list from the game server.</summary>
+	/// <summary>Logged in to the hall (which lists the goods) and chat.</summary>
 	static void Ready()
 	{
+		Commodity.totalDict.Clear();
 		StartGame();
 		Until(() => StateManager.State is StateManager.Hall && game.Peers.Length > 0 && ChatLoggedIn());
-		Commodity.totalDict.Clear();
-		GameEventManager.Instance.RequestCommoditylist(new Proto.GUCmd.UCommodityList());
-		Until(() => Commodity.GetCommodityByName("GoldEgg") != null);
 	}
 
 	static byte[] Item(string cname, int count) { return new MessageWriter().Str(1, cname).Int(2, count).Int(3, 0).GetData(); }
