@@ -338,9 +338,6 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 			}
 		}
 		Character = c;
-		if (UIManager.Instance) {
-			UIManager.Instance.character = c;
-		}
 	}
 
 	/// <summary>

@@ -28,27 +28,23 @@ public class UIManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The role the table UI is shown for (player, watcher, presenter).
-	/// </summary>
-	public CharacterType character = CharacterType.None;
-	/// <summary>
 	/// Payments switched off for this build: the refill entries open nothing.
 	/// </summary>
 	public bool blockAllPayment = false;
 
 	public bool IsPlayer {
-		get { return character == CharacterType.Player; }
+		get { return GameEventManager.IsPlayer; }
 	}
 
 	public bool IsPresenter {
-		get { return character == CharacterType.Presenter; }
+		get { return GameEventManager.IsPresenter; }
 	}
 
 	/// <summary>
 	/// Everyone at a table may chat, except watchers in the enterprise build.
 	/// </summary>
 	public bool CanChat {
-		get { return !MyInfo.isEnterpriseVersion || character != CharacterType.Watcher; }
+		get { return !MyInfo.isEnterpriseVersion || !GameEventManager.IsWatcher; }
 	}
 
 	void Awake() {

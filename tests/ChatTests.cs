@@ -54,7 +54,7 @@ public class ChatTests : SceneTest
 		Array.Clear(GameEventManager.windPlayers, 0, 4);
 		MyInfo.Instance.windID = 0;
 		GameEventManager.windPlayers[0] = MyInfo.Instance;
-		UIManager.Instance.character = CharacterType.Player;
+		GameEventManager.Character = CharacterType.Player;
 		Other other = null;
 		if (withOther)
 		{

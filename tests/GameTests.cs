@@ -319,7 +319,7 @@ public class GameTests : SceneTest
 		GameEventManager.Instance.RequestJudgeShowStats(new JShowStats(4));
 		Assert.Null(GameEventManager.Instance.stats);
 		Assert.Contains("只有主持人可以发送该请求！", Debug.Errors.Last());
-		UIManager.Instance.character = CharacterType.Presenter;
+		GameEventManager.Character = CharacterType.Presenter;
 		GameEventManager.Instance.RequestJudgeShowStats(new JShowStats(4));
 		Assert.Equal(4, GameEventManager.Instance.stats.type);
 		Assert.Empty(game.Received.OfType<UReady>());
@@ -345,7 +345,7 @@ public class GameTests : SceneTest
 		MyInfo.Instance = null;
 		MyInfo.Instance = new MyInfo(new CUser { has_username = true, username = "me" }, "");
 		UIManager ui = new GameObject("UI").AddComponent<UIManager>();
-		ui.character = CharacterType.Player;
+		GameEventManager.Character = CharacterType.Player;
 		MyInfo.Instance.windID = 1;
 		PlayerInfo a = new PlayerInfo { username = "a" }, dupPresenter = new PlayerInfo { username = "a" };
 		GameEventManager.windPlayers[1] = MyInfo.Instance;
@@ -373,7 +373,7 @@ public class GameTests : SceneTest
 
 		Assert.Equal(new[] { 3, 0, 1, 2 }, Enumerable.Range(0, 4).Select(GameEventManager.WindID2FigID));
 		Assert.Equal(1, GameEventManager.FigID2WindID(0));
-		ui.character = CharacterType.Watcher;	// a spectator looks from seat 0
+		GameEventManager.Character = CharacterType.Watcher;	// a spectator looks from seat 0
 		Assert.Equal(new[] { 0, 1, 2, 3 }, Enumerable.Range(0, 4).Select(GameEventManager.WindID2FigID));
 		Assert.Equal(2, GameEventManager.FigID2WindID(2));
 	}
