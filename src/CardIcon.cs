@@ -12,8 +12,6 @@ public class CardIcon : MonoBehaviour
 
 	public Poker poker;
 	public UISprite sprCard;
-	[HideInInspector]
-	public CardType cardType = CardType.Horizontal;
 
 	void Awake()
 	{
@@ -24,11 +22,10 @@ public class CardIcon : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 按 poker 换牌面。两副牌中相同的牌（牌号差 54）用同一个精灵。
+	/// 按 poker 换牌面（只有横放的正面一种）。两副牌中相同的牌（牌号差 54）用同一个精灵。
 	/// </summary>
 	public void Refresh(CardType type)
 	{
-		cardType = type;
 		if (poker == null)
 		{
 			Debug.LogError("CardIcon.Refresh: no poker on " + name);

@@ -153,8 +153,9 @@ public class InGameTests : SceneTest
 		Assert.Equal("figure_unhappy", P.figures[0].sprFigure.spriteName);
 
 		Push(CmdType.B_CHU_PAI, Msg().Int(1, 1).Msg(2, Pattern(1, "As")).Int(3, 26));
-		Push(CmdType.B_CHU_PAI, Msg().Int(1, 2).Int(3, 27));
+		Push(CmdType.B_CHU_PAI, Msg().Int(1, 2).Int(3, 32));
 		Until(() => CardPool.Instance.buchuSigns[2].active);
+		Assert.Equal("?", P.frmNicknames[2].lblLeftPokerCount.text);	// 32 or more: unseen
 		FrameLoop.Run(0.5f);
 		CardIcon ace = CardPool.Instance.GetComponentsInChildren<CardIcon>().Single();	// a play clears the others' old ones
 		Assert.Equal(Id("As"), ace.poker.pokerID);
@@ -396,5 +397,18 @@ public class InGameTests : SceneTest
 		Assert.Equal(at, cam.localPosition);
 		Assert.True(anchor.enabled);
 		Assert.InRange(early, 0.1f, 10f);
+	}
+
+	[Fact]
+	public void StoreOpensFromTheGameInTheInGameStateOnThePurchaseTab()
+	{
+		Deal("3s");
+		Click(P.transform.Find("Btn-EnterStore").GetComponent<UIButton>());
+		StorePanel store = StorePanel.Instance;
+		Assert.NotNull(store);
+		Assert.Equal(113f, store.subPanelParent.localPosition.x);
+		FrameLoop.Step(0.02f);
+		Assert.True(store.undefaultGroup && !store.defaultGroup);
+		Assert.Contains("game_click_store", MobclickAgent.Events);
 	}
 }
