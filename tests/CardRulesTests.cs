@@ -116,5 +116,6 @@ public class CardRulesTests : SceneTest
         Assert.True(Matcher.MatchXXDD(Cards("X D X D")));
         Assert.False(Matcher.MatchAABBCC(Cards("Ks Kc As Ac X X"), Level));
         Assert.False(Matcher.MatchAAABBB(Cards("As Ac Ad X X 5h"), Level));
+        Assert.False(Matcher.MatchABCDE(Cards("Ks As X 5h 5h"), Level));	// no wild card bridges A to a joker
     }
 }

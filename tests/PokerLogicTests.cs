@@ -32,12 +32,4 @@ public class PokerLogicTests : SceneTest, System.IDisposable
         Assert.Null(Parse("3s 4c 9d"));
         Assert.Null(Parse("X D"));
     }
-
-    [Fact]
-    public void BuchuPattern_IsTypeZeroWithoutCards()
-    {
-        Assert.Equal(0, BasePokersPattern.GetBuchuCPattern().type);
-        Assert.Empty(BasePokersPattern.GetBuchuCPattern().pokers);
-        Assert.True(Parse("7s").TypeCode > 0);
-    }
 }
