@@ -18,7 +18,6 @@ namespace Servers {
 
 		private readonly int startSpeakers;
 		private readonly Dictionary<string, int> speakers = new Dictionary<string, int>();
-		private readonly List<object> received = new List<object>();
 
 		public ChatServer() : this(Path.Combine(AppContext.BaseDirectory, HallServer.DATA_FILE)) {
 		}
@@ -27,17 +26,6 @@ namespace Servers {
 			foreach (string[] r in new DataFile(dataPath).Records("bag")) {
 				if (r[0] == "speaker") {
 					startSpeakers = int.Parse(r[1]);
-				}
-			}
-		}
-
-		/// <summary>
-		/// The messages received so far, oldest first, as the game's message objects.
-		/// </summary>
-		public object[] Received {
-			get {
-				lock (received) {
-					return received.ToArray();
 				}
 			}
 		}
@@ -145,9 +133,7 @@ namespace Servers {
 		}
 
 		private void Record(object message) {
-			lock (received) {
-				received.Add(message);
-			}
+			Keep(message);
 		}
 
 		private static MessageWriter Result(ResultType result) {

@@ -17,7 +17,6 @@ namespace Servers {
 		public const string DATA_FILE = "game-data.txt";
 
 		private readonly DataFile data;
-		private readonly List<object> received = new List<object>();
 		// The seat each client last took (a table chosen as a player, a seat chosen), which the
 		// broadcasts of its ready state and tribute name.
 		private readonly Dictionary<int, int> seats = new Dictionary<int, int>();
@@ -27,17 +26,6 @@ namespace Servers {
 
 		public GameServer(string dataPath) : base("game") {
 			data = new DataFile(dataPath);
-		}
-
-		/// <summary>
-		/// The requests decoded so far, oldest first, as the game's message objects.
-		/// </summary>
-		public object[] Received {
-			get {
-				lock (received) {
-					return received.ToArray();
-				}
-			}
 		}
 
 		/// <summary>
@@ -256,9 +244,7 @@ namespace Servers {
 				Log("unknown cmd " + cmd.type + " from peer " + peer.id);
 				return;
 			}
-			lock (received) {
-				received.Add(request);
-			}
+			Keep(request);
 			Log("peer " + peer.id + ": " + cmd.type);
 		}
 

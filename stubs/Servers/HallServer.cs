@@ -36,24 +36,12 @@ namespace Servers {
 		};
 
 		private readonly DataFile data;
-		private readonly List<object> received = new List<object>();
 
 		public HallServer() : this(Path.Combine(AppContext.BaseDirectory, DATA_FILE)) {
 		}
 
 		public HallServer(string dataPath) : base("hall") {
 			data = new DataFile(dataPath);
-		}
-
-		/// <summary>
-		/// The requests decoded so far, oldest first, as the game's message objects.
-		/// </summary>
-		public object[] Received {
-			get {
-				lock (received) {
-					return received.ToArray();
-				}
-			}
 		}
 
 		/// <summary>
@@ -147,9 +135,7 @@ namespace Servers {
 				Log("unknown cmd " + cmd.type + " from peer " + peer.id);
 				return;
 			}
-			lock (received) {
-				received.Add(request);
-			}
+			Keep(request);
 			Log("peer " + peer.id + ": " + cmd.type + " -> " + replyType);
 			peer.Send(new Cmd(replyType, reply).GetData());
 		}

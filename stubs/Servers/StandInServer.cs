@@ -59,12 +59,33 @@ namespace Servers {
 		private readonly List<Peer> peers = new List<Peer>();
 		private int nextPeerId;
 		private volatile bool running;
+		private readonly List<object> received = new List<object>();
 
 		protected StandInServer(string name) {
 			this.name = name;
 		}
 
 		public int Port { get; private set; }
+
+		/// <summary>
+		/// The messages received so far, oldest first, as the game's message objects.
+		/// </summary>
+		public object[] Received {
+			get {
+				lock (received) {
+					return received.ToArray();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Keeps a decoded message for Received.
+		/// </summary>
+		protected void Keep(object message) {
+			lock (received) {
+				received.Add(message);
+			}
+		}
 
 		/// <summary>
 		/// Listens on 127.0.0.1:port; port 0 takes a free one (see Port).
