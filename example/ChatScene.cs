@@ -3,6 +3,7 @@
 // Resources folder would hold them.
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneParts;
 
 public static class ChatScene {
 	/// <summary>Emoticons: the atlas's bracketed sprites (its other sprites are no emoticons).</summary>
@@ -26,10 +27,7 @@ public static class ChatScene {
 		Button(chat.sendBoxParent.gameObject, "Button-Liaotian", panel, "OnLiaotianBtnClick");
 		GameObject yuyin = Button(chat.sendBoxParent.gameObject, "Button-Yuyin", panel, "OnYuyinBtnDown");
 		yuyin.GetComponent<UIButtonMessage>().trigger = UIButtonMessage.Trigger.OnPress;
-		UIButtonMessage up = yuyin.AddComponent<UIButtonMessage>();
-		up.target = panel;
-		up.functionName = "OnYuyinBtnUp";
-		up.trigger = UIButtonMessage.Trigger.OnRelease;
+		Message(yuyin, panel, "OnYuyinBtnUp", UIButtonMessage.Trigger.OnRelease);
 		GameObject bar = Child(chat.sendBoxParent.gameObject, "RecordBar");
 		chat.recordBar = bar.AddComponent<UISlider>();
 		chat.recordBar.foreground = Widget<UISprite>(bar, "Foreground", new Vector3(200, 10, 1)).transform;
@@ -161,35 +159,9 @@ public static class ChatScene {
 		return tab;
 	}
 
-	static GameObject Button(GameObject parent, string name, GameObject target, string handler) {
-		GameObject button = Child(parent, name);
-		button.AddComponent<BoxCollider>();
-		Message(button, target, handler);
-		return button;
-	}
-
-	static void Message(GameObject button, GameObject target, string handler) {
-		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-		message.target = target;
-		message.functionName = handler;
-	}
-
 	static UIAtlas Atlas(string path, float width, float height, params string[] sprites) {
 		UIAtlas atlas = Resources.NewPrefab(path).AddComponent<UIAtlas>();
 		foreach (string s in sprites) atlas.spriteList.Add(new UIAtlas.Sprite(s, width, height));
 		return atlas;
-	}
-
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.layer = parent.layer;
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Widget<T>(GameObject parent, string name, Vector3 scale) where T : UIWidget {
-		T w = Child(parent, name).AddComponent<T>();
-		w.transform.localScale = scale;
-		return w;
 	}
 }

@@ -3,6 +3,7 @@
 // the Resources folder.
 using System.Reflection;
 using UnityEngine;
+using static SceneParts;
 
 public static class ForegroundScene {
 	public const string ToastPath = "Prefabs/ForegroundUI/Toast";
@@ -71,18 +72,5 @@ public static class ForegroundScene {
 			play.includeChildren = true;
 		}
 		return play;
-	}
-
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.layer = parent.layer;
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Widget<T>(GameObject parent, string name, Vector3 scale) where T : UIWidget {
-		T w = Child(parent, name).AddComponent<T>();
-		w.transform.localScale = scale;
-		return w;
 	}
 }

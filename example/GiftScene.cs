@@ -2,6 +2,7 @@
 // flying item and rising number prefabs it holds, and the item atlas their icons come from,
 // registered the way the host loads the Resources folder.
 using UnityEngine;
+using static SceneParts;
 
 public static class GiftScene {
 	public const string PanelPath = "Prefabs/ForegroundUI/Panel-Gift";
@@ -33,7 +34,7 @@ public static class GiftScene {
 		GameObject root = Resources.NewPrefab(PanelPath + "/HallGift");
 		HallGift gift = root.AddComponent<HallGift>();
 		root.AddComponent<BoxCollider>().size = new Vector3(BoxSize, BoxSize, 1);
-		root.AddComponent<UIButtonMessage>().functionName = "OnGiftClick";
+		Message(root, null, "OnGiftClick");
 		gift.lightBg = Sprite(root, "Sprite-Light", LightSize).transform;
 		Sprite(root, "Sprite-Box", BoxSize);
 		return root;
@@ -44,17 +45,12 @@ public static class GiftScene {
 		GameObject root = Resources.NewPrefab(PanelPath + "/ItemGift");
 		ItemGift item = root.AddComponent<ItemGift>();
 		item.btnCldr = root.AddComponent<BoxCollider>();
-		UIButtonMessage hover = root.AddComponent<UIButtonMessage>();
-		hover.trigger = UIButtonMessage.Trigger.OnMouseOver;
-		hover.functionName = "OnGiftHover";
+		Message(root, null, "OnGiftHover", UIButtonMessage.Trigger.OnMouseOver);
 		item.uiSprite = Sprite(root, "Sprite-Item", 1);
 		return root;
 	}
 
 	static UISprite Sprite(GameObject parent, string name, float size) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		go.transform.localScale = new Vector3(size, size, 1);
-		return go.AddComponent<UISprite>();
+		return Widget<UISprite>(parent, name, new Vector3(size, size, 1));
 	}
 }

@@ -3,6 +3,7 @@
 // registered the way the host loads the Resources folder. Each button is a UIButtonMessage that
 // sends its handler's name to its panel.
 using UnityEngine;
+using static SceneParts;
 
 public static class ProfileScene {
 	public const string Dir = "Prefabs/ForegroundUI/";
@@ -23,7 +24,7 @@ public static class ProfileScene {
 		person.lblLevel = Add<UILabel>(frame, "Label-Level");
 		person.lblMoney = Add<UILabel>(frame, "Label-Money");
 		person.lblCash = Add<UILabel>(frame, "Label-Cash");
-		person.btnExtend = Button(frame, frame, "Button-Extend", "OnExtendBtnClick");
+		person.btnExtend = Button(frame, "Button-Extend", frame, "OnExtendBtnClick");
 
 		ExtendMenu menu = Panel<ExtendMenu>("Panel-ExtendMenu");
 		menu.oriPnt = new Vector3(0, -120, 0);
@@ -31,7 +32,7 @@ public static class ProfileScene {
 		menu.uiSlcSpr = Add<UISlicedSprite>(menu.gameObject, "Sprite-Background");
 		menu.uiSlcSpr.transform.localPosition = new Vector3(0, -150, 0);
 		GameObject item = Resources.NewPrefab(Dir + "Button-ExtendMenu");
-		Button(item, item, null, "OnExtendMenuBtnClick");
+		Button(item, null, item, "OnExtendMenuBtnClick");
 		ExtendMenuButton eb = item.AddComponent<ExtendMenuButton>();
 		eb.height = MenuButtonHeight;
 		eb.uiSprite = Add<UISprite>(item, "Sprite-Icon");
@@ -46,25 +47,25 @@ public static class ProfileScene {
 		user.chkMale = Add<UICheckbox>(user.gameObject, "Checkbox-Male");
 		user.chkFemale = Add<UICheckbox>(user.gameObject, "Checkbox-Female");
 		user.grpForVisitor = Child(user.gameObject, "Group-Visitor");
-		Button(user.grpForVisitor, user.gameObject, "Button-Regularize", "OnVisitorRegulizeBtnClick");
+		Button(user.grpForVisitor, "Button-Regularize", user.gameObject, "OnVisitorRegulizeBtnClick");
 		user.grpForNonVisitor = Child(user.gameObject, "Group-NonVisitor");
-		Button(user.grpForNonVisitor, user.gameObject, "Button-EditPassword", "OnEditPasswordBtnClick");
-		Button(user.gameObject, user.gameObject, "Button-Save", "OnSaveBtnClick");
+		Button(user.grpForNonVisitor, "Button-EditPassword", user.gameObject, "OnEditPasswordBtnClick");
+		Button(user.gameObject, "Button-Save", user.gameObject, "OnSaveBtnClick");
 
 		BindSNSPanel bind = Panel<BindSNSPanel>("Panel-BindSNS");
 		bind.lblWeiboNickname = Add<UILabel>(bind.gameObject, "Label-WeiboNickname");
 		bind.grpUnbound = Child(bind.gameObject, "Group-Unbound");
 		bind.weiboEmail = Add<UIInput>(bind.grpUnbound, "Input-Email");
 		bind.weiboPsw = Add<UIInput>(bind.grpUnbound, "Input-Password");
-		bind.btnQuickBind = Button(bind.grpUnbound, bind.gameObject, "Button-QuickBind", "OnQuickBindBtnClick");
-		bind.btnSafeBind = Button(bind.grpUnbound, bind.gameObject, "Button-SafeBind", "OnSafeBindBtnClick");
+		bind.btnQuickBind = Button(bind.grpUnbound, "Button-QuickBind", bind.gameObject, "OnQuickBindBtnClick");
+		bind.btnSafeBind = Button(bind.grpUnbound, "Button-SafeBind", bind.gameObject, "OnSafeBindBtnClick");
 		bind.grpBound = Child(bind.gameObject, "Group-Bound");
 		bind.iptTextWeibo = Add<UIInput>(bind.grpBound, "Input-Text");
-		GameObject follow = Button(bind.grpBound, bind.gameObject, "Button-FollowUs", "OnFollowUsBtnClick");
+		GameObject follow = Button(bind.grpBound, "Button-FollowUs", bind.gameObject, "OnFollowUsBtnClick");
 		bind.btnMsgFollowUs = follow.GetComponent<UIButtonMessage>();
 		bind.btnLblFollowUs = Add<UILabel>(follow, "Label");
-		Button(bind.grpBound, bind.gameObject, "Button-Fabu", "OnFabuBtnClick");
-		Button(bind.grpBound, bind.gameObject, "Button-CancelBind", "OnCancelBindBtnClick");
+		Button(bind.grpBound, "Button-Fabu", bind.gameObject, "OnFabuBtnClick");
+		Button(bind.grpBound, "Button-CancelBind", bind.gameObject, "OnCancelBindBtnClick");
 
 		UpdateStatusPanel status = Panel<UpdateStatusPanel>("Panel-UpdateStatus");
 		status.uiInput = Add<UIInput>(status.gameObject, "Input-Text");
@@ -72,7 +73,7 @@ public static class ProfileScene {
 		status.chkWithPhoto = Add<UICheckbox>(status.gameObject, "Checkbox-WithPhoto");
 		status.lblRewardInfo = Add<UILabel>(status.gameObject, "Label-RewardInfo");
 		status.lblScreenName = Add<UILabel>(status.gameObject, "Label-ScreenName");
-		Button(status.gameObject, status.gameObject, "Button-Fabu", "OnFabuBtnClick");
+		Button(status.gameObject, "Button-Fabu", status.gameObject, "OnFabuBtnClick");
 
 		Panel<EditPasswordPanel>("Panel-EditPassword");
 		Panel<VisitorRegularizePanel>("Panel-VisitorRegularize");
@@ -84,29 +85,7 @@ public static class ProfileScene {
 	/// <summary>A panel prefab under the ForegroundUI folder, with its close button.</summary>
 	static T Panel<T>(string name) where T : MonoBehaviour {
 		GameObject root = Resources.NewPrefab(Dir + name);
-		Button(root, root, "Button-Close", "OnCloseBtnClick");
+		Button(root, "Button-Close", root, "OnCloseBtnClick");
 		return root.AddComponent<T>();
-	}
-
-	/// <summary>A button under parent (parent itself when name is null) whose click sends
-	/// functionName to target.</summary>
-	static GameObject Button(GameObject parent, GameObject target, string name, string functionName) {
-		GameObject go = name == null ? parent : Child(parent, name);
-		go.AddComponent<BoxCollider>();
-		UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
-		msg.target = target;
-		msg.functionName = functionName;
-		return go;
-	}
-
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.layer = parent.layer;
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Add<T>(GameObject parent, string name) where T : Component {
-		return Child(parent, name).AddComponent<T>();
 	}
 }

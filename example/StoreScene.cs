@@ -3,6 +3,7 @@
 // the store's tabs fill, registered the way the host loads the Resources folder. Each button is a
 // UIButtonMessage that sends its handler's name to its panel.
 using UnityEngine;
+using static SceneParts;
 
 public static class StoreScene {
 	public const string Dir = "Prefabs/ForegroundUI/";
@@ -20,7 +21,7 @@ public static class StoreScene {
 		Recharge();
 		GameObject exchange = Resources.NewPrefab(Dir + "Panel-Exchange");
 		exchange.AddComponent<ExchangePanel>().lblProductName = Add<UILabel>(exchange, "Label-Name");
-		Button(exchange, exchange, "Button-Close", "OnCloseBtnClick");
+		Button(exchange, "Button-Close", exchange, "OnCloseBtnClick");
 		UIAtlas items = AtlasManager.itemAtlas;
 		items.spriteList.Add(new UIAtlas.Sprite("goodsicon-cash", 120, 80));
 		items.spriteList.Add(new UIAtlas.Sprite("goodsicon-cashbox", 150, 120));
@@ -35,7 +36,7 @@ public static class StoreScene {
 		go.layer = layer;
 		LeftPanelTurn1 lobby = go.AddComponent<LeftPanelTurn1>();
 		lobby.LblGameTip = Add<UILabel>(go, "Label-Tip");
-		Button(go, go, "Button-NextTip", "OnNextTipBtnClick");
+		Button(go, "Button-NextTip", go, "OnNextTipBtnClick");
 		GameObject announcement = Child(go, "Label-Announcement");
 		announcement.AddComponent<UILabel>();
 		lobby.AnmLblAnnouncement = announcement.AddComponent<AnimatedLabel>();
@@ -52,16 +53,16 @@ public static class StoreScene {
 		store.targetPositions = ArrowTargets;
 		store.lblMoney = Add<UILabel>(root, "Label-Money");
 		store.lblCash = Add<UILabel>(root, "Label-Cash");
-		Button(root, root, "Button-Close", "OnCloseBtnClick");
+		Button(root, "Button-Close", root, "OnCloseBtnClick");
 		// The hall's entry has every tab and refill; the game's only purchase and bag.
 		store.defaultGroup = Child(root, "Group-Hall");
-		Button(store.defaultGroup, root, "Button-Purchase", "GotoPurchaseSubPanel");
-		Button(store.defaultGroup, root, "Button-Exchange", "GotoExchangeSubPanel");
-		Button(store.defaultGroup, root, "Button-Bag", "GotoBagSubPanel");
-		store.btnGotoRefill = Button(store.defaultGroup, root, "Button-Refill", "OnRefillBtnClick").gameObject;
+		Button(store.defaultGroup, "Button-Purchase", root, "GotoPurchaseSubPanel");
+		Button(store.defaultGroup, "Button-Exchange", root, "GotoExchangeSubPanel");
+		Button(store.defaultGroup, "Button-Bag", root, "GotoBagSubPanel");
+		store.btnGotoRefill = Button(store.defaultGroup, "Button-Refill", root, "OnRefillBtnClick").gameObject;
 		store.undefaultGroup = Child(root, "Group-Game");
-		Button(store.undefaultGroup, root, "Button-Purchase", "GotoPurchaseSubPanel");
-		Button(store.undefaultGroup, root, "Button-Bag", "GotoBagSubPanel");
+		Button(store.undefaultGroup, "Button-Purchase", root, "GotoPurchaseSubPanel");
+		Button(store.undefaultGroup, "Button-Bag", root, "GotoBagSubPanel");
 
 		// Each tab sits where sliding the parent to its x shows it at 0.
 		GameObject tabs = store.subPanelParent.gameObject;
@@ -84,7 +85,7 @@ public static class StoreScene {
 		go.transform.localPosition = new Vector3(x, 0, 0);
 		UIButton[] nav = new UIButton[pages];
 		for (int i = 0; i < pages; i++) {
-			nav[i] = Button(go, go, "Button-Nav" + i, "OnNavigationBtnClick");
+			nav[i] = Button(go, "Button-Nav" + i, go, "OnNavigationBtnClick");
 		}
 		UIPageSystem pageSys = Add<UIPageSystem>(go, "PageSystem");
 		pageSys.rows = 2;
@@ -104,7 +105,7 @@ public static class StoreScene {
 		goods.lblDispName = Add<UILabel>(go, "Label-Name");
 		goods.lblPrice = Add<UILabel>(go, "Label-Price");
 		goods.sprPic = Add<UISprite>(go, "Sprite-Pic");
-		Button(go, target ?? go, "Button-Buy", "OnBuyBtnClick");
+		Button(go, "Button-Buy", target ?? go, "OnBuyBtnClick");
 		return goods;
 	}
 
@@ -115,7 +116,7 @@ public static class StoreScene {
 		frame.lblPrice = Add<UILabel>(go, "Label-Price");
 		frame.lblTargetCurrencyAmount = Add<UILabel>(go, "Label-Target");
 		frame.sprPic = Add<UISprite>(go, "Sprite-Pic");
-		Button(go, go, "Button-Buy", "OnBuyBtnClick");
+		Button(go, "Button-Buy", go, "OnBuyBtnClick");
 		return go;
 	}
 
@@ -124,7 +125,7 @@ public static class StoreScene {
 		Add<UILabel>(go, "Label-Name");
 		Add<UILabel>(go, "Label-Price");
 		Add<UISprite>(go, "Sprite-Pic");
-		Button(go, null, "Button-Exchange", "OnExchangeBtnClick");
+		Button(go, "Button-Exchange", null, "OnExchangeBtnClick");
 		return go;
 	}
 
@@ -148,12 +149,12 @@ public static class StoreScene {
 		buy.pic = Add<UISprite>(go, "Sprite-Pic");
 		// Plus and minus: a click steps once, holding repeats until release.
 		foreach (string name in new[] { "GoLess", "GoMore" }) {
-			UIButton btn = Button(go, go, "Button-" + name, "On" + name + "BtnClick");
+			UIButton btn = Button(go, "Button-" + name, go, "On" + name + "BtnClick");
 			Message(btn.gameObject, go, "On" + name + "BtnPress", UIButtonMessage.Trigger.OnPress);
 			Message(btn.gameObject, go, "On" + name + "BtnRelease", UIButtonMessage.Trigger.OnRelease);
 		}
-		Button(go, go, "Button-Confirm", "OnConfirmBtnClick");
-		Button(go, go, "Button-Cancel", "OnCancelBtnClick");
+		Button(go, "Button-Confirm", go, "OnConfirmBtnClick");
+		Button(go, "Button-Cancel", go, "OnCancelBtnClick");
 	}
 
 	static void Recharge() {
@@ -164,33 +165,12 @@ public static class StoreScene {
 		recharge.lblTargetCurrencyAmount = Add<UILabel>(go, "Label-Target");
 		recharge.lblChannel = Add<UILabel>(go, "Label-Channel");
 		recharge.lblState = Add<UILabel>(go, "Label-State");
-		recharge.btnPay = Button(go, go, "Button-Pay", "OnPayBtnClick");
-		Button(go, go, "Button-Close", "OnCloseBtnClick");
+		recharge.btnPay = Button(go, "Button-Pay", go, "OnPayBtnClick");
+		Button(go, "Button-Close", go, "OnCloseBtnClick");
 	}
 
-	/// <summary>A button with a collider, sending fn to target on a click.</summary>
-	static UIButton Button(GameObject parent, GameObject target, string name, string fn) {
-		GameObject go = Child(parent, name);
-		go.AddComponent<BoxCollider>();
-		Message(go, target, fn, UIButtonMessage.Trigger.OnClick);
-		return go.AddComponent<UIButton>();
-	}
-
-	static void Message(GameObject go, GameObject target, string fn, UIButtonMessage.Trigger trigger) {
-		UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
-		msg.target = target;
-		msg.functionName = fn;
-		msg.trigger = trigger;
-	}
-
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.layer = parent.layer;
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Add<T>(GameObject parent, string name) where T : Component {
-		return Child(parent, name).AddComponent<T>();
+	/// <summary>A UIButton with a collider, sending fn to target on a click.</summary>
+	static UIButton Button(GameObject parent, string name, GameObject target, string fn) {
+		return SceneParts.Button(parent, name, target, fn).AddComponent<UIButton>();
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using Proto;
 using UnityEngine;
+using static SceneParts;
 using Xunit;
 
 /// <summary>Issue 5: toasts, the loading mask, the countdown clock, the billboard and privacy slots.</summary>
@@ -187,24 +188,14 @@ public class ForegroundPanelTests : SceneTest
 		slide.to = new Vector3(300, 0, 0);
 		slide.duration = 0.3f;
 		slide.enabled = false;
-		panel.lblContent = Child(board, "Label-Content").AddComponent<UILabel>();
-		panel.lblDate = Child(board, "Label-Date").AddComponent<UILabel>();
+		panel.lblContent = Add<UILabel>(board, "Label-Content");
+		panel.lblDate = Add<UILabel>(board, "Label-Date");
 		GameObject button = Child(prefab, "Button-Open");
 		button.AddComponent<BoxCollider>();
 		button.AddComponent<UIButtonTween>().tweenTarget = board;
-		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-		message.target = prefab;
-		message.functionName = "OnOpenBtnClick";
-		message.trigger = UIButtonMessage.Trigger.OnRelease;
-		panel.sprOpenButton = Child(button, "Sprite-Open").AddComponent<UISprite>();
+		Message(button, prefab, "OnOpenBtnClick", UIButtonMessage.Trigger.OnRelease);
+		panel.sprOpenButton = Add<UISprite>(button, "Sprite-Open");
 		return ((GameObject)UnityEngine.Object.Instantiate(prefab)).GetComponent<BillboardPanel>();
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 
 	[Fact]
@@ -252,8 +243,8 @@ public class ForegroundPanelTests : SceneTest
 	public void PrivacySlotDropsInputAtFrameEndAndLabelAtOnce()
 	{
 		PrivacyInfoSlot slot = new GameObject("Slot").AddComponent<PrivacyInfoSlot>();
-		slot.rightInput = Child(slot.gameObject, "Input").AddComponent<UIInput>();
-		slot.bottomLabel = Child(slot.gameObject, "Label-Bottom").AddComponent<UILabel>();
+		slot.rightInput = Add<UIInput>(slot.gameObject, "Input");
+		slot.bottomLabel = Add<UILabel>(slot.gameObject, "Label-Bottom");
 
 		slot.DestroyRightInput();
 		Assert.True(slot.rightInput);
