@@ -8,29 +8,9 @@ using Proto.Model;
 /// 客户端自己从不加钱：到账只凭服务器的通知，所以面板上的支付总是停在“未支付”。
 /// 苹果商店版直接走苹果的内购（StartAppleIap），结果由 StoreKit 的事件返回。
 /// </summary>
-public class RechargePanel : BaseTempSingletonPanel
+public class RechargePanel : ForegroundTempPanel<RechargePanel>
 {
     public const string UNPAID_TEXT = "未支付";
-
-    private static RechargePanel instance;
-
-    public static RechargePanel Instance
-    {
-        get
-        {
-            return instance;
-        }
-        // A newer panel replaces the old one and destroys the old GameObject.
-        private set
-        {
-            if (instance != null)
-            {
-                Debug.LogError("more than 1 RechargePanel instance now!");
-                Destroy(instance.gameObject);
-            }
-            instance = value;
-        }
-    }
 
     public UILabel lblDispName;
     public UILabel lblPrice;
@@ -41,11 +21,6 @@ public class RechargePanel : BaseTempSingletonPanel
 
     private RefillProduct curProduct;
     private PayChannel curChannel;
-
-    void Awake()
-    {
-        Instance = this;
-    }
 
     /// <summary>
     /// An open panel is kept; otherwise a new one comes through ForegroundUI.

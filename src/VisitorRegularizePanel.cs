@@ -1,34 +1,8 @@
-using UnityEngine;
-
 /// <summary>
 /// 游客转正（注册正式账号，临时单例Panel），从个人信息面板打开。
 /// </summary>
-public class VisitorRegularizePanel : BaseTempSingletonPanel
+public class VisitorRegularizePanel : ForegroundTempPanel<VisitorRegularizePanel>
 {
-    private static VisitorRegularizePanel instance;
-
-    public static VisitorRegularizePanel Instance
-    {
-        get
-        {
-            return instance;
-        }
-        private set
-        {
-            if (instance != null)
-            {
-                Debug.LogError("more than 1 VisitorRegularizePanel instance now!");
-                Destroy(instance.gameObject);
-            }
-            instance = value;
-        }
-    }
-
-    void Awake()
-    {
-        Instance = this;
-    }
-
     /// <summary>
     /// Opens the panel from its ForegroundUI prefab unless one is already open.
     /// </summary>
