@@ -29,7 +29,7 @@ public class AnalysisManager : MonoBehaviour
 		}
 		private set
 		{
-			if (instance != null && value != null && instance != value)
+			if (instance != null)
 			{
 				Debug.LogError("more than 1 AnalysisManager instance now!");
 			}
@@ -46,7 +46,7 @@ public class AnalysisManager : MonoBehaviour
 	{
 		if (instance == this)
 		{
-			Instance = null;
+			instance = null;
 		}
 	}
 }
