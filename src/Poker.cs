@@ -47,7 +47,7 @@ public class Poker
     /// </summary>
     public bool IsHeartHost(PokerNumType host)
     {
-        return NumType == host && SuitType == PokerSuitType.HEART;
+        return Guandan.Matcher.IsHeartHostCard(this, host);
     }
 
     /// <summary>
