@@ -10,13 +10,13 @@ namespace Common.Utils
 	}
 
 	/// <summary>
-	/// 向量小工具：返回改了一个分量的副本，传入的值不变。
+	/// 向量小工具（游戏面板以别名引用）：返回改了一个分量的副本，传入的值不变；做法在 UnityEngine.VectorHelper。
 	/// </summary>
 	public static class VectorHelper
 	{
 		public static Vector3 SetV3Z(Vector3 v, float z)
 		{
-			return new Vector3(v.x, v.y, z);
+			return UnityEngine.VectorHelper.SetV3Z(v, z);
 		}
 	}
 }
