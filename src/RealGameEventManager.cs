@@ -266,13 +266,6 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	#endregion
 
 	#region 牌桌状态
-	/// <summary>
-	/// 按座位取人物位置（玩家从自己的座位看，旁观者按 GameUI.View 看）。
-	/// </summary>
-	private static int FigOf(int windID) {
-		return WindID2FigID(windID);
-	}
-
 	private static bool IsSeat(int seat) {
 		return seat >= 0 && seat < 4;
 	}
@@ -391,7 +384,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		}
 		int[] leftCounts = { data.left_count1, data.left_count2, data.left_count3, data.left_count4 };
 		for (int seat = 0; seat < 4; seat++) {
-			leftNoPokersArray[FigOf(seat)] = leftCounts[seat];
+			leftNoPokersArray[WindID2FigID(seat)] = leftCounts[seat];
 		}
 		if (data.has_chupai_key && data.chupai_key_owner_seat == WindID) {
 			myChupaiKey = data.chupai_key;
@@ -838,11 +831,11 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	/// </summary>
 	public override void ResponseJinGongPoker(BJinGongPoker jingong) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseJinGongPoker(from=" + jingong.from_seat + ",poker=" + jingong.poker);
-		leftNoPokersArray[FigOf(jingong.from_seat)]--;
+		leftNoPokersArray[WindID2FigID(jingong.from_seat)]--;
 		if (FirstPersonGamePanel.Instance) {
 			FirstPersonGamePanel.Instance.Jingonged(jingong);
 		}
-		RefreshLeftPokerCounts(FigOf(jingong.from_seat));
+		RefreshLeftPokerCounts(WindID2FigID(jingong.from_seat));
 	}
 
 	/// <summary>
@@ -850,14 +843,14 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	/// </summary>
 	public override void ResponseBJinGongResult(BJinGongResult jingongresult) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseBJinGongResult(to1=" + jingongresult.to_seat1 + ",poker1=" + jingongresult.poker1);
-		leftNoPokersArray[FigOf(jingongresult.to_seat1)]++;
+		leftNoPokersArray[WindID2FigID(jingongresult.to_seat1)]++;
 		if (jingongresult.has_to_seat2) {
-			leftNoPokersArray[FigOf(jingongresult.to_seat2)]++;
+			leftNoPokersArray[WindID2FigID(jingongresult.to_seat2)]++;
 		}
 		if (FirstPersonGamePanel.Instance) {
 			FirstPersonGamePanel.Instance.JingongFinish(jingongresult);
 		}
-		RefreshLeftPokerCounts(FigOf(jingongresult.to_seat1), FigOf(jingongresult.has_to_seat2 ? jingongresult.to_seat2 : jingongresult.to_seat1));
+		RefreshLeftPokerCounts(WindID2FigID(jingongresult.to_seat1), WindID2FigID(jingongresult.has_to_seat2 ? jingongresult.to_seat2 : jingongresult.to_seat1));
 	}
 
 	public override void ResponseHuangongRequest(BHuanGongRequest huangongRequest) {
@@ -869,7 +862,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		if (huangongRequest.seat1 == WindID || (huangongRequest.has_seat2 && huangongRequest.seat2 == WindID)) {
 			panel.PleaseHuanGong(huangongRequest.time);
 		} else {
-			panel.WaitHuanGong(FigOf(huangongRequest.seat1), huangongRequest.time);
+			panel.WaitHuanGong(WindID2FigID(huangongRequest.seat1), huangongRequest.time);
 		}
 	}
 
@@ -893,8 +886,8 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	/// </summary>
 	public override void ResponseHuanGongPoker(BHuanGongPoker huangong) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseHuanGongPoker(from=" + huangong.from_seat + ",to=" + huangong.to_seat + ",poker=" + huangong.poker);
-		int fromFig = FigOf(huangong.from_seat);
-		int toFig = FigOf(huangong.to_seat);
+		int fromFig = WindID2FigID(huangong.from_seat);
+		int toFig = WindID2FigID(huangong.to_seat);
 		leftNoPokersArray[fromFig]--;
 		leftNoPokersArray[toFig]++;
 		FirstPersonGamePanel panel = FirstPersonGamePanel.Instance;
@@ -924,7 +917,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		DebugManager.ResponseFunctionDebug("<G.ResponseChupaiKeyOwner(seat=" + owner.seat + ",left_time=" + owner.left_time);
 		// 轮到自己时由 SChuPaiKey 让自己出牌
 		if (owner.seat != WindID && FirstPersonGamePanel.Instance) {
-			FirstPersonGamePanel.Instance.WaitChuPai(FigOf(owner.seat), owner.left_time);
+			FirstPersonGamePanel.Instance.WaitChuPai(WindID2FigID(owner.seat), owner.left_time);
 		}
 	}
 
@@ -934,7 +927,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	/// </summary>
 	public override void ResponseChupai(BChuPai chupai) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseChupai(seat=" + chupai.seat + ",left=" + chupai.left_poker_num);
-		int fig = FigOf(chupai.seat);
+		int fig = WindID2FigID(chupai.seat);
 		leftNoPokersArray[fig] = chupai.left_poker_num;
 		BasePokersPattern pattern = chupai.has_pattern ? PatternFromProto(chupai.pattern) : null;
 		if (pattern != null) {
@@ -1100,7 +1093,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 			panel.WinOrLose(first % 2 == WindID % 2);
 		}
 		if (second >= 0 && second % 2 == first % 2) {
-			panel.ZhaheiEnemies(FigOf(first));
+			panel.ZhaheiEnemies(WindID2FigID(first));
 		}
 		panel.CleanUp();
 	}
@@ -1263,7 +1256,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 			return;
 		}
 		if (FirstPersonGamePanel.Instance) {
-			FirstPersonGamePanel.Instance.PeeperShown(FigOf(result.seat), result.pokers);
+			FirstPersonGamePanel.Instance.PeeperShown(WindID2FigID(result.seat), result.pokers);
 		}
 	}
 
@@ -1274,7 +1267,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 			return;
 		}
 		if (FirstPersonGamePanel.Instance) {
-			FirstPersonGamePanel.Instance.PeeperClosed(FigOf(result.seat));
+			FirstPersonGamePanel.Instance.PeeperClosed(WindID2FigID(result.seat));
 		}
 	}
 
