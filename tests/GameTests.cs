@@ -12,12 +12,13 @@ using Servers;
 /// <summary>Issue 8: the game manager and the table (seats, ladder, kick, items), over the stand-in game server.</summary>
 public class GameTests : SceneTest
 {
-	static void Until(Func<bool> done)
+	// Until, Flush, Push, LastToast and SitDown serve the in-game tests too (using static).
+	internal static void Until(Func<bool> done)
 	{
 		Stopwatch sw = Stopwatch.StartNew();
 		while (!done())
 		{
-			Assert.True(sw.ElapsedMilliseconds < 5000, "timed out");
+			Assert.True(sw.ElapsedMilliseconds < 5000, "timed out; errors: " + string.Join(" | ", Debug.Errors));
 			FrameLoop.Step(0.02f);
 			Thread.Sleep(1);
 		}
@@ -26,18 +27,18 @@ public class GameTests : SceneTest
 	static int Got<T>() { return game.Received.OfType<T>().Count(); }
 	static T Last<T>() { return game.Received.OfType<T>().Last(); }
 
-	/// <summary>Everything sent before is answered once a host-info request made now is.</summary>
-	static void Flush()
+	/// <summary>Everything sent before has reached the server once a request made now has.</summary>
+	internal static void Flush()
 	{
-		int n = Got<UHostInfo>();
-		GameEventManager.Instance.RequestHostInfo(new UHostInfo());
-		Until(() => Got<UHostInfo>() > n);
+		int n = Got<UHBRes>();
+		GameEventManager.Instance.RequestHBRes(new UHBRes(0));
+		Until(() => Got<UHBRes>() > n);
 		FrameLoop.Step(0.02f);
 	}
 
-	static void Push(CmdType type, MessageWriter m) { game.PushToAll(type, m.GetData()); }
+	internal static void Push(CmdType type, MessageWriter m) { game.PushToAll(type, m.GetData()); }
 
-	static string LastToast()
+	internal static string LastToast()
 	{
 		Transform t = ToastPanel.Instance.toastRespawnParent;
 		return t.childCount == 0 ? null : t.GetChild(t.childCount - 1).GetComponent<Toast>().toastLabel.text;
@@ -46,7 +47,7 @@ public class GameTests : SceneTest
 	static byte[] User(string name, string nick = null) { return new MessageWriter().Str(1, name).Str(2, nick).GetData(); }
 
 	/// <summary>Logged in to the hall and the game server, seated at table 101 in seat 0.</summary>
-	static void SitDown()
+	internal static void SitDown()
 	{
 		MyInfo.Instance = null;	// a test without the start may have left its own
 		StartGame();

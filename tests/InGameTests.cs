@@ -1,12 +1,10 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
-using Stopwatch = System.Diagnostics.Stopwatch;
 using UnityEngine;
 using Xunit;
 using Proto.GUCmd;
 using Servers;
+using static GameTests;	// Until, Flush, Push, LastToast, SitDown
 
 /// <summary>Issue 9: the player's panel in a round, driven by the stand-in game server through the real
 /// game manager. Me in seat 0 (figures equal seats), 老王 opposite in seat 2; level 5 unless said.</summary>
@@ -15,37 +13,9 @@ public class InGameTests : SceneTest
 	static FirstPersonGamePanel P { get { return FirstPersonGamePanel.Instance; } }
 	static MagicianCardLayout Hand { get { return P.myCardLayout; } }
 
-	static void Until(Func<bool> done)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done())
-		{
-			Assert.True(sw.ElapsedMilliseconds < 5000, "timed out; errors: " + string.Join(" | ", Debug.Errors));
-			FrameLoop.Step(0.02f);
-			Thread.Sleep(1);
-		}
-	}
-
 	static T[] Got<T>() { return game.Received.OfType<T>().ToArray(); }
 
-	/// <summary>Everything sent before has reached the server once a request made now has.</summary>
-	static void Flush()
-	{
-		int n = Got<UHBRes>().Length;
-		GameEventManager.Instance.RequestHBRes(new UHBRes(0));
-		Until(() => Got<UHBRes>().Length > n);
-		FrameLoop.Step(0.02f);
-	}
-
-	static void Push(CmdType type, MessageWriter m) { game.PushToAll(type, m.GetData()); }
-
 	static MessageWriter Msg() { return new MessageWriter(); }
-
-	static string LastToast()
-	{
-		Transform t = ToastPanel.Instance.toastRespawnParent;
-		return t.childCount == 0 ? null : t.GetChild(t.childCount - 1).GetComponent<Toast>().toastLabel.text;
-	}
 
 	static byte[] Ids(string hand) { return CardRulesTests.Cards(hand).Select(p => p.pokerID).ToArray(); }
 
@@ -76,12 +46,7 @@ public class InGameTests : SceneTest
 	/// on `level`) and 老王 in seat 2.</summary>
 	static void Deal(string hand, int level = 5)
 	{
-		StartGame();
-		Until(() => MyInfo.Instance != null);
-		MyInfo.Instance.roomInfo = new Proto.Model.CRoom();
-		GameEventManager.Instance.RequestLogin(new ULogin(MyInfo.Username, ""));
-		GameEventManager.Instance.RequestChooseTable(new UChooseTable(101, 1));
-		Until(() => StateManager.State is StateManager.WindSubPanel);
+		SitDown();
 		Push(CmdType.S_START_ROUND, Msg().Int(1, level).Int(2, level).Int(3, 1).Msg(4, Ids(hand))
 			.Msg(5, Msg().Str(1, MyInfo.Username).GetData()).Msg(6, Msg().Str(1, "li").GetData())
 			.Msg(7, Msg().Str(1, "wang").Str(2, "老王").GetData()).Msg(8, Msg().Str(1, "zhao").GetData()));
@@ -342,26 +307,21 @@ public class InGameTests : SceneTest
 	}
 
 	[Fact]
-	public void RoundEndShowsWinAndCheerAndBlackensBothEnemiesOnADoubleWin()
-	{
-		Deal("3s");
-		Push(CmdType.B_ROUND_END, Msg().Str(1, MyInfo.Username).Str(2, "wang").Str(3, "li").Str(4, "zhao").Int(5, 8).Int(6, 5).Int(7, 1));
-		Until(() => StateManager.State is StateManager.WindSubPanel);
-		Assert.Equal(new[] { "figure_laugh", "figure_zhahei", "figure_laugh", "figure_zhahei" }, P.figures.Select(f => f.sprFigure.spriteName));
-		Assert.Contains(AudioManager.Instance.胜利欢呼, AudioSource.PlayedClips);
-		Assert.Empty(Hand.cards);
-		FrameLoop.Run(3f);
-		Assert.Equal("figure_normal", P.figures[1].sprFigure.spriteName);
-	}
-
-	[Fact]
-	public void LossWithoutDoubleWinOnlySaddensUs()
+	public void RoundEndSaddensALossAndCheersAWinBlackeningBothEnemiesOnADoubleWin()
 	{
 		Deal("3s");
 		Push(CmdType.B_ROUND_END, Msg().Str(1, "li").Str(2, MyInfo.Username).Str(3, "zhao").Str(4, "wang").Int(5, 5).Int(6, 6).Int(7, 2));
 		Until(() => StateManager.State is StateManager.WindSubPanel);
 		Assert.Equal(new[] { "figure_unhappy", "figure_laugh", "figure_unhappy", "figure_laugh" }, P.figures.Select(f => f.sprFigure.spriteName));
 		Assert.DoesNotContain(AudioManager.Instance.胜利欢呼, AudioSource.PlayedClips);
+		Assert.Empty(Hand.cards);
+
+		Push(CmdType.B_ROUND_END, Msg().Str(1, MyInfo.Username).Str(2, "wang").Str(3, "li").Str(4, "zhao").Int(5, 8).Int(6, 5).Int(7, 1));
+		Until(() => P.figures[1].sprFigure.spriteName == "figure_zhahei");
+		Assert.Equal(new[] { "figure_laugh", "figure_zhahei", "figure_laugh", "figure_zhahei" }, P.figures.Select(f => f.sprFigure.spriteName));
+		Assert.Contains(AudioManager.Instance.胜利欢呼, AudioSource.PlayedClips);
+		FrameLoop.Run(3f);
+		Assert.Equal("figure_normal", P.figures[1].sprFigure.spriteName);
 	}
 
 	[Fact]
