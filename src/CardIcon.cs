@@ -31,12 +31,7 @@ public class CardIcon : MonoBehaviour
 			Debug.LogError("CardIcon.Refresh: no poker on " + name);
 			return;
 		}
-		sprCard.spriteName = GetSpriteName(poker);
-	}
-
-	public static string GetSpriteName(Poker p)
-	{
-		return "poker_" + (p.pokerID % 54);
+		sprCard.spriteName = "poker_" + (poker.pokerID % 54);
 	}
 
 	/// <summary>
