@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -15,8 +14,6 @@ namespace UnityEngine
 
 	public sealed class Texture2D : Texture
 	{
-		[NonSerialized] internal byte[] data;
-
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
 		/// <summary>Takes PNG or JPEG bytes; the size is read from the image header.</summary>
@@ -24,12 +21,10 @@ namespace UnityEngine
 		{
 			int w, h;
 			if (!ImageSize(bytes, out w, out h)) return false;
-			data = bytes;
 			width = w;
 			height = h;
 			return true;
 		}
-		public byte[] EncodeToPNG() { return data; }
 
 		static bool ImageSize(byte[] b, out int w, out int h)
 		{
@@ -80,14 +75,12 @@ namespace UnityEngine
 	{
 		public Shader shader;
 		public Texture mainTexture;
-		public Color color = Color.white;
 
 		public Material(Shader shader) { this.shader = shader; name = string.Empty; }
 		public Material(Material source)
 		{
 			shader = source.shader;
 			mainTexture = source.mainTexture;
-			color = source.color;
 			name = source.name;
 		}
 	}
@@ -101,7 +94,6 @@ namespace UnityEngine
 		public int channels { get { return channelCount; } }
 		public int frequency { get { return freq; } }
 		public float length { get { return freq > 0 ? (float)sampleCount / freq : 0f; } }
-		public bool isReadyToPlay { get { return true; } }
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
 		{
@@ -142,7 +134,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
-		public bool mute;
 		[NonSerialized] bool playing;
 		[NonSerialized] double startedAt, oneShotsUntil;
 
@@ -162,8 +153,7 @@ namespace UnityEngine
 			playing = true;
 			startedAt = Time.now;
 		}
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-		public void PlayOneShot(AudioClip clip, float volumeScale)
+		public void PlayOneShot(AudioClip clip)
 		{
 			if (clip == null) return;
 			PlayedClips.Add(clip);
@@ -182,8 +172,6 @@ namespace UnityEngine
 		static double startedAt;
 		static int written;
 
-		public static string[] devices { get { return new[] { "Microphone" }; } }
-
 		/// <summary>host: samples the microphone hears next.</summary>
 		public static void Feed(float[] samples) { foreach (float s in samples) fed.Enqueue(s); }
 
@@ -198,7 +186,6 @@ namespace UnityEngine
 		}
 		public static void End(string deviceName) { Capture(); recording = false; }
 		public static bool IsRecording(string deviceName) { Capture(); return recording; }
-		public static int GetPosition(string deviceName) { Capture(); return clip == null ? 0 : written % clip.samples; }
 
 		internal static void Capture()
 		{
@@ -211,29 +198,24 @@ namespace UnityEngine
 		internal static void Reset() { fed.Clear(); clip = null; recording = false; }
 	}
 
-	/// <summary>Reads file:// URLs (done at once); other URLs end with an error, there is no network.</summary>
+	/// <summary>Reads file:// URLs (done at once); there is no network, so other URLs, like a file that
+	/// cannot be read, end with nothing read (logged as a warning).</summary>
 	public sealed class WWW : IDisposable
 	{
 		readonly byte[] data;
-		public readonly string url;
-		public readonly string error;
 
 		public WWW(string url)
 		{
-			this.url = url;
 			if (!url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 			{
-				error = "Could not resolve host: only file:// URLs can be read here";
+				Debug.LogWarning("WWW: only file:// URLs can be read here: " + url);
 				return;
 			}
 			try { data = File.ReadAllBytes(Uri.UnescapeDataString(url.Substring(7))); }
-			catch (Exception e) { error = e.Message; }
+			catch (Exception e) { Debug.LogWarning("WWW: " + e.Message); }
 		}
 
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public byte[] bytes { get { return data ?? new byte[0]; } }
-		public string text { get { return data == null ? string.Empty : Encoding.UTF8.GetString(data); } }
 		/// <summary>A new texture at each read, as in Unity; null when nothing was read.</summary>
 		public Texture2D texture
 		{

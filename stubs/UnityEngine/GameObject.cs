@@ -11,14 +11,8 @@ namespace UnityEngine
 		[NonSerialized] readonly Transform tra;
 		[NonSerialized] internal bool isAsset, dying;
 		public int layer;
-		public string tag = "Untagged";
-		[NonSerialized] internal bool activeSelfFlag = true;
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -32,7 +26,7 @@ namespace UnityEngine
 		public Transform transform { get { return tra; } }
 
 		/// <summary>A registered prefab (and everything under it) is an asset: its scripts never run.</summary>
-		public bool IsAsset
+		internal bool IsAsset
 		{
 			get
 			{
@@ -42,17 +36,17 @@ namespace UnityEngine
 			}
 		}
 
-		public bool activeSelf { get { return activeSelfFlag; } internal set { activeSelfFlag = value; } }
-		public bool activeInHierarchy
+		public bool activeSelf { get; internal set; } = true;
+		internal bool activeInHierarchy
 		{
-			get { return activeSelfFlag && (tra.parent == null || tra.parent.gameObject.activeInHierarchy); }
+			get { return activeSelf && (tra.parent == null || tra.parent.gameObject.activeInHierarchy); }
 		}
 		/// <summary>Unity 4's obsolete flag: reads whether the object is active in the scene, writes SetActive.</summary>
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
-			activeSelfFlag = value;
+			activeSelf = value;
 			Sync();
 		}
 
@@ -109,19 +103,18 @@ namespace UnityEngine
 			T[] all = GetComponentsInChildren<T>();
 			return all.Length > 0 ? all[0] : null;
 		}
-		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
+		/// <summary>The components of type T on this object and its children, skipping inactive ones.</summary>
+		public T[] GetComponentsInChildren<T>() where T : Component
 		{
 			List<T> list = new List<T>();
-			Collect(this, includeInactive, list);
+			Collect(this, list);
 			return list.ToArray();
 		}
-		static void Collect<T>(GameObject go, bool includeInactive, List<T> list) where T : Component
+		static void Collect<T>(GameObject go, List<T> list) where T : Component
 		{
-			if (!includeInactive && !go.activeInHierarchy) return;
-			foreach (Component c in go.components)
-				if (!c.destroyed && c is T) list.Add((T)c);
-			foreach (Transform child in go.tra.children) Collect(child.gameObject, includeInactive, list);
+			if (!go.activeInHierarchy) return;
+			list.AddRange(go.GetComponents<T>());
+			foreach (Transform child in go.tra.children) Collect(child.gameObject, list);
 		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -133,8 +126,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
 		{

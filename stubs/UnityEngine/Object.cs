@@ -9,14 +9,10 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int nextId;
-		[NonSerialized] int instanceId = ++nextId;
 		[NonSerialized] internal bool destroyed;
 		[NonSerialized] string objName = string.Empty;
 
 		public virtual string name { get { return objName; } set { objName = value; } }
-
-		public int GetInstanceID() { return instanceId; }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
@@ -48,20 +44,7 @@ namespace UnityEngine
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			return Cloner.Clone(original);
 		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Instantiate(original);
-			Transform t = copy is GameObject ? ((GameObject)copy).transform : copy is Component ? ((Component)copy).transform : null;
-			if (t != null) { t.position = position; t.rotation = rotation; }
-			return copy;
-		}
-
-		internal Object ShallowCopy()
-		{
-			Object copy = (Object)MemberwiseClone();
-			copy.instanceId = ++nextId;
-			return copy;
-		}
+		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 	}
 
 	/// <summary>Instantiate: copies an object with its children and components. Public and
@@ -94,7 +77,6 @@ namespace UnityEngine
 		{
 			GameObject dst = new GameObject(src.name);
 			dst.layer = src.layer;
-			dst.tag = src.tag;
 			dst.activeSelf = src.activeSelf;
 			map[src] = dst;
 			map[src.transform] = dst.transform;
@@ -177,24 +159,12 @@ namespace UnityEngine
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
-	public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
+	public enum DeviceType { Handheld = 1, Desktop = 3 }
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4,
-		WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13,
-		WP8Player = 20
+		OSXEditor = 0, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11
 	}
 
-	public enum KeyCode
-	{
-		None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Delete = 127, KeypadEnter = 271,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-		F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-		RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
-		Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6
-	}
+	public enum KeyCode { Return = 13, Escape = 27, Mouse1 = 324, Mouse2 = 325 }
 }

@@ -34,7 +34,7 @@ namespace UnityEngine
 	/// change shows from the next frame on.</summary>
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> nextDown = new HashSet<KeyCode>(), nextUp = new HashSet<KeyCode>();
 		static Vector3 mouse, nextMouse;
 
@@ -45,25 +45,21 @@ namespace UnityEngine
 		/// <summary>host: the mouse is at this screen position from the next frame on.</summary>
 		public static void MoveMouse(Vector3 position) { nextMouse = position; }
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 		public static Vector3 mousePosition { get { return mouse; } }
 
 		internal static void NextFrame()
 		{
 			down.Clear(); up.Clear();
-			foreach (KeyCode k in nextDown) { down.Add(k); held.Add(k); }
-			foreach (KeyCode k in nextUp) { up.Add(k); held.Remove(k); }
+			down.UnionWith(nextDown);
+			up.UnionWith(nextUp);
 			nextDown.Clear(); nextUp.Clear();
 			mouse = nextMouse;
 		}
 		internal static void Reset()
 		{
-			held.Clear(); down.Clear(); up.Clear(); nextDown.Clear(); nextUp.Clear();
+			down.Clear(); up.Clear(); nextDown.Clear(); nextUp.Clear();
 			mouse = nextMouse = Vector3.zero;
 		}
 	}
@@ -75,7 +71,6 @@ namespace UnityEngine
 		/// <summary>host: every URL the game asked to open, in order.</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
 
-		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
 		public static void OpenURL(string url)
 		{
 			OpenedURLs.Add(url);
@@ -99,7 +94,7 @@ namespace UnityEngine
 		internal static void Reset() { deviceType = DeviceType.Desktop; deviceUniqueIdentifier = MachineId(); }
 	}
 
-	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+	public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
 	/// <summary>Writes to the console and keeps a record the host can read (Entries).</summary>
 	public static class Debug
@@ -111,8 +106,6 @@ namespace UnityEngine
 			public override string ToString() { return type + ": " + message; }
 		}
 		static readonly List<Entry> entries = new List<Entry>();
-
-		public static bool isDebugBuild { get { return true; } }
 
 		/// <summary>host: a copy of everything logged since the last FrameLoop.Clear().</summary>
 		public static List<Entry> Entries { get { lock (entries) return new List<Entry>(entries); } }
@@ -129,11 +122,8 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) { Write(LogType.Log, message); }
-		public static void Log(object message, Object context) { Write(LogType.Log, message); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
-		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
-		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
 
 		static void Write(LogType type, object message)
@@ -156,24 +146,14 @@ namespace UnityEngine
 		/// <summary>host: Time.time at each UnloadUnusedAssets call.</summary>
 		public static readonly List<float> UnloadTimes = new List<float>();
 
-		/// <summary>host: puts an asset under a path (e.g. "Prefabs/ForegroundUI/Panel-Settings").
-		/// A GameObject becomes a prefab: it and all its children leave the scene.</summary>
-		public static void Register(string path, Object asset)
-		{
-			GameObject go = asset as GameObject;
-			if (go != null)
-			{
-				go.isAsset = true;
-				go.Sync();
-			}
-			assets[path] = asset;
-		}
-		/// <summary>host: an empty prefab registered under path and named after its last part. Children
-		/// parented to it, and components added to it, are part of the prefab and never run.</summary>
+		/// <summary>host: an empty prefab registered under path (e.g. "Prefabs/ForegroundUI/Panel-Settings")
+		/// and named after its last part. Children parented to it, and components added to it, are part
+		/// of the prefab and never run.</summary>
 		public static GameObject NewPrefab(string path)
 		{
 			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-			Register(path, go);
+			go.isAsset = true;
+			assets[path] = go;
 			return go;
 		}
 
@@ -182,12 +162,6 @@ namespace UnityEngine
 			Object o;
 			return assets.TryGetValue(path, out o) && o ? o : null;
 		}
-		public static Object Load(string path, Type systemTypeInstance)
-		{
-			Object o = Load(path);
-			return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null;
-		}
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 
 		/// <summary>Frees assets nothing uses any more; done from the next frame on.</summary>
 		public static AsyncOperation UnloadUnusedAssets()

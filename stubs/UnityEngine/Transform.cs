@@ -37,17 +37,10 @@ namespace UnityEngine
 			get { return parentTra == null ? localRot : parentTra.rotation * localRot; }
 			set { localRotation = parentTra == null ? value : Quaternion.Inverse(parentTra.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentTra == null ? localScl : Vector3.Scale(parentTra.lossyScale, localScl); } }
-
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return Divide(Quaternion.Inverse(rotation) * (p - position), lossyScale, p); }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		// a / b per axis; an axis of b that is 0 keeps the fallback's value.
 		static Vector3 Divide(Vector3 a, Vector3 b, Vector3 fallback)
@@ -87,19 +80,8 @@ namespace UnityEngine
 			if ((object)p != null) p.children.Add(this);
 		}
 
-		public Transform root { get { return parentTra == null ? this : parentTra.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public bool IsChildOf(Transform t)
-		{
-			for (Transform p = this; p != null; p = p.parentTra)
-				if (ReferenceEquals(p, t)) return true;
-			return false;
-		}
-		public void DetachChildren()
-		{
-			foreach (Transform c in children.ToArray()) c.parent = null;
-		}
 
 		/// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>
 		public Transform Find(string name)
@@ -115,22 +97,13 @@ namespace UnityEngine
 			}
 			return cur;
 		}
-		public Transform FindChild(string name) { return Find(name); }
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
-		public void Rotate(Vector3 eulerAngles) { localRotation = localRot * Quaternion.Euler(eulerAngles); }
 		/// <summary>Unity 4's two-argument form: turns by angle radians about a world axis through the object's own position.</summary>
 		public void RotateAround(Vector3 axis, float angle)
 		{
 			rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation;
 		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void Translate(Vector3 translation) { position += rotation * translation; }
 	}
 }
