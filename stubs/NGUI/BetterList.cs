@@ -5,10 +5,6 @@ public class BetterList<T>
 {
 	List<T> items = new List<T>();
 
-	public int size { get { return items.Count; } }
-
-	public T this[int i] { get { return items[i]; } set { items[i] = value; } }
-
 	public void Add (T item) { items.Add(item); }
 
 	public IEnumerator<T> GetEnumerator () { return items.GetEnumerator(); }

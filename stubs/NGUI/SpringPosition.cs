@@ -1,11 +1,11 @@
 // Stands in for NGUI 2.x SpringPosition: eases the local position towards target each frame,
-// faster the higher the strength, and disables itself once there.
+// a fixed share a second (NGUI's default strength, 10), and disables itself once there.
 using UnityEngine;
 
 public class SpringPosition : MonoBehaviour
 {
 	public Vector3 target = Vector3.zero;
-	public float strength = 10f;
+	const float strength = 10f;
 
 	void Update ()
 	{

@@ -8,17 +8,13 @@ public class UIAtlas : MonoBehaviour
 	[System.Serializable]
 	public class Sprite
 	{
-		public string name = "Unity Bug";
-		public Rect outer = new Rect(0f, 0f, 1f, 1f);
-		public Rect inner = new Rect(0f, 0f, 1f, 1f);
-
-		public Sprite () { }
+		public string name;
+		public Rect outer;
 
 		public Sprite (string name, float width, float height)
 		{
 			this.name = name;
 			outer = new Rect(0f, 0f, width, height);
-			inner = outer;
 		}
 	}
 

@@ -8,7 +8,7 @@ using UnityEngine;
 public class UIButton : MonoBehaviour
 {
 	public GameObject tweenTarget;
-	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+	static readonly Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 
 	bool mHasDefault = false;
 	Color mDefaultColor = Color.white;
@@ -47,7 +47,7 @@ public class UIButton : MonoBehaviour
 /// </summary>
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnPress, OnRelease, OnDoubleClick, OnMouseOver, OnMouseOut }
+	public enum Trigger { OnClick, OnPress, OnRelease, OnMouseOver }
 
 	public GameObject target;
 	public string functionName;
@@ -55,11 +55,9 @@ public class UIButtonMessage : MonoBehaviour
 
 	void OnClick () { if (enabled && trigger == Trigger.OnClick) Send(); }
 
-	void OnDoubleClick () { if (enabled && trigger == Trigger.OnDoubleClick) Send(); }
-
 	void OnHover (bool isOver)
 	{
-		if (enabled && ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut))) Send();
+		if (enabled && isOver && trigger == Trigger.OnMouseOver) Send();
 	}
 
 	void OnPress (bool isPressed)

@@ -3,12 +3,10 @@
 using UnityEngine;
 
 /// <summary>
-/// A toggle: a click flips isChecked; the check sprite shows while checked, and eventReceiver gets
-/// functionName with the new state.
+/// A toggle: a click flips isChecked, and eventReceiver gets functionName with the new state.
 /// </summary>
 public class UICheckbox : MonoBehaviour
 {
-	public UISprite checkSprite;
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
 	[SerializeField] bool mChecked = true;
@@ -27,11 +25,6 @@ public class UICheckbox : MonoBehaviour
 	void Set (bool state)
 	{
 		mChecked = state;
-		if (checkSprite != null)
-		{
-			Color c = checkSprite.color;
-			checkSprite.color = new Color(c.r, c.g, c.b, state ? 1f : 0f);
-		}
 		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
 		{
 			eventReceiver.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
@@ -45,7 +38,6 @@ public class UICheckbox : MonoBehaviour
 public class UIInput : MonoBehaviour
 {
 	public UILabel label;
-	public int maxChars = 0;
 
 	[SerializeField] string mText = "";
 
@@ -55,7 +47,6 @@ public class UIInput : MonoBehaviour
 		set
 		{
 			mText = value ?? "";
-			if (maxChars > 0 && mText.Length > maxChars) mText = mText.Substring(0, maxChars);
 			if (label != null) label.text = mText;
 		}
 	}

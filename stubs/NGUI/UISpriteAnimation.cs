@@ -16,16 +16,12 @@ public class UISpriteAnimation : MonoBehaviour
 	bool mActive = true;
 	List<string> mSpriteNames = new List<string>();
 
-	public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
-
 	/// <summary>
 	/// Changing the prefix picks the frames anew.
 	/// </summary>
 	public string namePrefix { get { return mPrefix; } set { if (mPrefix != value) { mPrefix = value; RebuildSpriteList(); } } }
 
 	public bool loop { get { return mLoop; } set { mLoop = value; } }
-
-	public bool isPlaying { get { return mActive; } }
 
 	void Start () { RebuildSpriteList(); }
 

@@ -1,27 +1,18 @@
 // Stands in for NGUI 2.x UITweener and its tweens (TweenPosition, TweenRotation, TweenScale,
 // TweenColor). A tween moves its value from `from` to `to` over `duration` seconds, one step each
-// frame (after `delay`), then disables itself, raises onFinished and sends callWhenFinished to
-// eventReceiver. Play(false) runs it backwards.
+// frame, then disables itself and raises onFinished. Play(false) runs it backwards.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
-	public enum Style { Once, Loop, PingPong }
+	public enum Method { Linear, EaseIn }
 
 	public delegate void OnFinished (UITweener tween);
 
 	public Method method = Method.Linear;
-	public Style style = Style.Once;
-	public float delay = 0f;
 	public float duration = 1f;
-	public int tweenGroup = 0;
-	public GameObject eventReceiver;
-	public string callWhenFinished;
 	public OnFinished onFinished;
 
-	bool mStarted = false;
-	float mStartTime = 0f;
 	float mDirection = 1f;
 	float mFactor = 0f;
 
@@ -32,35 +23,14 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update ()
 	{
-		if (!mStarted)
-		{
-			mStarted = true;
-			mStartTime = Time.time + delay;
-		}
-		if (Time.time < mStartTime) return;
-
 		mFactor += (duration > 0f) ? mDirection * Time.deltaTime / duration : mDirection;
 
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
-		{
-			if (mFactor > 1f) { mFactor = 1f - (mFactor - 1f); mDirection = -1f; }
-			else if (mFactor < 0f) { mFactor = -mFactor; mDirection = 1f; }
-		}
-
-		if (style == Style.Once && (mFactor >= 1f || mFactor <= 0f))
+		if (mFactor >= 1f || mFactor <= 0f)
 		{
 			mFactor = Mathf.Clamp01(mFactor);
 			Sample(mFactor, true);
 			enabled = false;
 			if (onFinished != null) onFinished(this);
-			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-			{
-				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
-			}
 		}
 		else
 		{
@@ -75,8 +45,6 @@ public abstract class UITweener : MonoBehaviour
 	{
 		float val = Mathf.Clamp01(factor);
 		if (method == Method.EaseIn) val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
-		else if (method == Method.EaseOut) val = Mathf.Sin(0.5f * Mathf.PI * val);
-		else if (method == Method.EaseInOut) val = val - Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI);
 		OnUpdate(val, isFinished);
 	}
 
@@ -90,12 +58,10 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stops the tween where it is (the game's local addition to NGUI, sent as a message before Play
-	/// so that Play starts afresh: its delay runs again).
+	/// Stops the tween where it is (the game's local addition to NGUI, sent as a message before Play).
 	/// </summary>
 	public void Stop ()
 	{
-		mStarted = false;
 		enabled = false;
 	}
 
@@ -104,7 +70,6 @@ public abstract class UITweener : MonoBehaviour
 	/// </summary>
 	public void Reset ()
 	{
-		mStarted = false;
 		mFactor = (mDirection < 0f) ? 1f : 0f;
 		Sample(mFactor, false);
 	}
@@ -118,14 +83,10 @@ public abstract class UITweener : MonoBehaviour
 	{
 		T comp = go.GetComponent<T>();
 		if (comp == null) comp = go.AddComponent<T>();
-		comp.mStarted = false;
 		comp.mDirection = 1f;
 		comp.mFactor = 0f;
 		comp.duration = duration;
 		comp.method = Method.Linear;
-		comp.style = Style.Once;
-		comp.eventReceiver = null;
-		comp.callWhenFinished = null;
 		comp.onFinished = null;
 		comp.enabled = true;
 		return comp;
