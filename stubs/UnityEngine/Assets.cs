@@ -180,7 +180,7 @@ namespace UnityEngine
 			clip = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false, false);
 			recording = true;
 			looping = loop;
-			startedAt = Time.real;
+			startedAt = Time.now;
 			written = 0;
 			return clip;
 		}
@@ -190,7 +190,7 @@ namespace UnityEngine
 		internal static void Capture()
 		{
 			if (!recording) return;
-			int target = (int)((Time.real - startedAt) * clip.frequency + 1e-6);
+			int target = (int)((Time.now - startedAt) * clip.frequency + 1e-6);
 			if (!looping) target = Math.Min(target, clip.samples);
 			for (; written < target; written++) clip.Write(written, fed.Count > 0 ? fed.Dequeue() : 0f);
 			if (!looping && written >= clip.samples) recording = false;

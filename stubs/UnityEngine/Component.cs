@@ -158,7 +158,7 @@ namespace UnityEngine
 			get
 			{
 				if (done || endOfFrame || Time.frameCount < readyFrame) return false;
-				if (wait is WaitForSeconds) return Time.now + 1e-5 >= readyTime;
+				if (wait is WaitForSeconds) return Time.Reached(readyTime);
 				if (wait is Coroutine) return ((Coroutine)wait).done;
 				if (wait is WWW) return ((WWW)wait).isDone;
 				if (wait is AsyncOperation) return ((AsyncOperation)wait).isDone;

@@ -95,8 +95,7 @@ namespace UnityEngine
 
 		static void RunInvokes()
 		{
-			double now = Time.now + 1e-5;
-			List<Invocation> due = invokes.FindAll(i => i.due <= now);
+			List<Invocation> due = invokes.FindAll(i => Time.Reached(i.due));
 			due.Sort((a, b) => a.due.CompareTo(b.due));
 			foreach (Invocation inv in due)
 			{
@@ -135,12 +134,11 @@ namespace UnityEngine
 
 		static void RunDestroys()
 		{
-			double now = Time.now + 1e-5;
 			while (true)
 			{
-				List<KeyValuePair<Object, double>> due = pendingDestroys.FindAll(p => p.Value <= now);
+				List<KeyValuePair<Object, double>> due = pendingDestroys.FindAll(p => Time.Reached(p.Value));
 				if (due.Count == 0) return;
-				pendingDestroys.RemoveAll(p => p.Value <= now);
+				pendingDestroys.RemoveAll(p => Time.Reached(p.Value));
 				foreach (KeyValuePair<Object, double> p in due) Object.DestroyImmediate(p.Key);
 			}
 		}

@@ -11,13 +11,14 @@ namespace UnityEngine
 	/// <summary>Moved only by the frame loop.</summary>
 	public static class Time
 	{
-		internal static double now, real;
+		internal static double now;
 		static float delta;
 		static int frames;
 
 		public static float time { get { return (float)now; } }
 		public static float deltaTime { get { return delta; } }
-		public static float realtimeSinceStartup { get { return (float)real; } }
+		/// <summary>No pause or time scale here: the same clock as time.</summary>
+		public static float realtimeSinceStartup { get { return (float)now; } }
 		public static int frameCount { get { return frames; } }
 
 		internal static void Advance(float dt)
@@ -25,9 +26,10 @@ namespace UnityEngine
 			frames++;
 			delta = dt;
 			now += dt;
-			real += dt;
 		}
-		internal static void Reset() { now = real = 0; delta = 0; frames = 0; }
+		/// <summary>Whether game time has reached t (give or take the rounding of the frame steps).</summary>
+		internal static bool Reached(double t) { return now + 1e-5 >= t; }
+		internal static void Reset() { now = 0; delta = 0; frames = 0; }
 	}
 
 	/// <summary>Keys and mouse position. The host presses and releases keys and moves the mouse; each
