@@ -77,6 +77,18 @@ public abstract class UITweener : MonoBehaviour
 	abstract protected void OnUpdate (float factor, bool isFinished);
 
 	/// <summary>
+	/// With no duration to tween over, sets the end value at once and stops.
+	/// </summary>
+	protected void FinishIfInstant ()
+	{
+		if (duration <= 0f)
+		{
+			Sample(1f, true);
+			enabled = false;
+		}
+	}
+
+	/// <summary>
 	/// Adds the tween to the object (or takes the one it has) and starts it afresh from its start.
 	/// </summary>
 	static public T Begin<T> (GameObject go, float duration) where T : UITweener
@@ -108,11 +120,7 @@ public class TweenPosition : UITweener
 		TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
 		comp.from = go.transform.localPosition;
 		comp.to = pos;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
+		comp.FinishIfInstant();
 		return comp;
 	}
 
@@ -139,11 +147,7 @@ public class TweenScale : UITweener
 		TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
 		comp.from = go.transform.localScale;
 		comp.to = scale;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
+		comp.FinishIfInstant();
 		return comp;
 	}
 
@@ -173,11 +177,7 @@ public class TweenRotation : UITweener
 		TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
 		comp.from = go.transform.localEulerAngles;
 		comp.to = rot.eulerAngles;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
+		comp.FinishIfInstant();
 		return comp;
 	}
 }
