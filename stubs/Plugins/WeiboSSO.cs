@@ -5,9 +5,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class WeiboSSO {
-	public readonly string appKey;
-	public readonly string appSecret;
-	public readonly Proto.Model.Weibo account;
+	private readonly string appKey;
+	private readonly Proto.Model.Weibo account;
 
 	private string token;
 	/// <summary>
@@ -24,7 +23,6 @@ public class WeiboSSO {
 	/// </summary>
 	public WeiboSSO(string appKey, string appSecret, Proto.Model.Weibo account) {
 		this.appKey = appKey;
-		this.appSecret = appSecret;
 		this.account = account;
 		if (account != null && account.has_weibo_token && !string.IsNullOrEmpty(account.weibo_token)) {
 			token = account.weibo_token;
@@ -51,27 +49,28 @@ public class WeiboSSO {
 	}
 
 	public void UpdateStatus(string status) {
-		if (!HasToken) {
-			Debug.LogError("WeiboSSO: not signed in");
-			return;
+		if (SignedIn()) {
+			postedStatuses.Add(status);
 		}
-		postedStatuses.Add(status);
 	}
 
 	public void UpdatePictureStatus(string status, string pictureAddr) {
-		if (!HasToken) {
-			Debug.LogError("WeiboSSO: not signed in");
-			return;
+		if (SignedIn()) {
+			postedStatuses.Add(status);
+			postedPictures.Add(pictureAddr);
 		}
-		postedStatuses.Add(status);
-		postedPictures.Add(pictureAddr);
 	}
 
 	public void FollowOurWeibo() {
+		if (SignedIn()) {
+			hasFollowedUs = true;
+		}
+	}
+
+	private bool SignedIn() {
 		if (!HasToken) {
 			Debug.LogError("WeiboSSO: not signed in");
-			return;
 		}
-		hasFollowedUs = true;
+		return HasToken;
 	}
 }
