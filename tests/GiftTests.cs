@@ -44,6 +44,7 @@ public class GiftTests : SceneTest
 	{
 		Ready();
 		game.PushToAll(GCmd.S_GIFT, Reply(new MessageWriter().Msg(3, Item("speaker", 2)).Str(5, "新手礼包")));
+		Until(() => Panel() != null && Panel().childCount == 1);	// the game server's box comes first
 		chat.PushToAll(CCmd.S_PROMT_CODE_RESULT, Reply(new MessageWriter().Msg(3, Item("kickCard", 1))));	// a promotion code's
 		Until(() => Panel() != null && Panel().childCount == 2);
 		Assert.Equal(1, ForegroundUI.Instance.respawnTra.childCount);	// one panel, two boxes
