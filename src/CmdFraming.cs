@@ -1,9 +1,13 @@
 using System.IO;
+using Proto.Basic;
+using UnityEngine;
 
 /// <summary>
 /// How a Cmd travels on a socket, the same for the hall, game and chat protocols: a 4-byte
 /// big-endian length, then that many bytes of the Cmd (its GetData()). The client connection and
-/// the stand-in servers both read and write through here.
+/// the stand-in servers both read and write through here. The Cmd itself (field 1 its type,
+/// field 2 the message's bytes) is the same for the three too: their Cmd classes encode and parse
+/// it through EncodeCmd / ParseCmd.
 /// </summary>
 public static class CmdFraming {
 	public const int HEADER_LENGTH = 4;
@@ -69,5 +73,59 @@ public static class CmdFraming {
 			got += n;
 		}
 		return true;
+	}
+
+	/// <summary>
+	/// A Cmd's bytes: field 1 the type, field 2 the message's bytes.
+	/// </summary>
+	public static byte[] EncodeCmd(int type, byte[] content) {
+		ProtoBuffer buf = new ProtoBuffer();
+		buf.AddBytes(ProtoBasic.EncoderBody(1, type));
+		buf.AddBytes(ProtoBasic.EncoderBody(2, content));
+		return buf.GetData();
+	}
+
+	/// <summary>
+	/// Reads a Cmd's type and message bytes from buf[offset, offset + size). Stops at an unknown
+	/// field number or at a length that runs past the slice, keeping what was read; a missing type
+	/// is 0, missing content null (the Cmd makes it an empty array).
+	/// </summary>
+	public static void ParseCmd(byte[] buf, int offset, int size, out int type, out byte[] content) {
+		type = 0;
+		content = null;
+		int end = offset + size;
+		while (offset < end) {
+			int field_leng = ProtoBasic.GetHeaderLength(buf, offset);
+			int fieldnum = ProtoBasic.GetFieldNum(buf, offset);
+			WireType wire_type = ProtoBasic.GetWireType(buf, offset);
+			offset += field_leng;
+
+			switch (fieldnum) {
+			case 1:
+				if (wire_type == WireType.Varint) {
+					int varint_leng = ProtoBasic.GetVarintDataLeng(buf, offset);
+					type = ProtoBasic.GetInt(buf, offset);
+					offset += varint_leng;
+				} else {
+					Debug.LogError("error");
+				}
+				break;
+			case 2:
+				if (wire_type == WireType.Length_delimited) {
+					int varint_leng = ProtoBasic.GetVarintDataLeng(buf, offset);
+					int value = ProtoBasic.GetInt(buf, offset);
+					offset += varint_leng;
+					if (value < 0 || value > end - offset) return;
+					content = new byte[value];
+					System.Array.Copy(buf, offset, content, 0, value);
+					offset += value;
+				} else {
+					Debug.LogError("error");
+				}
+				break;
+			default:
+				return;
+			}
+		}
 	}
 }

@@ -1,6 +1,4 @@
 using System.Text;
-using Proto.Basic;
-using UnityEngine;
 
 namespace Proto.CUCmd
 {
@@ -45,10 +43,6 @@ namespace Proto.CUCmd
 		/// </summary>
 		public byte[] content = new byte[0];
 
-		public Cmd()
-		{
-		}
-
 		public Cmd(CmdType type, byte[] content)
 		{
 			this.type = type;
@@ -57,11 +51,7 @@ namespace Proto.CUCmd
 
 		public byte[] GetData()
 		{
-			ProtoBuffer buf = new ProtoBuffer();
-			buf.AddBytes(ProtoBasic.EncoderBody(1, (int)this.type));
-			buf.AddBytes(ProtoBasic.EncoderBody(2, this.content));
-
-			return buf.GetData();
+			return CmdFraming.EncodeCmd((int)this.type, this.content);
 		}
 
 		/// <summary>
@@ -70,52 +60,10 @@ namespace Proto.CUCmd
 		/// </summary>
 		public static Cmd ParseFrom(byte[] buf, int offset, int size)
 		{
-			Cmd cmd = new Cmd();
-
-			int end = offset + size;
-			while (offset < end)
-			{
-				int field_leng = ProtoBasic.GetHeaderLength(buf, offset);
-				int fieldnum = ProtoBasic.GetFieldNum(buf, offset);
-				WireType wire_type = ProtoBasic.GetWireType(buf, offset);
-				offset += field_leng;
-
-				switch (fieldnum)
-				{
-				case 1:
-					if (wire_type == WireType.Varint)
-					{
-						int varint_leng = ProtoBasic.GetVarintDataLeng(buf, offset);
-						cmd.type = (CmdType)ProtoBasic.GetInt(buf, offset);
-						offset += varint_leng;
-					}
-					else
-					{
-						Debug.LogError("error");
-					}
-					break;
-				case 2:
-					if (wire_type == WireType.Length_delimited)
-					{
-						int varint_leng = ProtoBasic.GetVarintDataLeng(buf, offset);
-						int value = ProtoBasic.GetInt(buf, offset);
-						offset += varint_leng;
-						if (value < 0 || value > end - offset) return cmd;
-						cmd.content = new byte[value];
-						System.Array.Copy(buf, offset, cmd.content, 0, value);
-						offset += value;
-					}
-					else
-					{
-						Debug.LogError("error");
-					}
-					break;
-				default:
-					return cmd;
-				}
-			}
-
-			return cmd;
+			int type;
+			byte[] content;
+			CmdFraming.ParseCmd(buf, offset, size, out type, out content);
+			return new Cmd((CmdType)type, content);
 		}
 
 		public override string ToString()
