@@ -23,11 +23,7 @@ namespace Servers {
 		}
 
 		public ChatServer(string dataPath) : base("chat") {
-			foreach (string[] r in new DataFile(dataPath).Records("bag")) {
-				if (r[0] == "speaker") {
-					startSpeakers = int.Parse(r[1]);
-				}
-			}
+			startSpeakers = (int)new DataFile(dataPath).Number("bag", "speaker");
 		}
 
 		/// <summary>
@@ -64,27 +60,27 @@ namespace Servers {
 			case CmdType.U_LOGIN:
 				ULogin login = new ULogin(m.Str(1), m.Str(2));
 				peer.username = login.username;
-				Record(login);
-				peer.Send(new Cmd(CmdType.S_LOGIN_RESULT, Result(ResultType.OK).GetData()).GetData());
+				Keep(login);
+				peer.Send(new Cmd(CmdType.S_LOGIN_RESULT, Ok().GetData()).GetData());
 				break;
 			case CmdType.U_SEND_TEXT_MSG:
 				USendTextMsg text = new USendTextMsg(m.Str(1), m.Strs(2), m.Str(3));
-				Record(text);
+				Keep(text);
 				// BTextMsg: from_username, content.
 				SendToUsers(text.to_usernames, CmdType.B_TEXT_MSG, new MessageWriter().Str(1, text.from_username).Str(2, text.content).GetData());
 				break;
 			case CmdType.U_SEND_VOICE_MSG:
 				USendVoiceMsg voice = new USendVoiceMsg(m.Str(1), m.Strs(2), m.Bytes(3) ?? new byte[0]);
-				Record(voice);
+				Keep(voice);
 				peer.Send(new Cmd(CmdType.S_VOICE_RESULT, RelayVoice(voice).GetData()).GetData());
 				break;
 			case CmdType.S_HB_REQ:
 				SHBReq ping = SHBReq.ParseFrom(cmd.content, 0, cmd.content.Length);
-				Record(ping);
+				Keep(ping);
 				peer.Send(new Cmd(CmdType.U_HB_RES, new UHBRes(ping.timestamp).GetData()).GetData());
 				break;
 			case CmdType.U_HB_RES:
-				Record(UHBRes.ParseFrom(cmd.content, 0, cmd.content.Length));
+				Keep(UHBRes.ParseFrom(cmd.content, 0, cmd.content.Length));
 				break;
 			default:
 				Log("unknown cmd " + cmd.type + " from peer " + peer.id);
@@ -130,14 +126,6 @@ namespace Servers {
 			foreach (Peer p in OnlinePeers(usernames)) {
 				p.Send(data);
 			}
-		}
-
-		private void Record(object message) {
-			Keep(message);
-		}
-
-		private static MessageWriter Result(ResultType result) {
-			return new MessageWriter().Int(1, (int)result);
 		}
 	}
 }

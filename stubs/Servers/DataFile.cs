@@ -32,5 +32,18 @@ namespace Servers {
 			}
 			return found;
 		}
+
+		/// <summary>
+		/// The number after the key in the first record of that kind keyed so ("bag speaker 5": 5),
+		/// 0 when there is none.
+		/// </summary>
+		public long Number(string kind, string key) {
+			foreach (string[] r in Records(kind)) {
+				if (r[0] == key) {
+					return long.Parse(r[1]);
+				}
+			}
+			return 0;
+		}
 	}
 }

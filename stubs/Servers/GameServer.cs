@@ -3,12 +3,11 @@
 // host or a test to read, and answers with the plain reply that lets the client's response path
 // run: an OK result, the table the client asked for holding just that client, lists from
 // game-data.txt, a seat or ready change broadcast to every client, and a play echoed back as its
-// result. No game rules: nothing is dealt, checked, scored or matched. PushToAll / PushTo send any
+// result. No game rules: nothing is dealt, checked, scored or matched. PushToAll sends any
 // game message (a deal, a tribute request, another player's play) to the clients.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Proto;
 using Proto.GUCmd;
 using Proto.Model;
 
@@ -33,20 +32,6 @@ namespace Servers {
 		/// </summary>
 		public void PushToAll(CmdType type, byte[] content) {
 			PushAll(new Cmd(type, content).GetData());
-		}
-
-		/// <summary>
-		/// Sends a game message to the clients logged in under that name; false when there is none.
-		/// </summary>
-		public bool PushTo(string username, CmdType type, byte[] content) {
-			bool sent = false;
-			foreach (Peer p in Peers) {
-				if (p.username == username) {
-					p.Send(new Cmd(type, content).GetData());
-					sent = true;
-				}
-			}
-			return sent;
 		}
 
 		protected override void OnCmd(Peer peer, byte[] bytes) {
@@ -161,11 +146,7 @@ namespace Servers {
 				break;
 			case CmdType.U_MY_BAG:
 				request = new UMyBag();
-				MessageWriter bag = new MessageWriter();
-				foreach (string[] r in data.Records("bag")) {
-					bag.Msg(1, new MessageWriter().Str(1, r[0]).Int(2, int.Parse(r[1])).Int(3, int.Parse(r[2])).GetData());
-				}
-				Reply(peer, CmdType.S_MY_BAG_RESULT, Ok().Msg(2, bag.GetData()));
+				Reply(peer, CmdType.S_MY_BAG_RESULT, Ok().Msg(2, Bag(data)));
 				break;
 			case CmdType.U_BUY_COMMODITY:
 				UBuyCommodity buy = m.Has(3)
@@ -173,12 +154,12 @@ namespace Servers {
 					: new UBuyCommodity(m.Str(1), m.Int(2), m.Int(4), m.Int(5));
 				request = buy;
 				// SBuyResult: result, cname, current money, current count (the bag's and the bought).
-				Reply(peer, CmdType.S_BUY_RESULT, Ok().Str(2, buy.cname).Long(3, long.Parse(First("money")[0])).Int(4, BagCount(buy.cname) + buy.count));
+				Reply(peer, CmdType.S_BUY_RESULT, Ok().Str(2, buy.cname).Long(3, long.Parse(First("money")[0])).Int(4, (int)data.Number("bag", buy.cname) + buy.count));
 				break;
 			case CmdType.U_USE_COMMODITY:
 				UUseCommodity use = new UUseCommodity(m.Str(1), m.Int(2), m.Int(3));
 				request = use;
-				Reply(peer, CmdType.S_USE_COMMODITY_RESULT, Ok().Str(2, use.cname).Int(3, use.use_or_not).Int(4, BagCount(use.cname)));
+				Reply(peer, CmdType.S_USE_COMMODITY_RESULT, Ok().Str(2, use.cname).Int(3, use.use_or_not).Int(4, (int)data.Number("bag", use.cname)));
 				Broadcast(CmdType.B_USE_COMMODITY, new MessageWriter().Str(1, peer.username).Str(2, use.cname).Int(3, use.use_or_not).Int(4, use.count), peer);
 				break;
 			case CmdType.J_SET_TEAM_NAME:
@@ -278,10 +259,6 @@ namespace Servers {
 			Broadcast(type, message.GetData(), sender);
 		}
 
-		private static MessageWriter Ok() {
-			return new MessageWriter().Int(1, (int)ResultType.OK);
-		}
-
 		private int SeatOf(Peer peer) {
 			lock (seats) {
 				int seat;
@@ -291,15 +268,6 @@ namespace Servers {
 
 		private string[] First(string kind) {
 			return data.Records(kind)[0];
-		}
-
-		private int BagCount(string cname) {
-			foreach (string[] r in data.Records("bag")) {
-				if (r[0] == cname) {
-					return int.Parse(r[1]);
-				}
-			}
-			return 0;
 		}
 
 		/// <summary>

@@ -7,7 +7,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Proto;
 using Proto.FenmeTo;
 
 namespace Servers {
@@ -74,7 +73,7 @@ namespace Servers {
 			case CmdType.U_MY_BAG:
 				request = new UMyBag();
 				replyType = CmdType.S_MY_BAG_RESULT;
-				reply = Ok().Msg(2, Bag()).GetData();
+				reply = Ok().Msg(2, Bag(data)).GetData();
 				break;
 			case CmdType.U_BUY_COMMODITY:
 				UBuyCommodity buy = m.Has(3)
@@ -83,7 +82,7 @@ namespace Servers {
 				request = buy;
 				replyType = CmdType.S_BUY_RESULT;
 				// SBuyResult: result, cname, current money, current count (the bag's and the bought).
-				reply = Ok().Str(2, buy.cname).Long(3, UserLong("money")).Int(4, BagCount(buy.cname) + buy.count).GetData();
+				reply = Ok().Str(2, buy.cname).Long(3, data.Number("user", "money")).Int(4, (int)data.Number("bag", buy.cname) + buy.count).GetData();
 				break;
 			case CmdType.U_EDIT_USER_INFO:
 				UEditUserInfo edit = new UEditUserInfo();
@@ -140,10 +139,6 @@ namespace Servers {
 			peer.Send(new Cmd(replyType, reply).GetData());
 		}
 
-		private static MessageWriter Ok() {
-			return new MessageWriter().Int(1, (int)ResultType.OK);
-		}
-
 		/// <summary>
 		/// The account from the data file under the given user name.
 		/// </summary>
@@ -160,32 +155,6 @@ namespace Servers {
 			return user.GetData();
 		}
 
-		private long UserLong(string field) {
-			foreach (string[] r in data.Records("user")) {
-				if (r[0] == field) {
-					return long.Parse(r[1]);
-				}
-			}
-			return 0;
-		}
-
-		private int BagCount(string cname) {
-			foreach (string[] r in data.Records("bag")) {
-				if (r[0] == cname) {
-					return int.Parse(r[1]);
-				}
-			}
-			return 0;
-		}
-
-		private byte[] Bag() {
-			MessageWriter bag = new MessageWriter();
-			foreach (string[] r in data.Records("bag")) {
-				bag.Msg(1, new MessageWriter().Str(1, r[0]).Int(2, int.Parse(r[1])).Int(3, int.Parse(r[2])).GetData());
-			}
-			return bag.GetData();
-		}
-
 		/// <summary>
 		/// SHallData: commodities (2), chat server address (4), bag (5), level table (8), refill
 		/// products (9), pay channels (10), exchanges (15).
@@ -199,7 +168,7 @@ namespace Servers {
 			foreach (string[] r in data.Records("chat_server_addr")) {
 				hall.Str(4, r[0]);
 			}
-			hall.Msg(5, Bag());
+			hall.Msg(5, Bag(data));
 			foreach (string[] r in data.Records("level")) {
 				hall.Msg(8, new MessageWriter().Int(1, int.Parse(r[0])).Str(2, r[1]).Long(3, long.Parse(r[2])).GetData());
 			}

@@ -40,50 +40,41 @@ namespace Servers {
 					chat.Stop();
 					return 0;
 				}
-				if (words[0] == "push" && words.Length >= 3 && words[1] == "hall") {
-					Proto.FenmeTo.CmdType type;
-					if (!Enum.TryParse(words[2], out type)) {
-						Console.WriteLine("unknown hall cmd type " + words[2]);
+				if (words[0] == "push" && words.Length >= 3) {
+					if (words[1] == "hall") {
+						Push<Proto.FenmeTo.CmdType>(words, hall.PushToAll);
 						continue;
 					}
-					try {
-						hall.PushToAll(type, words.Length > 3 ? Convert.FromHexString(words[3]) : new byte[0]);
-					} catch (FormatException) {
-						Console.WriteLine("bad hex " + words[3]);
-					}
-					continue;
-				}
-				if (words[0] == "push" && words.Length >= 3 && words[1] == "game" && game != null) {
-					Proto.GUCmd.CmdType type;
-					if (!Enum.TryParse(words[2], out type)) {
-						Console.WriteLine("unknown game cmd type " + words[2]);
+					if (words[1] == "game" && game != null) {
+						Push<Proto.GUCmd.CmdType>(words, game.PushToAll);
 						continue;
 					}
-					try {
-						game.PushToAll(type, words.Length > 3 ? Convert.FromHexString(words[3]) : new byte[0]);
-					} catch (FormatException) {
-						Console.WriteLine("bad hex " + words[3]);
-					}
-					continue;
-				}
-				if (words[0] == "push" && words.Length >= 3 && words[1] == "chat") {
-					Proto.CUCmd.CmdType type;
-					if (!Enum.TryParse(words[2], out type)) {
-						Console.WriteLine("unknown chat cmd type " + words[2]);
+					if (words[1] == "chat") {
+						Push<Proto.CUCmd.CmdType>(words, chat.PushToAll);
 						continue;
 					}
-					try {
-						chat.PushToAll(type, words.Length > 3 ? Convert.FromHexString(words[3]) : new byte[0]);
-					} catch (FormatException) {
-						Console.WriteLine("bad hex " + words[3]);
-					}
-					continue;
 				}
 				Console.WriteLine("commands: push hall|game|chat <type> [hex] | quit");
 			}
 			// No input (started in the background): serve until the process is ended.
 			Thread.Sleep(Timeout.Infinite);
 			return 0;
+		}
+
+		/// <summary>
+		/// "push &lt;server&gt; &lt;type&gt; [hex]": the type by name or number in that protocol's CmdType.
+		/// </summary>
+		private static void Push<T>(string[] words, Action<T, byte[]> push) where T : struct {
+			T type;
+			if (!Enum.TryParse(words[2], out type)) {
+				Console.WriteLine("unknown " + words[1] + " cmd type " + words[2]);
+				return;
+			}
+			try {
+				push(type, words.Length > 3 ? Convert.FromHexString(words[3]) : new byte[0]);
+			} catch (FormatException) {
+				Console.WriteLine("bad hex " + words[3]);
+			}
 		}
 	}
 }

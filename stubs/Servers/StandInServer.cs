@@ -7,6 +7,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Proto;
 
 namespace Servers {
 	/// <summary>
@@ -135,20 +136,6 @@ namespace Servers {
 		}
 
 		/// <summary>
-		/// Waits (at most timeoutMs) until at least count clients are connected.
-		/// </summary>
-		public bool WaitForPeers(int count, int timeoutMs) {
-			DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
-			while (Peers.Length < count) {
-				if (DateTime.UtcNow > end) {
-					return false;
-				}
-				Thread.Sleep(5);
-			}
-			return true;
-		}
-
-		/// <summary>
 		/// Sends a Cmd to every connected client.
 		/// </summary>
 		public void PushAll(byte[] cmd) {
@@ -163,6 +150,28 @@ namespace Servers {
 		protected abstract void OnCmd(Peer peer, byte[] cmd);
 
 		protected virtual void OnPeerGone(Peer peer) {
+		}
+
+		/// <summary>
+		/// A reply starting with its result (field 1), as every protocol's replies do.
+		/// </summary>
+		protected static MessageWriter Result(ResultType result) {
+			return new MessageWriter().Int(1, (int)result);
+		}
+
+		protected static MessageWriter Ok() {
+			return Result(ResultType.OK);
+		}
+
+		/// <summary>
+		/// CBag from the data file's bag records (CBagItem: cname, count, state).
+		/// </summary>
+		protected static byte[] Bag(DataFile data) {
+			MessageWriter bag = new MessageWriter();
+			foreach (string[] r in data.Records("bag")) {
+				bag.Msg(1, new MessageWriter().Str(1, r[0]).Int(2, int.Parse(r[1])).Int(3, int.Parse(r[2])).GetData());
+			}
+			return bag.GetData();
 		}
 
 		protected void Log(string msg) {
