@@ -34,18 +34,6 @@ public class ChatTests : SceneTest
 		public void ResponseDisConnectToServer() { }
 	}
 
-	/// <summary>Steps frames until done (real time, at most 5 s).</summary>
-	static void Until(Func<bool> done)
-	{
-		DateTime end = DateTime.UtcNow.AddSeconds(5);
-		while (!done())
-		{
-			Assert.True(DateTime.UtcNow < end, "timed out");
-			FrameLoop.Step(0.02f);
-			Thread.Sleep(1);
-		}
-	}
-
 	/// <summary>Logged in (hall and chat) at seat 0, "other" at seat 1 if wanted, in that state.</summary>
 	static Other Seat(object state, bool withOther = true)
 	{

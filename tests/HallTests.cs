@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Stopwatch = System.Diagnostics.Stopwatch;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
@@ -18,18 +17,6 @@ public class HallTests : SceneTest
 		public int cmds;
 		public QuietHall() : base("quiet hall") { Start(0); }
 		protected override void OnCmd(Peer peer, byte[] cmd) { Interlocked.Increment(ref cmds); }
-	}
-
-	/// <summary>Waits (real time, at most 5 s) for what arrives over loopback; frames run only if asked.</summary>
-	static void Until(Func<bool> done, bool stepFrames = true)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done())
-		{
-			Assert.True(sw.ElapsedMilliseconds < 5000, "timed out");
-			if (stepFrames) FrameLoop.Step(0.02f);
-			Thread.Sleep(1);
-		}
 	}
 
 	static void LogIn()

@@ -2,8 +2,10 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
+using System.Threading;
 using UnityEngine;
 using Servers;
+using Xunit;
 
 /// <summary>Base of every test: one scene per process, cleared before each test.</summary>
 public abstract class SceneTest
@@ -34,6 +36,18 @@ public abstract class SceneTest
 		GameEventManager.presenters.Clear();
 		GameEventManager.watchers.Clear();
 		FrameLoop.Clear();
+	}
+
+	/// <summary>Waits (real time, at most 5 s) for what arrives over loopback, stepping frames unless told not to.</summary>
+	protected static void Until(System.Func<bool> done, bool stepFrames = true)
+	{
+		System.Diagnostics.Stopwatch sw = System.Diagnostics.Stopwatch.StartNew();
+		while (!done())
+		{
+			Assert.True(sw.ElapsedMilliseconds < 5000, "timed out");
+			if (stepFrames) FrameLoop.Step(0.02f);
+			Thread.Sleep(1);
+		}
 	}
 
 	/// <summary>Whether the chat login result has been handed to the chat manager.</summary>
