@@ -50,8 +50,7 @@ public class AudioChatManager
 		public void Start()
 		{
 			AudioClip clip = new UnitySpeex.ClipDecoder(new Speex.OggSpeexDecoder(data).GetSpeexFrames()).GetClip();
-			if (0 <= windID && windID <= 3 &&
-					(StateManager.State is StateManager.WindSubPanel || StateManager.State is StateManager.Playing))
+			if (0 <= windID && windID <= 3 && StateManager.IsInGServer)
 			{
 				ChatPanel.PopupAudioCloudInterface(windID, clip);
 			}

@@ -8,10 +8,6 @@ using System.Collections;
 public class AudioCloud : ChatCloud
 {
 	public UISprite padSpr;
-	/// <summary>
-	/// The fade scales the pad from this starting alpha, not from 1.
-	/// </summary>
-	float oriPadClrA;
 
 	public void StartPlaying(AudioClip clip)
 	{
@@ -21,12 +17,13 @@ public class AudioCloud : ChatCloud
 	}
 
 	/// <summary>
-	/// Waits showTime, then fades the pad linearly over hideTime and destroys the cloud.
+	/// Waits showTime, then fades the pad linearly over hideTime (from its starting alpha, not
+	/// from 1) and destroys the cloud.
 	/// </summary>
 	protected IEnumerator HideSmoothly(float showTime, float hideTime)
 	{
 		// 记住最初始的padSpr alpha值
-		oriPadClrA = padSpr.color.a;
+		float oriPadClrA = padSpr.color.a;
 
 		yield return new WaitForSeconds(showTime);
 
