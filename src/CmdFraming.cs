@@ -20,7 +20,7 @@ public static class CmdFraming {
 	/// <summary>
 	/// The length prefix and the Cmd in one array, so one Write sends the whole frame.
 	/// </summary>
-	public static byte[] Pack(byte[] cmd) {
+	private static byte[] Pack(byte[] cmd) {
 		if (cmd == null) {
 			cmd = new byte[0];
 		}

@@ -80,6 +80,8 @@ public class ServerConnection {
 	private readonly object writeLock = new object();
 	private readonly Queue<Event> queue = new Queue<Event>();
 	private Link link;
+	private string ip;	// the address of the last Init, for the log
+	private int port;
 
 	public ServerConnection(string name, IServerConnectionListener listener) {
 		this.name = name;
@@ -93,17 +95,14 @@ public class ServerConnection {
 		}
 	}
 
-	public string Ip { get; private set; }
-	public int Port { get; private set; }
-
 	/// <summary>
 	/// Connects (dropping any earlier link without a disconnect event) and starts the reader.
 	/// On failure ResponseCanNotConnectToServer comes with the next hand-over.
 	/// </summary>
 	public void Init(string ip, int port) {
 		Close();
-		Ip = ip;
-		Port = port;
+		this.ip = ip;
+		this.port = port;
 		Register();
 		Link l = new Link();
 		try {
@@ -167,7 +166,7 @@ public class ServerConnection {
 	/// Gives the queued Cmds and events to the listener, in arrival order. Events of an earlier
 	/// link that were queued before a new Init are skipped.
 	/// </summary>
-	public void HandOver() {
+	private void HandOver() {
 		while (true) {
 			Event e;
 			lock (queue) {
@@ -233,7 +232,7 @@ public class ServerConnection {
 		} catch (Exception) {
 		}
 		if (!l.closedByUs) {
-			Debug.LogWarning(name + ": disconnected from " + Ip + ":" + Port);
+			Debug.LogWarning(name + ": disconnected from " + ip + ":" + port);
 			Enqueue(EventKind.DisConnect, null, l);
 		}
 	}

@@ -13,14 +13,14 @@ public static class ServerSettings {
 	public static int hallPort;
 	public static string gameIp;
 	public static int gamePort;
-	public static bool IsLoaded { get; private set; }
+	private static bool isLoaded;
 
 	public static string DefaultPath {
 		get { return Path.Combine(System.AppContext.BaseDirectory, FILE_NAME); }
 	}
 
 	public static void EnsureLoaded() {
-		if (!IsLoaded) {
+		if (!isLoaded) {
 			Load(DefaultPath);
 		}
 	}
@@ -30,7 +30,7 @@ public static class ServerSettings {
 	/// missing or bad stays unset (null, port 0).
 	/// </summary>
 	public static void Load(string path) {
-		IsLoaded = true;
+		isLoaded = true;
 		if (!File.Exists(path)) {
 			Debug.LogError("no settings file " + path);
 			return;
