@@ -13,17 +13,6 @@ using Servers;
 public class GameTests : SceneTest
 {
 	// Until, Flush, Push, LastToast and SitDown serve the in-game tests too (using static).
-	internal static void Until(Func<bool> done)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done())
-		{
-			Assert.True(sw.ElapsedMilliseconds < 5000, "timed out; errors: " + string.Join(" | ", Debug.Errors));
-			FrameLoop.Step(0.02f);
-			Thread.Sleep(1);
-		}
-	}
-
 	static int Got<T>() { return game.Received.OfType<T>().Count(); }
 	static T Last<T>() { return game.Received.OfType<T>().Last(); }
 
@@ -37,12 +26,6 @@ public class GameTests : SceneTest
 	}
 
 	internal static void Push(CmdType type, MessageWriter m) { game.PushToAll(type, m.GetData()); }
-
-	internal static string LastToast()
-	{
-		Transform t = ToastPanel.Instance.toastRespawnParent;
-		return t.childCount == 0 ? null : t.GetChild(t.childCount - 1).GetComponent<Toast>().toastLabel.text;
-	}
 
 	static byte[] User(string name, string nick = null) { return new MessageWriter().Str(1, name).Str(2, nick).GetData(); }
 

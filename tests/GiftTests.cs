@@ -11,17 +11,6 @@ using CCmd = Proto.CUCmd.CmdType;
 /// <summary>Issue 11: the gift panel, opening a gift, collecting its items.</summary>
 public class GiftTests : SceneTest
 {
-	static void Until(Func<bool> done)
-	{
-		DateTime end = DateTime.Now.AddSeconds(5);
-		while (!done())
-		{
-			Assert.True(DateTime.Now < end, "timed out");
-			FrameLoop.Step(0.02f);
-			Thread.Sleep(1);
-		}
-	}
-
 	/// <summary>Logged in to the hall (which lists the goods) and chat.</summary>
 	static void Ready()
 	{
@@ -37,8 +26,6 @@ public class GiftTests : SceneTest
 
 	static Transform Panel() { return ForegroundUI.Instance.respawnTra.Find("Panel-Gift(Clone)"); }
 	static ItemGift[] Items(string cname) { return Panel().GetComponentsInChildren<ItemGift>().Where(i => i.name.StartsWith("ItemGift(name=" + cname + ",")).ToArray(); }
-	static string LastToast() { Transform t = ToastPanel.Instance.toastRespawnParent; return t.GetChild(t.childCount - 1).GetComponent<Toast>().toastLabel.text; }
-
 	[Fact]
 	public void AGiftOpensABoxThatBurstsOnClickOrAfterEightSeconds()
 	{

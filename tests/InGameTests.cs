@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using Proto.GUCmd;
 using Servers;
-using static GameTests;	// Until, Flush, Push, LastToast, SitDown
+using static GameTests;	// Flush, Push, SitDown
 
 /// <summary>Issue 9: the player's panel in a round, driven by the stand-in game server through the real
 /// game manager. Me in seat 0 (figures equal seats), 老王 opposite in seat 2; level 5 unless said.</summary>

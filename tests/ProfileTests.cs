@@ -10,17 +10,6 @@ using Servers;
 /// <summary>Issue 12: the extend menu, the profile, Weibo binding and posting a status.</summary>
 public class ProfileTests : SceneTest
 {
-	static void Until(Func<bool> done)
-	{
-		DateTime end = DateTime.Now.AddSeconds(5);
-		while (!done())
-		{
-			Assert.True(DateTime.Now < end, "timed out");
-			FrameLoop.Step(0.02f);
-			Thread.Sleep(1);
-		}
-	}
-
 	static void LogIn(string deviceId = "abcdefgh")
 	{
 		SystemInfo.deviceUniqueIdentifier = deviceId;	// the visitor login's user name
@@ -43,12 +32,6 @@ public class ProfileTests : SceneTest
 	{
 		Click(OpenMenu().Single(b => b.uiLabel.text == text));
 		FrameLoop.Step(0.02f);
-	}
-
-	static string LastToast()
-	{
-		Transform t = ToastPanel.Instance.toastRespawnParent;
-		return t.GetChild(t.childCount - 1).GetComponent<Toast>().toastLabel.text;
 	}
 
 	static bool Active(GameObject go) { return go.activeSelf; }

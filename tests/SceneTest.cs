@@ -44,10 +44,17 @@ public abstract class SceneTest
 		System.Diagnostics.Stopwatch sw = System.Diagnostics.Stopwatch.StartNew();
 		while (!done())
 		{
-			Assert.True(sw.ElapsedMilliseconds < 5000, "timed out");
+			Assert.True(sw.ElapsedMilliseconds < 5000, "timed out; errors: " + string.Join(" | ", Debug.Errors));
 			if (stepFrames) FrameLoop.Step(0.02f);
 			Thread.Sleep(1);
 		}
+	}
+
+	/// <summary>The text of the newest toast, or null when none shows.</summary>
+	protected static string LastToast()
+	{
+		Transform t = ToastPanel.Instance.toastRespawnParent;
+		return t.childCount == 0 ? null : t.GetChild(t.childCount - 1).GetComponent<Toast>().toastLabel.text;
 	}
 
 	/// <summary>Whether the chat login result has been handed to the chat manager.</summary>

@@ -10,16 +10,6 @@ using HallBuy = Proto.FenmeTo.UBuyCommodity;
 /// <summary>Issue 10: the store, the buy panel, refill and recharge, the lobby's tips and daily goods.</summary>
 public class StoreTests : SceneTest
 {
-	static void Until(Func<bool> done)
-	{
-		var sw = System.Diagnostics.Stopwatch.StartNew();
-		for (; !done(); Thread.Sleep(1))
-		{
-			Assert.True(sw.ElapsedMilliseconds < 5000, "timed out");
-			FrameLoop.Step(0.02f);
-		}
-	}
-
 	static void LogIn()
 	{
 		MyInfo.Instance = null;
@@ -31,12 +21,6 @@ public class StoreTests : SceneTest
 	static void Click(Component panel, string button, string message = "OnClick", object arg = null)
 	{
 		panel.transform.Find(button).gameObject.SendMessage(message, arg);
-	}
-
-	static string LastToast()
-	{
-		Transform t = ToastPanel.Instance.toastRespawnParent;
-		return t.GetChild(t.childCount - 1).GetComponent<Toast>().toastLabel.text;
 	}
 
 	/// <summary>The frames of the tab's page, once replaced ones are gone at the end of a frame.</summary>
