@@ -2,6 +2,7 @@
 // the scene holds it, and the prefabs and atlases it loads, registered the way the host loads the
 // Resources folder and the asset bundles.
 using UnityEngine;
+using static SceneParts;
 
 public static class InGameScene {
 	/// <summary>The layer of the in-game UI and its camera.</summary>
@@ -30,25 +31,25 @@ public static class InGameScene {
 		for (int fig = 0; fig < 4; fig++) {
 			FigureOrHead figure = Child(panelGo, "Figure" + fig).AddComponent<FigureOrHead>();
 			figure.transform.localPosition = seats[fig];
-			figure.sprFigure = Widget<UISprite>(figure.gameObject, "Sprite-Figure");
+			figure.sprFigure = Add<UISprite>(figure.gameObject, "Sprite-Figure");
 			figure.vipDeco = Child(figure.gameObject, "VipDeco");
 			figure.zanliSign = Child(figure.gameObject, "ZanliSign");
 			figure.cardRespawnTra = Child(figure.gameObject, "CardRespawn").transform;
 			panel.figures[fig] = figure;
 
-			panel.deskItems[fig] = Widget<UISprite>(figure.gameObject, "Sprite-DeskItem");
+			panel.deskItems[fig] = Add<UISprite>(figure.gameObject, "Sprite-DeskItem");
 			panel.deskItems[fig].atlas = deskAtlas;
 
 			NicknameFrame frame = Child(figure.gameObject, "NicknameFrame").AddComponent<NicknameFrame>();
-			frame.lblNickname = Widget<UILabel>(frame.gameObject, "Label-Nickname");
-			frame.sprVip = Widget<UISprite>(frame.gameObject, "Sprite-Vip");
-			frame.lblLeftPokerCount = Widget<UILabel>(frame.gameObject, "Label-LeftPokerCount");
+			frame.lblNickname = Add<UILabel>(frame.gameObject, "Label-Nickname");
+			frame.sprVip = Add<UISprite>(frame.gameObject, "Sprite-Vip");
+			frame.lblLeftPokerCount = Add<UILabel>(frame.gameObject, "Label-LeftPokerCount");
 			panel.frmNicknames[fig] = frame;
 		}
 		panel.hostArrowOurs = Child(panelGo, "HostArrowOurs");
 		panel.hostArrowTheirs = Child(panelGo, "HostArrowTheirs");
-		panel.lblOurHost = Widget<UILabel>(panelGo, "Label-OurHost");
-		panel.lblTheirHost = Widget<UILabel>(panelGo, "Label-TheirHost");
+		panel.lblOurHost = Add<UILabel>(panelGo, "Label-OurHost");
+		panel.lblTheirHost = Add<UILabel>(panelGo, "Label-TheirHost");
 
 		panel.myCardLayout = Child(panelGo, "MyCardLayout").AddComponent<MagicianCardLayout>();
 		panel.myCardLayout.transform.localPosition = new Vector3(0, -150, 0);
@@ -69,7 +70,7 @@ public static class InGameScene {
 
 		panel.chatBtnsParent = Child(panelGo, "ChatBtns");
 		Button(panel.chatBtnsParent, "Btn-Liaotian", panelGo, "OnLiaotianBtnClick");
-		panel.lblSpeakerCount = Widget<UILabel>(panel.chatBtnsParent, "Label-SpeakerCount");
+		panel.lblSpeakerCount = Add<UILabel>(panel.chatBtnsParent, "Label-SpeakerCount");
 
 		panel.chkUsePokerRecorder = Child(panelGo, "Chk-UsePokerRecorder").AddComponent<UICheckbox>();
 		panel.chkUsePokerRecorder.isChecked = false;
@@ -82,7 +83,7 @@ public static class InGameScene {
 
 		CardPool pool = Child(panelGo, "CardPool").AddComponent<CardPool>();
 		for (int fig = 0; fig < 4; fig++) {
-			pool.buchuSigns[fig] = Widget<UISprite>(pool.gameObject, "Sprite-BuChu" + fig).gameObject;
+			pool.buchuSigns[fig] = Add<UISprite>(pool.gameObject, "Sprite-BuChu" + fig).gameObject;
 			pool.buchuSigns[fig].SetActive(false);
 		}
 
@@ -127,21 +128,7 @@ public static class InGameScene {
 	static UIButton Button(GameObject parent, string name, GameObject target, string function) {
 		GameObject go = Child(parent, name);
 		go.AddComponent<UISprite>();
-		go.AddComponent<BoxCollider>();
-		UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
-		msg.target = target;
-		msg.functionName = function;
+		SceneParts.Button(go, null, target, function);
 		return go.AddComponent<UIButton>();
-	}
-
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.layer = parent.layer;
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Widget<T>(GameObject parent, string name) where T : UIWidget {
-		return Child(parent, name).AddComponent<T>();
 	}
 }
