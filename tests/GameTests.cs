@@ -41,14 +41,7 @@ public class GameTests : SceneTest
 		Until(() => StateManager.State is StateManager.WindSubPanel);
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static UILabel Label(GameObject parent, string name) { return Child(parent, name).AddComponent<UILabel>(); }
+	static UILabel Label(GameObject parent, string name) { return SceneParts.Add<UILabel>(parent, name); }
 
 	static UIButton Button(GameObject go) { go.AddComponent<BoxCollider>(); return go.AddComponent<UIButton>(); }
 
@@ -56,25 +49,25 @@ public class GameTests : SceneTest
 	{
 		GameObject go = new GameObject("WindSubPanel");
 		WindSubPanel p = go.AddComponent<WindSubPanel>();
-		p.btnReady = Child(go, "Ready");
-		p.btnCancelReady = Child(go, "CancelReady");
+		p.btnReady = SceneParts.Child(go, "Ready");
+		p.btnCancelReady = SceneParts.Child(go, "CancelReady");
 		p.lblYuyinCount = Label(go, "Yuyin");
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject s = Child(go, "Wind" + i);
+			GameObject s = SceneParts.Child(go, "Wind" + i);
 			Button(s);
 			WindIcon w = s.AddComponent<WindIcon>();
-			w.figure = Child(s, "Figure").AddComponent<FigureOrHead>();
-			w.figure.sprFigure = Child(w.figure.gameObject, "Sprite").AddComponent<UISprite>();
-			w.readySprite = Child(s, "ReadySign").AddComponent<TweenColor>();
-			w.frmNickname = Child(s, "Nickname").AddComponent<NicknameFrame>();
+			w.figure = SceneParts.Child(s, "Figure").AddComponent<FigureOrHead>();
+			w.figure.sprFigure = SceneParts.Child(w.figure.gameObject, "Sprite").AddComponent<UISprite>();
+			w.readySprite = SceneParts.Child(s, "ReadySign").AddComponent<TweenColor>();
+			w.frmNickname = SceneParts.Child(s, "Nickname").AddComponent<NicknameFrame>();
 			w.frmNickname.lblNickname = Label(w.frmNickname.gameObject, "Label");
 			w.lblLevel = Label(s, "Level"); w.lblChenghao = Label(s, "Title"); w.winRateLabel = Label(s, "Win");
 			w.escapeRateLabel = Label(s, "Escape"); w.lblDescription = Label(s, "Descr");
-			w.sprCover3Label = Child(s, "Cover3").AddComponent<UISprite>();
-			w.windInfoTra = Child(s, "Info").transform;
-			w.btnKick = Button(Child(w.windInfoTra.gameObject, "Kick"));
-			w.btnJiaweihaoyou = Button(Child(w.windInfoTra.gameObject, "Friend"));
+			w.sprCover3Label = SceneParts.Child(s, "Cover3").AddComponent<UISprite>();
+			w.windInfoTra = SceneParts.Child(s, "Info").transform;
+			w.btnKick = Button(SceneParts.Child(w.windInfoTra.gameObject, "Kick"));
+			w.btnJiaweihaoyou = Button(SceneParts.Child(w.windInfoTra.gameObject, "Friend"));
 			p.windArray[i] = w;
 		}
 		FrameLoop.Step(0.02f);
@@ -203,17 +196,17 @@ public class GameTests : SceneTest
 		GameObject go = new GameObject("Tianti");
 		go.SetActive(false);
 		TiantiSubPanel t = go.AddComponent<TiantiSubPanel>();
-		t.sprPic = Child(go, "Pic").AddComponent<UISprite>();
-		t.padMyScore = Child(go, "PadScore"); t.padMyRank = Child(go, "PadRank");
+		t.sprPic = SceneParts.Child(go, "Pic").AddComponent<UISprite>();
+		t.padMyScore = SceneParts.Child(go, "PadScore"); t.padMyRank = SceneParts.Child(go, "PadRank");
 		t.lblScoreName = Label(go, "ScoreName"); t.lblMyScore = Label(go, "MyScore"); t.lblMyRank = Label(go, "MyRank");
 		t.lblRoomDispID = Label(go, "RoomID"); t.lblRoomDescrp = Label(go, "Descr");
-		GameObject board = Child(go, "Board");
+		GameObject board = SceneParts.Child(go, "Board");
 		t.topRankLabel = Label(board, "Rank").gameObject; t.topRankLabel.transform.localPosition = new Vector3(-100, 100, 0);
 		t.topNameLabel = Label(board, "Name").gameObject; t.topNameLabel.transform.localPosition = new Vector3(0, 100, 0);
 		t.bottomScoreLabel = Label(board, "Score").gameObject; t.bottomScoreLabel.transform.localPosition = new Vector3(100, -100, 0);
 		t.howManyNames = 5;
-		t.btnKuaisupipei = Child(go, "Match"); t.btnZhongzhipipei = Child(go, "Cancel");
-		t.fanhuiBtn = Button(Child(go, "Return"));
+		t.btnKuaisupipei = SceneParts.Child(go, "Match"); t.btnZhongzhipipei = SceneParts.Child(go, "Cancel");
+		t.fanhuiBtn = Button(SceneParts.Child(go, "Return"));
 		t.tiantiPipeiAnimationPrefab = Resources.NewPrefab("Prefabs/TiantiPipei");
 		t.tiantiPipeiAnimationPrefab.AddComponent<TiantiPipeiAnimation>();
 		go.SetActive(true);
