@@ -53,6 +53,8 @@ public static class ChatScene {
 		TextBubble text = chat.textBubblePrefab.AddComponent<TextBubble>();
 		text.label = Widget<UILabel>(text.gameObject, "Label", new Vector3(20, 20, 1));
 		text.label.lineWidth = 480;
+		text.label.transform.localPosition = new Vector3(4, 0, 0);	// the layout of another's bubble: TextBubble moves only ours
+		text.label.pivot = UIWidget.Pivot.Left;
 		text.emoticonSprite = Widget<UISprite>(text.gameObject, "Emoticon", new Vector3(40, 40, 1));
 		text.emoticonSprite.atlas = emoticons;
 		chat.audioBubblePrefab = Resources.NewPrefab("Prefabs/Chat/Bubble-Audio");

@@ -32,6 +32,7 @@ public static class ProfileScene {
 		menu.uiSlcSpr = Add<UISlicedSprite>(menu.gameObject, "Sprite-Background");
 		menu.uiSlcSpr.transform.localPosition = new Vector3(0, -150, 0);
 		GameObject item = Resources.NewPrefab(Dir + "Button-ExtendMenu");
+		item.layer = foreground.gameObject.layer;
 		Button(item, null, item, "OnExtendMenuBtnClick");
 		ExtendMenuButton eb = item.AddComponent<ExtendMenuButton>();
 		eb.height = MenuButtonHeight;

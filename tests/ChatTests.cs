@@ -123,6 +123,7 @@ public class ChatTests : SceneTest
 		other.Say("你好");
 		Until(() => panel.chatBubbles.Count == 3);
 		Assert.Equal("对家:你好", LastBubble.label.text);
+		Assert.Equal(new object[] { new Vector3(4, 0, 0), UIWidget.Pivot.Left }, new object[] { LastBubble.label.transform.localPosition, LastBubble.label.pivot });	// another's sits on the left
 		Assert.Equal("对家:你好", Newest(panel.figurelessCloudParent).GetComponent<FigurelessTextCloud>().phraseLbl.text);
 		Assert.Empty(Debug.Errors);
 
