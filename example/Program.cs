@@ -30,6 +30,7 @@ public static class StartScene {
 		ProfileScene.Build(ForegroundUI.Instance);
 		GiftScene.Build();
 		StoreScene.Build(ForegroundUI.Instance);
+		HallScene.Build(ForegroundUI.Instance);
 		GameObject chatUI = new GameObject("ChatUI");
 		chatUI.layer = UILayer;
 		ChatScene.Build(chatUI);

@@ -1,5 +1,5 @@
-// The host's part for the store: the lobby's left panel (tips, announcements, the daily goods) in
-// the start scene, and the prefabs of the store, buy, recharge and exchange panels and of the frames
+// The host's part for the store: the lobby's left panel (tips, announcements, the daily goods),
+// which the hall scene holds, and the prefabs of the store, buy, recharge and exchange panels and of the frames
 // the store's tabs fill, registered the way the host loads the Resources folder. Each button is a
 // UIButtonMessage that sends its handler's name to its panel.
 using UnityEngine;
@@ -15,7 +15,6 @@ public static class StoreScene {
 	public static readonly Vector2 Cell = new Vector2(200, 160);
 
 	public static void Build(ForegroundUI foreground) {
-		Lobby(foreground.gameObject.layer);
 		Store();
 		Buy();
 		Recharge();
@@ -29,11 +28,10 @@ public static class StoreScene {
 		items.spriteList.Add(new UIAtlas.Sprite("lockCard", 150, 100));
 	}
 
-	/// <summary>The lobby's left panel: a tip with its next button, the announcements, and the
-	/// daily goods button whose buy button the panel handles.</summary>
-	public static LeftPanelTurn1 Lobby(int layer) {
-		GameObject go = new GameObject("Panel-LeftTurn1");
-		go.layer = layer;
+	/// <summary>The lobby's left panel (the hall scene's, see HallScene): a tip with its next
+	/// button, the announcements, and the daily goods button whose buy button the panel handles.</summary>
+	public static LeftPanelTurn1 Lobby(GameObject parent) {
+		GameObject go = Child(parent, "Panel-LeftTurn1");
 		LeftPanelTurn1 lobby = go.AddComponent<LeftPanelTurn1>();
 		lobby.LblGameTip = Add<UILabel>(go, "Label-Tip");
 		Button(go, "Button-NextTip", go, "OnNextTipBtnClick");
@@ -170,7 +168,7 @@ public static class StoreScene {
 	}
 
 	/// <summary>A UIButton with a collider, sending fn to target on a click.</summary>
-	static UIButton Button(GameObject parent, string name, GameObject target, string fn) {
+	public static UIButton Button(GameObject parent, string name, GameObject target, string fn) {
 		return SceneParts.Button(parent, name, target, fn).AddComponent<UIButton>();
 	}
 }

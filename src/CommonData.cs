@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
 
 /// <summary>
 /// Process-wide settings; every field is static, so values survive scene loads for the lifetime of
@@ -114,4 +116,41 @@ public static class CommonData
 	/// text.
 	/// </summary>
 	public static string BillboardText = string.Empty;
+
+	public const string LOBBY_DATA_FILE = "lobby.txt";
+
+	/// <summary>
+	/// Reads the lobby's data (daily goods, announcements, billboard) from lobby.txt, shipped beside
+	/// the game's assembly, in place of what they held. Lines key=value; daily and announcement repeat.
+	/// </summary>
+	public static void LoadLobbyData()
+	{
+		DailyGoodsList.Clear();
+		AnnouncementList.Clear();
+		BillboardText = string.Empty;
+		foreach (KeyValuePair<string, string> pair in ServerSettings.ReadPairs(System.IO.Path.Combine(System.AppContext.BaseDirectory, LOBBY_DATA_FILE)))
+		{
+			switch (pair.Key)
+			{
+			case "daily":
+				DailyGoodsList.Add(pair.Value);
+				break;
+			case "announcement":
+				AnnouncementList.Add(pair.Value);
+				break;
+			case "billboard":
+				BillboardText = pair.Value;
+				break;
+			case "billboard_date":
+				if (!System.DateTime.TryParseExact(pair.Value, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out BillboardDateTime))
+				{
+					Debug.LogError("lobby data: bad date " + pair.Value);
+				}
+				break;
+			default:
+				Debug.LogError("lobby data: unknown key " + pair.Key);
+				break;
+			}
+		}
+	}
 }

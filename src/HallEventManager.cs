@@ -30,6 +30,11 @@ public class HallEventManager : IServerConnectionListener {
 	private readonly ServerConnection connection;
 	// The token of the login in flight: the login result does not repeat it.
 	private string loginToken;
+	/// <summary>
+	/// The hall's rooms as the login or the last leave-room reply listed them; MyInfo.SetRoom looks
+	/// the player's room up here.
+	/// </summary>
+	public List<CRoom> rooms = new List<CRoom>();
 	// Edits sent and not yet answered, oldest first: the result only says whether it worked.
 	private readonly Queue<UEditUserInfo> sentEdits = new Queue<UEditUserInfo>();
 
@@ -192,7 +197,7 @@ public class HallEventManager : IServerConnectionListener {
 
 	/// <summary>
 	/// OK brings the player's account: MyInfo is made from it, with the chat address, the level
-	/// table and the bag from the hall data.
+	/// table, the bag and the rooms from the hall data, in the room the room data names.
 	/// </summary>
 	public void ResponseLoginResult(SLoginResult result) {
 		DebugManager.ResponseFunctionDebug("<H.ResponseLoginResult(result=" + result.result);
@@ -219,9 +224,10 @@ public class HallEventManager : IServerConnectionListener {
 				Commodity.totalDict[commodity.cname] = new Commodity(commodity);
 			}
 			ExchangeSubPanel.totalList = result.hall_data.exchange;
+			rooms = result.hall_data.rooms;
 		}
 		if (result.has_room_data) {
-			me.roomID = result.room_data.roomid;
+			me.SetRoom(result.room_data.roomid);
 		}
 		MyInfo.Instance = me;
 		StateManager.State = new StateManager.Hall();
@@ -323,7 +329,7 @@ public class HallEventManager : IServerConnectionListener {
 	}
 
 	/// <summary>
-	/// Back in the hall: the room, its race and the seat are gone.
+	/// Back in the hall with the hall's rooms: the room, its race and the seat are gone.
 	/// </summary>
 	public void ResponseLeaveRoomResult(SLeaveRoomResult result) {
 		DebugManager.ResponseFunctionDebug("<H.ResponseLeaveRoomResult(result=" + result.result + ",rooms=" + result.rooms.Count);
@@ -334,9 +340,9 @@ public class HallEventManager : IServerConnectionListener {
 		if (!IsLoggedIn("SLeaveRoomResult")) {
 			return;
 		}
+		rooms = result.rooms;
 		MyInfo me = MyInfo.Instance;
-		me.roomID = -1;
-		me.roomInfo = null;
+		me.SetRoom(-1);
 		me.curRaceInfo = null;
 		me.tableID = -1;
 		me.windID = -1;

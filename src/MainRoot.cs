@@ -7,7 +7,7 @@ using UnityEngine;
 public class MainRoot : MonoBehaviour {
 
 	static MainRoot instance;
-	string chatUsername;	// 聊天服务器上登录的账号
+	string chatUsername;	// 游戏和聊天服务器上登录的账号
 	System.Type chatLayoutState;	// 聊天面板按其摆放的状态
 	public static MainRoot Instance {
 		get {
@@ -28,6 +28,7 @@ public class MainRoot : MonoBehaviour {
 		Instance = this;
 		// 创建并连接各个管理器（大厅、游戏、聊天），地址取自设置文件。
 		ServerSettings.EnsureLoaded();
+		CommonData.LoadLobbyData();
 		gameObject.AddComponent<UIManager>();
 		PlayerEventManager.Instance = new PlayerEventManager();
 		HallEventManager.Instance = new HallEventManager();
@@ -36,22 +37,23 @@ public class MainRoot : MonoBehaviour {
 		HallEventManager.Instance.RequestLogin(new Proto.FenmeTo.ULogin(SystemInfo.deviceUniqueIdentifier, string.Empty));
 		GameEventManager.Instance = new RealGameEventManager();
 		GameEventManager.Instance.RequestInit(ServerSettings.gameIp, ServerSettings.gamePort);
-		// 聊天服务器的地址由大厅在登录时给出
-		HallEventManager.Instance.refreshMyInfo += ConnectChat;
+		// 大厅登录带来玩家：登录游戏服务器，并连接大厅给出地址的聊天服务器
+		HallEventManager.Instance.refreshMyInfo += LoginGameAndChat;
 		// 苹果内购（StoreKit）的回答
 		StoreKitBinding.productListReceivedEvent += RechargePanel.OnAppleProductListReceived;
 		StoreKitBinding.purchaseFailedEvent += RechargePanel.OnApplePurchaseFailed;
 	}
 
 	/// <summary>
-	/// 大厅登录成功后连接聊天服务器（大厅给的chatServerAddr，端口11142）并登录；同一账号的信息刷新不再连接。
-	/// 大厅没给聊天地址时聊天关闭（EmptyChatEventMgr）。
+	/// 大厅登录成功后用同一账号和token登录游戏服务器，再连接聊天服务器（大厅给的chatServerAddr，端口11142）并登录；
+	/// 同一账号的信息刷新不再登录。大厅没给聊天地址时聊天关闭（EmptyChatEventMgr）。
 	/// </summary>
-	void ConnectChat(MyInfo me) {
+	void LoginGameAndChat(MyInfo me) {
 		if (me.username == chatUsername) {
 			return;
 		}
 		chatUsername = me.username;
+		GameEventManager.Instance.RequestLogin(new Proto.GUCmd.ULogin(me.username, me.token));
 		if (ChatEventManager.Instance == null) {
 			if (string.IsNullOrEmpty(me.chatServerAddr)) {
 				ChatEventManager.Instance = new EmptyChatEventMgr();

@@ -69,6 +69,14 @@ public class MyInfo : PlayerInfo {
 	public int raceRank;
 	public bool isZanli;
 
+	/// <summary>
+	/// The player is in that room now (-1: in none); its info comes from the hall's room list.
+	/// </summary>
+	public void SetRoom(long id) {
+		roomID = id;
+		roomInfo = HallEventManager.Instance == null ? null : HallEventManager.Instance.rooms.Find(r => r.room_id == id);
+	}
+
 	private List<CBagItem> myBagItems = new List<CBagItem>();
 	/// <summary>
 	/// The bag as the hall last sent it, changed since by using, equipping and attaining items.

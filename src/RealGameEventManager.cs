@@ -340,6 +340,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	protected void ApplyTable(CTable table) {
 		MyInfo me = MyInfo.Instance;
 		me.tableID = table.table_id;
+		me.SetRoom(table.room_id);
 		me.windID = -1;
 		CUser[] users = { table.user1, table.user2, table.user3, table.user4 };
 		bool[] hasUsers = { table.has_user1, table.has_user2, table.has_user3, table.has_user4 };

@@ -26,16 +26,29 @@ public static class ServerSettings {
 	}
 
 	/// <summary>
-	/// Lines "key=ip:port"; '#' starts a comment. A missing file or a bad line is logged; an address
+	/// Lines "key=ip:port" (read by ReadPairs). A missing file or a bad line is logged; an address
 	/// missing or bad stays unset (null, port 0).
 	/// </summary>
 	public static void Load(string path) {
 		isLoaded = true;
-		if (!File.Exists(path)) {
-			Debug.LogError("no settings file " + path);
-			return;
-		}
 		Dictionary<string, string> values = new Dictionary<string, string>();
+		foreach (KeyValuePair<string, string> pair in ReadPairs(path)) {
+			values[pair.Key] = pair.Value;
+		}
+		ParseAddress(values, "hall", out hallIp, out hallPort);
+		ParseAddress(values, "game", out gameIp, out gamePort);
+	}
+
+	/// <summary>
+	/// The "key=value" lines of a plain data file shipped with the game, in file order; '#' starts a
+	/// comment. A missing file or a line without a key is logged and gives nothing.
+	/// </summary>
+	public static List<KeyValuePair<string, string>> ReadPairs(string path) {
+		List<KeyValuePair<string, string>> pairs = new List<KeyValuePair<string, string>>();
+		if (!File.Exists(path)) {
+			Debug.LogError("no data file " + path);
+			return pairs;
+		}
 		foreach (string raw in File.ReadAllLines(path)) {
 			string line = raw.Trim();
 			int eq = line.IndexOf('=');
@@ -43,13 +56,12 @@ public static class ServerSettings {
 				continue;
 			}
 			if (eq <= 0) {
-				Debug.LogError("bad settings line: " + line);
+				Debug.LogError("bad line in " + Path.GetFileName(path) + ": " + line);
 				continue;
 			}
-			values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+			pairs.Add(new KeyValuePair<string, string>(line.Substring(0, eq).Trim(), line.Substring(eq + 1).Trim()));
 		}
-		ParseAddress(values, "hall", out hallIp, out hallPort);
-		ParseAddress(values, "game", out gameIp, out gamePort);
+		return pairs;
 	}
 
 	private static void ParseAddress(Dictionary<string, string> values, string key, out string ip, out int port) {

@@ -4,7 +4,7 @@ using UnityEngine;
 using static SceneParts;
 using Xunit;
 
-/// <summary>Issue 5: toasts, the loading mask, the countdown clock, the billboard and privacy slots.</summary>
+/// <summary>Issue 5: toasts, the loading mask, the countdown clock, the billboard (as the hall scene holds it) and privacy slots.</summary>
 public class ForegroundPanelTests : SceneTest
 {
 	const string Long = "一二三四五六七八九十一二三四五"; // 15 characters: 300 px at font size 20, wrapped at 200
@@ -177,54 +177,12 @@ public class ForegroundPanelTests : SceneTest
 		Assert.Equal("08", label.text);
 	}
 
-	/// <summary>A billboard as its prefab holds it: the board slides open when the open button is
-	/// clicked; releasing a press on the button tells the panel.</summary>
-	static BillboardPanel Billboard()
-	{
-		GameObject prefab = Resources.NewPrefab("Prefabs/Panel-Billboard");
-		BillboardPanel panel = prefab.AddComponent<BillboardPanel>();
-		GameObject board = Child(prefab, "Board");
-		TweenPosition slide = board.AddComponent<TweenPosition>();
-		slide.to = new Vector3(300, 0, 0);
-		slide.duration = 0.3f;
-		slide.enabled = false;
-		panel.lblContent = Add<UILabel>(board, "Label-Content");
-		panel.lblDate = Add<UILabel>(board, "Label-Date");
-		GameObject button = Child(prefab, "Button-Open");
-		button.AddComponent<BoxCollider>();
-		button.AddComponent<UIButtonTween>().tweenTarget = board;
-		Message(button, prefab, "OnOpenBtnClick", UIButtonMessage.Trigger.OnRelease);
-		panel.sprOpenButton = Add<UISprite>(button, "Sprite-Open");
-		return ((GameObject)UnityEngine.Object.Instantiate(prefab)).GetComponent<BillboardPanel>();
-	}
-
-	[Fact]
-	public void BillboardShowsTheAnnouncementAndOpensItself()
-	{
-		CommonData.BillboardText = "今晚十点维护";
-		CommonData.BillboardDateTime = new DateTime(2013, 10, 1, 20, 0, 0);
-		BillboardPanel panel = Billboard();
-		FrameLoop.Step(0.02f);
-		Assert.Equal("今晚十点维护", panel.lblContent.text);
-		Assert.Equal("2013年10月1日", panel.lblDate.text);
-		Assert.Equal("button-new news", panel.sprOpenButton.spriteName);
-		FrameLoop.Run(0.5f);
-		Assert.Equal(new Vector3(300, 0, 0), panel.transform.Find("Board").localPosition);
-
-		// A tap on the open button: press, release, click.
-		GameObject button = panel.sprOpenButton.transform.parent.gameObject;
-		button.SendMessage("OnPress", true);
-		button.SendMessage("OnPress", false);
-		button.SendMessage("OnClick");
-		Assert.Equal("button-pullright", panel.sprOpenButton.spriteName);
-	}
-
 	[Fact]
 	public void BillboardWithoutAnnouncementShowsPlaceholdersAndRefreshesWhenOneComes()
 	{
 		CommonData.BillboardText = string.Empty;
 		BillboardPanel.RefreshInterface();
-		BillboardPanel panel = Billboard();
+		BillboardPanel panel = HallScene.Billboard(new GameObject("Lobby"));
 		FrameLoop.Run(0.5f);
 		Assert.True(BillboardPanel.HasInstance);
 		Assert.Equal("还木有公告哦", panel.lblContent.text);

@@ -13,6 +13,7 @@ using Servers;
 public class GameTests : SceneTest
 {
 	// Until, Flush, Push, LastToast and SitDown serve the in-game tests too (using static).
+	static void Click(Component button) { button.SendMessage("OnClick"); }
 	static int Got<T>() { return game.Received.OfType<T>().Count(); }
 	static T Last<T>() { return game.Received.OfType<T>().Last(); }
 
@@ -29,65 +30,39 @@ public class GameTests : SceneTest
 
 	static byte[] User(string name, string nick = null) { return new MessageWriter().Str(1, name).Str(2, nick).GetData(); }
 
-	/// <summary>Logged in to the hall and the game server, seated at table 101 in seat 0.</summary>
-	internal static void SitDown()
+	/// <summary>Logged in by the start: to the hall, then with that account to the game server.</summary>
+	static void LogIn()
 	{
 		MyInfo.Instance = null;	// a test without the start may have left its own
 		StartGame();
 		Until(() => MyInfo.Instance != null);
-		MyInfo.Instance.roomInfo = new CRoom();
-		GameEventManager.Instance.RequestLogin(new ULogin(MyInfo.Username, ""));
+	}
+
+	/// <summary>Logged in by the start, seated at table 101 in seat 0.</summary>
+	internal static void SitDown()
+	{
+		LogIn();
 		GameEventManager.Instance.RequestChooseTable(new UChooseTable(101, 1));
 		Until(() => StateManager.State is StateManager.WindSubPanel);
 	}
 
-	static UILabel Label(GameObject parent, string name) { return SceneParts.Add<UILabel>(parent, name); }
-
-	static UIButton Button(GameObject go) { go.AddComponent<BoxCollider>(); return go.AddComponent<UIButton>(); }
-
-	static WindSubPanel SeatPanel()
-	{
-		GameObject go = new GameObject("WindSubPanel");
-		WindSubPanel p = go.AddComponent<WindSubPanel>();
-		p.btnReady = SceneParts.Child(go, "Ready");
-		p.btnCancelReady = SceneParts.Child(go, "CancelReady");
-		p.lblYuyinCount = Label(go, "Yuyin");
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject s = SceneParts.Child(go, "Wind" + i);
-			Button(s);
-			WindIcon w = s.AddComponent<WindIcon>();
-			w.figure = SceneParts.Child(s, "Figure").AddComponent<FigureOrHead>();
-			w.figure.sprFigure = SceneParts.Child(w.figure.gameObject, "Sprite").AddComponent<UISprite>();
-			w.readySprite = SceneParts.Child(s, "ReadySign").AddComponent<TweenColor>();
-			w.frmNickname = SceneParts.Child(s, "Nickname").AddComponent<NicknameFrame>();
-			w.frmNickname.lblNickname = Label(w.frmNickname.gameObject, "Label");
-			w.lblLevel = Label(s, "Level"); w.lblChenghao = Label(s, "Title"); w.winRateLabel = Label(s, "Win");
-			w.escapeRateLabel = Label(s, "Escape"); w.lblDescription = Label(s, "Descr");
-			w.sprCover3Label = SceneParts.Child(s, "Cover3").AddComponent<UISprite>();
-			w.windInfoTra = SceneParts.Child(s, "Info").transform;
-			w.btnKick = Button(SceneParts.Child(w.windInfoTra.gameObject, "Kick"));
-			w.btnJiaweihaoyou = Button(SceneParts.Child(w.windInfoTra.gameObject, "Friend"));
-			p.windArray[i] = w;
-		}
-		FrameLoop.Step(0.02f);
-		return p;
-	}
-
-	/// <summary>Table 101: me in seat 0, 老王 (level 3, 3 won, 1 lost, 1 escaped, score 66, ready) in seat 2.</summary>
-	static MessageWriter TableWithWang()
+	/// <summary>Table 101 of the room: me in seat 0, 老王 (level 3, 3 won, 1 lost, 1 escaped, score 66, ready) in seat 2.</summary>
+	static MessageWriter TableWithWang(long room = 1)
 	{
 		byte[] wang = new MessageWriter().Str(1, "wang").Str(2, "老王").Str(4, "常胜").Int(5, 3).Int(10, 3).Int(11, 1).Int(12, 1).Int(13, 1).Int(15, 66).GetData();
-		return new MessageWriter().Long(2, 101).Msg(6, User(MyInfo.Username)).Msg(8, wang);
+		return new MessageWriter().Long(1, room).Long(2, 101).Msg(6, User(MyInfo.Username)).Msg(8, wang);
 	}
 
 	[Fact]
 	public void SeatsShowTheirPlayersAndTheirButtonsSendTheRequests()
 	{
-		SitDown();
-		WindSubPanel panel = SeatPanel();
-		Push(CmdType.B_TABLE_CHANGED, new MessageWriter().Msg(1, TableWithWang().GetData()));
+		SitDown();	// the start logged in to the game server after the hall; the table seats me in the login's room
+		Assert.Equal(MyInfo.Username, Last<ULogin>().username);
+		WindSubPanel panel = WindSubPanel.Instance;
 		WindIcon wang = panel.windArray[2], empty = panel.windArray[1], mine = panel.windArray[0];
+		Assert.Equal(new object[] { 0, CharacterType.Player, MyInfo.Nickname, "新手房" },
+			new object[] { MyInfo.WindID, GameEventManager.Character, mine.frmNickname.lblNickname.text, MyInfo.RoomInfo.room_name });
+		Push(CmdType.B_TABLE_CHANGED, new MessageWriter().Msg(1, TableWithWang().GetData()));
 		Until(() => wang.frmNickname.lblNickname.text == "老王");
 		Assert.Equal(new[] { "3级", "熟手", "75%", "20%", "逃跑率", "常胜" },
 			new[] { wang.lblLevel.text, wang.lblChenghao.text, wang.winRateLabel.text, wang.escapeRateLabel.text, wang.sprCover3Label.spriteName, wang.lblDescription.text });
@@ -100,24 +75,23 @@ public class GameTests : SceneTest
 		Assert.False(mine.GetComponent<UIButton>().isEnabled);
 		Assert.True(wang.btnKick.isEnabled);
 
-		MyInfo.RoomInfo.race_id = 7;	// a race room shows the ladder score
-		WindSubPanel.RefreshInterface();
-		Assert.Equal("66", wang.escapeRateLabel.text);
+		Push(CmdType.B_TABLE_CHANGED, new MessageWriter().Msg(1, TableWithWang(3).GetData()));	// a race room shows the ladder score
+		Until(() => wang.escapeRateLabel.text == "66");
 		Assert.Equal("积分", wang.sprCover3Label.spriteName);
 
-		wang.SendMessage("OnWindFrameBtnClick");
+		Click(wang);
 		Assert.True(wang.windInfoTra.gameObject.activeSelf);
-		wang.SendMessage("OnKickBtnClick");
+		Click(wang.btnKick);
 		Assert.False(wang.windInfoTra.gameObject.activeSelf);
 		Until(() => GameEventManager.windPlayers[2] == null);	// the kick broadcast empties the seat
 		Assert.Equal(2, Last<UKickOut>().seat);
 
 		GameEventManager.Character = CharacterType.Watcher;	// only players may take a seat
-		empty.SendMessage("OnWindFrameBtnClick");
+		Click(empty);
 		Flush();
 		Assert.Equal(0, Got<UChooseSeat>());
 		GameEventManager.Character = CharacterType.Player;
-		empty.SendMessage("OnWindFrameBtnClick");
+		Click(empty);
 		Until(() => MyInfo.WindID == 1);
 		Assert.Null(GameEventManager.windPlayers[0]);
 		Assert.Equal(MyInfo.Nickname, empty.frmNickname.lblNickname.text);
@@ -127,7 +101,7 @@ public class GameTests : SceneTest
 	public void TableResponsesUpdateTheSeatsAndTheSeatPanel()
 	{
 		SitDown();
-		WindSubPanel panel = SeatPanel();
+		WindSubPanel panel = WindSubPanel.Instance;
 		Assert.True(panel.btnReady.activeSelf);
 		Push(CmdType.S_SHOW_TABLE_RESULT, new MessageWriter().Int(1, 0).Msg(2, TableWithWang().GetData()));
 		Push(CmdType.B_PLAYER_CHOOSE_SEAT, new MessageWriter().Str(1, "wang").Int(2, 3));
@@ -136,7 +110,7 @@ public class GameTests : SceneTest
 		Assert.Null(GameEventManager.windPlayers[2]);
 		Assert.Equal("老王", panel.windArray[3].frmNickname.lblNickname.text);
 
-		GameEventManager.Instance.RequestReady(new UReady(1));	// answered with BUserReady for my seat
+		Click(panel.btnReady.transform);	// answered with BUserReady for my seat
 		Until(() => MyInfo.Instance.isReady);
 		Assert.True(panel.btnCancelReady.activeSelf);
 		Assert.False(panel.btnReady.activeSelf);
@@ -168,20 +142,16 @@ public class GameTests : SceneTest
 	public void RefusedKickOpensTheHintWhoseButtonsOpenTheExchangeOrBuyAKickCard()
 	{
 		SitDown();
-		Resources.NewPrefab("Prefabs/ForegroundUI/Panel-KickFailHint").AddComponent<KickFailHintPanel>();
-		GameObject exchange = Resources.NewPrefab("Prefabs/ForegroundUI/Panel-Exchange");
-		exchange.AddComponent<ExchangePanel>().lblProductName = Label(exchange, "Name");
-
 		Push(CmdType.S_KICK_OUT_RESULT, new MessageWriter().Int(1, 3));
-		Until(() => KickFailHintPanel.HasInstance);
-		KickFailHintPanel.Instance.SendMessage("OnBuyVipBtnClick");
+		Until(() => KickFailHintPanel.HasInstance);	// from its prefab in the start scene's Resources
+		Click(KickFailHintPanel.Instance.transform.Find("Button-BuyVip"));
 		Assert.Equal(ExchangePanel.Common2VipExchangeProduct, ExchangePanel.Instance.product);
 		Assert.Equal("VIP", ExchangePanel.Instance.lblProductName.text);
 		Until(() => !KickFailHintPanel.HasInstance);
 
 		KickFailHintPanel.Load();
 		int kickCards = MyInfo.Instance.GetItemCount("kickCard");
-		KickFailHintPanel.Instance.SendMessage("OnBuyKickCardBtnClick");
+		Click(KickFailHintPanel.Instance.transform.Find("Button-BuyKickCard"));
 		Until(() => MyInfo.Instance.GetItemCount("kickCard") == kickCards + 1);
 		UBuyCommodity buy = Last<UBuyCommodity>();
 		Assert.Equal(new object[] { "kickCard", 1, 1, 0 }, new object[] { buy.cname, buy.count, buy.time_unit, buy.currency_type });
@@ -190,48 +160,36 @@ public class GameTests : SceneTest
 	}
 
 	[Fact]
-	public void LadderBoardMatchingAndReturn()
+	public void LadderShowsMyRoomAndTheBoardMatchesAndAMatchBringsMeToTheTable()
 	{
-		SitDown();
-		GameObject go = new GameObject("Tianti");
-		go.SetActive(false);
-		TiantiSubPanel t = go.AddComponent<TiantiSubPanel>();
-		t.sprPic = SceneParts.Child(go, "Pic").AddComponent<UISprite>();
-		t.padMyScore = SceneParts.Child(go, "PadScore"); t.padMyRank = SceneParts.Child(go, "PadRank");
-		t.lblScoreName = Label(go, "ScoreName"); t.lblMyScore = Label(go, "MyScore"); t.lblMyRank = Label(go, "MyRank");
-		t.lblRoomDispID = Label(go, "RoomID"); t.lblRoomDescrp = Label(go, "Descr");
-		GameObject board = SceneParts.Child(go, "Board");
-		t.topRankLabel = Label(board, "Rank").gameObject; t.topRankLabel.transform.localPosition = new Vector3(-100, 100, 0);
-		t.topNameLabel = Label(board, "Name").gameObject; t.topNameLabel.transform.localPosition = new Vector3(0, 100, 0);
-		t.bottomScoreLabel = Label(board, "Score").gameObject; t.bottomScoreLabel.transform.localPosition = new Vector3(100, -100, 0);
-		t.howManyNames = 5;
-		t.btnKuaisupipei = SceneParts.Child(go, "Match"); t.btnZhongzhipipei = SceneParts.Child(go, "Cancel");
-		t.fanhuiBtn = Button(SceneParts.Child(go, "Return"));
-		t.tiantiPipeiAnimationPrefab = Resources.NewPrefab("Prefabs/TiantiPipei");
-		t.tiantiPipeiAnimationPrefab.AddComponent<TiantiPipeiAnimation>();
-		go.SetActive(true);
-		FrameLoop.Step(0.02f);
-
-		Assert.Equal(new[] { 100f, 50f, 0f, -50f, -100f }, Enumerable.Range(0, 5).Select(i => board.transform.Find("Score " + i).localPosition.y));
-		Assert.Equal(100f, board.transform.Find("Score 0").localPosition.x);
-		Assert.Equal("5", board.transform.Find("Rank 4").GetComponent<UILabel>().text);
+		LogIn();
+		TiantiSubPanel t = TiantiSubPanel.Instance;
+		Transform board = t.transform.Find("Board");
+		Assert.Equal(new[] { 150f, 120f, -150f }, new[] { 0, 1, 10 }.Select(i => board.Find("Label-Score " + i).localPosition.y));
+		Assert.Equal(100f, board.Find("Label-Score 0").localPosition.x);
+		Assert.Equal("11", board.Find("Label-Rank 10").GetComponent<UILabel>().text);
 		GameEventManager.Instance.RequestLadderInfo(new ULadderInfo(10));
-		UILabel name2 = board.transform.Find("Name 2").GetComponent<UILabel>(), name3 = board.transform.Find("Name 3").GetComponent<UILabel>();
+		UILabel name2 = board.Find("Label-Name 2").GetComponent<UILabel>(), name3 = board.Find("Label-Name 3").GetComponent<UILabel>();
 		name3.text = "old";
 		Until(() => name2.text == "小李飞刀");
-		Assert.Equal("640", board.transform.Find("Score 2").GetComponent<UILabel>().text);
+		Assert.Equal("640", board.Find("Label-Score 2").GetComponent<UILabel>().text);
 		Assert.Equal("", name3.text);
-		Assert.Equal(new[] { "我的天梯积分", "120", "37" }, new[] { t.lblScoreName.text, t.lblMyScore.text, t.lblMyRank.text });
+		Assert.Equal(new[] { "2", "我的天梯积分", "120", "37" }, new[] { t.lblRoomDispID.text, t.lblScoreName.text, t.lblMyScore.text, t.lblMyRank.text });	// room 1 shows as 2
 
-		t.SendMessage("OnTiantiKuaisupipeiBtnClick");
+		Click(t.btnKuaisupipei.transform);
 		Assert.False(t.fanhuiBtn.isEnabled);
 		Assert.True(t.btnZhongzhipipei.activeSelf && !t.btnKuaisupipei.activeSelf);
 		Assert.True(TiantiPipeiAnimation.Instance != null);
-		t.SendMessage("OnTiantiZhongzhipipeiBtnClick");
+		Click(t.btnZhongzhipipei.transform);
 		Until(() => t.fanhuiBtn.isEnabled);	// the cancel result restores the buttons
 		Assert.True(t.btnKuaisupipei.activeSelf && !t.btnZhongzhipipei.activeSelf);
 		Assert.True(TiantiPipeiAnimation.Instance == null);
-		Assert.Equal(1, Got<UMatch>());
+		Click(t.btnKuaisupipei.transform);
+		Push(CmdType.S_MATCH_RESULT, new MessageWriter().Int(1, 0).Msg(2, TableWithWang(3).GetData()));
+		Until(() => StateManager.State is StateManager.WindSubPanel);
+		Assert.Equal(new object[] { 101L, 0, 7, true }, new object[] { MyInfo.TableID, MyInfo.WindID, MyInfo.RoomInfo.race_id, t.fanhuiBtn.isEnabled });
+		Assert.True(TiantiPipeiAnimation.Instance == null);
+		Assert.Equal(2, Got<UMatch>());
 		Assert.Equal(1, Got<UCancelMatch>());
 
 		MyInfo.Instance.curRaceInfo = null;
@@ -239,8 +197,8 @@ public class GameTests : SceneTest
 		Assert.False(t.padMyScore.activeSelf || t.padMyRank.activeSelf);
 		Assert.Equal(211f, t.lblRoomDescrp.transform.localPosition.y);
 
-		t.OnTableReturnBtnClick();
-		Until(() => hall.Received.OfType<Proto.FenmeTo.ULeaveRoom>().Any() && MyInfo.TableID == -1);
+		Click(t.fanhuiBtn);
+		Until(() => hall.Received.OfType<Proto.FenmeTo.ULeaveRoom>().Any() && MyInfo.RoomInfo == null);
 	}
 
 	[Fact]

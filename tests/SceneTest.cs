@@ -35,6 +35,7 @@ public abstract class SceneTest
 		System.Array.Clear(GameEventManager.windPlayers, 0, 4);
 		GameEventManager.presenters.Clear();
 		GameEventManager.watchers.Clear();
+		StateManager.State = new StateManager.NotLoggedIn();	// a test without the start may have moved it
 		FrameLoop.Clear();
 	}
 

@@ -143,8 +143,6 @@ public class StoreTests : SceneTest
 	public void AtATableTheOrderGoesToTheGameServer()
 	{
 		LogIn();
-		MyInfo.Instance.roomInfo = new CRoom();
-		GameEventManager.Instance.RequestLogin(new Proto.GUCmd.ULogin(MyInfo.Username, ""));
 		GameEventManager.Instance.RequestChooseTable(new Proto.GUCmd.UChooseTable(101, 1));
 		Until(() => StateManager.IsInGServer);
 		BuyPanel.Load(Commodity.GetCommodityByName("lockCard"));
@@ -213,43 +211,47 @@ public class StoreTests : SceneTest
 	}
 
 	[Fact]
-	public void LobbyTipsTurnEverySixSecondsAnnouncementsEveryTwentyAndDailyGoodsOpenTheBuyPanel()
+	public void LobbyAfterLoginOffersADailyCommodityTurnsTipsAndAnnouncementsAndOpensTheBillboard()
 	{
 		LogIn();
-		CommonData.DailyGoodsList.Add("speaker");
-		CommonData.AnnouncementList.AddRange(new[] { "甲", "乙", "丙" });
-		try
-		{
-			LeftPanelTurn1 lobby = StoreScene.Lobby(StartScene.UILayer);	// the hall's scene, once logged in
-			FrameLoop.Step(0.02f);
-			Assert.Equal("喇叭", lobby.GdBtnDailyCommodity.lblDispName.text);
-			int first = Array.IndexOf(CommonData.AnnouncementList.ToArray(), lobby.AnmLblAnnouncement.label.text);
-			Assert.True(first >= 0);
-			lobby.LblGameTip.text = "旧";
-			FrameLoop.Run(5.9f, 0.1f);
-			Assert.Equal("旧", lobby.LblGameTip.text);
-			Click(lobby, "Button-NextTip");
-			Assert.Contains(lobby.LblGameTip.text, CommonData.TipList);
-			lobby.LblGameTip.text = "旧";
-			FrameLoop.Run(5.9f, 0.1f);	// the click restarted the 6 s
-			Assert.Equal("旧", lobby.LblGameTip.text);
-			FrameLoop.Run(8.4f, 0.1f);
-			Assert.Contains(lobby.LblGameTip.text, CommonData.TipList);
-			Assert.Equal(CommonData.AnnouncementList[(first + 1) % 3], lobby.AnmLblAnnouncement.label.text);
+		Until(() => HallScene.Lobby);	// the hall scene comes with the hall, after the hall's commodities
+		LeftPanelTurn1 lobby = HallScene.Lobby;
+		FrameLoop.Step(0.02f);
+		Commodity daily = lobby.GdBtnDailyCommodity.commodity;
+		Assert.Contains(daily.ProductName, new[] { "speaker", "expCard" });	// lobby.txt's daily goods
+		Assert.Equal(daily.DisplayName, lobby.GdBtnDailyCommodity.lblDispName.text);
+		Assert.Equal(3, CommonData.AnnouncementList.Count);
+		int first = CommonData.AnnouncementList.IndexOf(lobby.AnmLblAnnouncement.label.text);
+		Assert.True(first >= 0);
+		lobby.LblGameTip.text = "旧";
+		FrameLoop.Run(5.9f, 0.1f);
+		Assert.Equal("旧", lobby.LblGameTip.text);
+		Click(lobby, "Button-NextTip");
+		Assert.Contains(lobby.LblGameTip.text, CommonData.TipList);
+		lobby.LblGameTip.text = "旧";
+		FrameLoop.Run(5.9f, 0.1f);	// the click restarted the 6 s
+		Assert.Equal("旧", lobby.LblGameTip.text);
+		FrameLoop.Run(8.4f, 0.1f);
+		Assert.Contains(lobby.LblGameTip.text, CommonData.TipList);
+		Assert.Equal(CommonData.AnnouncementList[(first + 1) % 3], lobby.AnmLblAnnouncement.label.text);
 
-			Click(lobby, "Button-DailyGoods/Button-Buy");
-			Assert.Equal("喇叭", BuyPanel.Instance.lblDispName.text);
-			CommonData.DailyGoodsList.Clear();
-			LeftPanelTurn1 empty = StoreScene.Lobby(StartScene.UILayer);
-			FrameLoop.Step(0.02f);
-			Assert.False(empty.GdBtnDailyCommodity.gameObject.activeSelf);
-			NoExceptions();
-		}
-		finally
-		{
-			CommonData.DailyGoodsList.Clear();
-			CommonData.AnnouncementList.Clear();
-		}
+		BillboardPanel billboard = BillboardPanel.Instance;
+		Assert.Equal(new[] { "本周末比赛房天梯积分双倍", "2015年12月25日", "button-new news" },
+			new[] { billboard.lblContent.text, billboard.lblDate.text, billboard.sprOpenButton.spriteName });
+		Assert.Equal(new Vector3(300, 0, 0), billboard.transform.Find("Board").localPosition);	// a new text opens it
+		GameObject open = billboard.sprOpenButton.transform.parent.gameObject;	// a tap: press, release, click
+		open.SendMessage("OnPress", true);
+		open.SendMessage("OnPress", false);
+		open.SendMessage("OnClick");
+		Assert.Equal("button-pullright", billboard.sprOpenButton.spriteName);
+
+		Click(lobby, "Button-DailyGoods/Button-Buy");
+		Assert.Equal(daily.DisplayName, BuyPanel.Instance.lblDispName.text);
+		CommonData.DailyGoodsList.Clear();	// the next start reads lobby.txt again
+		LeftPanelTurn1 empty = StoreScene.Lobby(lobby.transform.parent.gameObject);
+		FrameLoop.Step(0.02f);
+		Assert.False(empty.GdBtnDailyCommodity.gameObject.activeSelf);
+		NoExceptions();
 	}
 
 	[Fact]

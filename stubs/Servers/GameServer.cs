@@ -271,14 +271,21 @@ namespace Servers {
 		}
 
 		/// <summary>
-		/// The room's tables from the data file (CTable: table id 2, type 3, player count 4) as the
-		/// repeated field given.
+		/// The room's tables from the data file (CTable: room id 1, table id 2, type 3, player count 4)
+		/// as the repeated field given.
 		/// </summary>
 		private MessageWriter Tables(MessageWriter message, int field) {
 			foreach (string[] r in data.Records("table")) {
-				message.Msg(field, new MessageWriter().Long(2, long.Parse(r[0])).Int(3, int.Parse(r[1])).Int(4, int.Parse(r[2])).GetData());
+				message.Msg(field, Table(long.Parse(r[0])).Int(3, int.Parse(r[1])).Int(4, int.Parse(r[2])).GetData());
 			}
 			return message;
+		}
+
+		/// <summary>
+		/// A table of the data file's room.
+		/// </summary>
+		private MessageWriter Table(long tableId) {
+			return new MessageWriter().Long(1, long.Parse(First("room")[0])).Long(2, tableId);
 		}
 
 		/// <summary>
@@ -287,7 +294,7 @@ namespace Servers {
 		/// </summary>
 		private byte[] TableWith(Peer peer, long tableId, int type) {
 			byte[] user = new MessageWriter().Str(1, peer.username).GetData();
-			MessageWriter table = new MessageWriter().Long(2, tableId).Int(10, (int)PokerNumType.P2).Int(11, (int)PokerNumType.P2).Int(12, 1);
+			MessageWriter table = Table(tableId).Int(10, (int)PokerNumType.P2).Int(11, (int)PokerNumType.P2).Int(12, 1);
 			if (type == 1) {
 				table.Msg(6, user);
 				lock (seats) {

@@ -1,7 +1,7 @@
 // Stands in for the game's hall server (Proto.FenmeTo over the shared Cmd framing). It decodes each
 // request with the game's own message classes (filled from the received fields), keeps it for the
 // host or a test to read, and answers with the plain reply that lets the client's response path
-// run: an OK result, with the account, bag, rooms, levels and the store's lists (commodities,
+// run: an OK result, with the account, bag, rooms (and the login's room), levels and the store's lists (commodities,
 // refill products, pay channels, exchanges) from hall-data.txt. No game rules:
 // nothing is priced, checked or stored. PushToAll sends any hall message to the clients.
 using System;
@@ -62,7 +62,7 @@ namespace Servers {
 				peer.username = login.username;
 				request = login;
 				replyType = CmdType.S_LOGIN_RESULT;
-				reply = Ok().Msg(2, User(login.username)).Msg(3, HallData()).GetData();
+				reply = Ok().Msg(2, User(login.username)).Msg(3, HallData()).Msg(4, new MessageWriter().Long(1, long.Parse(data.Records("login_room")[0][0])).GetData()).GetData();
 				break;
 			case CmdType.U_USER_INFO:
 				UUserInfo info = new UUserInfo(m.Str(1), new List<byte>(m.Bytes(2) ?? new byte[0]));
@@ -110,11 +110,7 @@ namespace Servers {
 			case CmdType.U_LEAVE_ROOM:
 				request = new ULeaveRoom();
 				replyType = CmdType.S_LEAVE_ROOM_RESULT;
-				MessageWriter rooms = Ok();
-				foreach (string[] r in data.Records("room")) {
-					rooms.Msg(2, new MessageWriter().Long(1, long.Parse(r[0])).Int(2, int.Parse(r[1])).Str(10, r[2]).GetData());
-				}
-				reply = rooms.GetData();
+				reply = Rooms(Ok(), 2).GetData();
 				break;
 			case CmdType.U_LEAVE_HALL:
 				request = new ULeaveHall();
@@ -156,11 +152,22 @@ namespace Servers {
 		}
 
 		/// <summary>
-		/// SHallData: commodities (2), chat server address (4), bag (5), level table (8), refill
+		/// The hall's rooms from the data file (CRoom: id 1, type 2, name 10, race id 14) as the
+		/// repeated field given.
+		/// </summary>
+		private MessageWriter Rooms(MessageWriter message, int field) {
+			foreach (string[] r in data.Records("room")) {
+				message.Msg(field, new MessageWriter().Long(1, long.Parse(r[0])).Int(2, int.Parse(r[1])).Int(14, int.Parse(r[2])).Str(10, r[3]).GetData());
+			}
+			return message;
+		}
+
+		/// <summary>
+		/// SHallData: rooms (1), commodities (2), chat server address (4), bag (5), level table (8), refill
 		/// products (9), pay channels (10), exchanges (15).
 		/// </summary>
 		private byte[] HallData() {
-			MessageWriter hall = new MessageWriter();
+			MessageWriter hall = Rooms(new MessageWriter(), 1);
 			foreach (string[] r in data.Records("commodity")) {
 				hall.Msg(2, new MessageWriter().Str(1, r[0]).Int(2, int.Parse(r[1])).Str(3, r[2]).Int(4, int.Parse(r[3]))
 					.Int(5, int.Parse(r[4])).Str(6, Rest(r, 7)).Int(10, int.Parse(r[6])).Int(15, int.Parse(r[5])).GetData());
