@@ -44,8 +44,11 @@ public static class ProfileScene {
 		user.iptNickname = Add<UIInput>(user.gameObject, "Input-Nickname");
 		user.iptEmail = Add<UIInput>(user.gameObject, "Input-Email");
 		user.iptDescription = Add<UIInput>(user.gameObject, "Input-Description");
-		user.chkMale = Add<UICheckbox>(user.gameObject, "Checkbox-Male");
-		user.chkFemale = Add<UICheckbox>(user.gameObject, "Checkbox-Female");
+		GameObject gender = Child(user.gameObject, "Group-Gender");
+		user.chkMale = Add<UICheckbox>(gender, "Checkbox-Male");
+		user.chkMale.radioButtonRoot = gender.transform;
+		user.chkFemale = Add<UICheckbox>(gender, "Checkbox-Female");
+		user.chkFemale.radioButtonRoot = gender.transform;
 		user.grpForVisitor = Child(user.gameObject, "Group-Visitor");
 		Button(user.grpForVisitor, "Button-Regularize", user.gameObject, "OnVisitorRegulizeBtnClick");
 		user.grpForNonVisitor = Child(user.gameObject, "Group-NonVisitor");

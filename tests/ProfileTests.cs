@@ -113,13 +113,15 @@ public class ProfileTests : SceneTest
 		p.iptNickname.text = "";
 		Click(p, "Button-Save");
 		Assert.Equal("昵称不能为空!", LastToast());
-		p.iptNickname.text = "新名字";
-		p.chkMale.isChecked = false;
+		p.iptNickname.text = "推来的";
+		Click(p, "Group-Gender/Checkbox-Female");	// the pair is a radio group: 男 unticks
+		Assert.False(p.chkMale.isChecked);
 		Click(p, "Button-Save");
-		Until(() => MyInfo.Nickname == "新名字");
+		Until(() => MyInfo.Instance.gender == 0);
 		UEditUserInfo sent = hall.Received.OfType<UEditUserInfo>().Single();
-		Assert.True(sent.has_new_nickname && sent.has_new_sex && sent.new_sex == 0);
-		Assert.False(sent.has_email || sent.has_description);
+		Assert.True(sent.has_new_sex && sent.new_sex == 0);
+		Assert.False(sent.has_new_nickname || sent.has_email || sent.has_description);
+		Assert.True(p.chkFemale.isChecked && !p.chkMale.isChecked);
 
 		Click(p, "Group-Visitor/Button-Regularize");
 		FrameLoop.Step(0.02f);

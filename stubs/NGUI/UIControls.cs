@@ -4,9 +4,11 @@ using UnityEngine;
 
 /// <summary>
 /// A toggle: a click flips isChecked, and eventReceiver gets functionName with the new state.
+/// Under a radioButtonRoot, ticking one unticks the other checkboxes under that root.
 /// </summary>
 public class UICheckbox : MonoBehaviour
 {
+	public Transform radioButtonRoot;
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
 	[SerializeField] bool mChecked = true;
@@ -24,6 +26,13 @@ public class UICheckbox : MonoBehaviour
 
 	void Set (bool state)
 	{
+		if (state && radioButtonRoot != null)
+		{
+			foreach (UICheckbox other in radioButtonRoot.GetComponentsInChildren<UICheckbox>())
+			{
+				if (other != this) other.isChecked = false;
+			}
+		}
 		mChecked = state;
 		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
 		{
