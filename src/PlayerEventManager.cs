@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's own account services: here, the Weibo app the game signs in with.
+/// The player's own account services: here, the Weibo app the game signs in with. The instance
+/// hears the Weibo SDK's answer to a finished sign-in.
 /// </summary>
 public class PlayerEventManager {
 	private static PlayerEventManager instance;
@@ -11,7 +12,13 @@ public class PlayerEventManager {
 			if (instance != null && value != null) {
 				Debug.LogError("more than 1 PlayerEventManager instance now!");
 			}
+			if (instance != null) {
+				WeiboSSO.loginSucceededEvent -= instance.OnWeiboLoginSucceeded;
+			}
 			instance = value;
+			if (instance != null) {
+				WeiboSSO.loginSucceededEvent += instance.OnWeiboLoginSucceeded;
+			}
 		}
 	}
 
@@ -21,5 +28,16 @@ public class PlayerEventManager {
 
 	public string weiboAppSecret {
 		get { return CommonData.weiboAppSecret; }
+	}
+
+	/// <summary>
+	/// A Weibo sign-in has finished: the hall gets the token, and an open binding panel refreshes
+	/// in its next Update.
+	/// </summary>
+	private void OnWeiboLoginSucceeded(string token) {
+		Proto.FenmeTo.USubmitWeiboInfo info = new Proto.FenmeTo.USubmitWeiboInfo();
+		info.SetToken(token);
+		HallEventManager.Instance.RequestSubmitWeiboInfo(info);
+		BindSNSPanel.ShouldRefresh = true;
 	}
 }

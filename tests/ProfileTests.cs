@@ -167,8 +167,10 @@ public class ProfileTests : SceneTest
 		WeiboSSO weibo = MyInfo.Instance.weibo;
 		Assert.True(weibo.HasToken);
 
-		BindSNSPanel.Load();
+		FrameLoop.Step(0.02f);	// the sign-in's answer: the panel refreshes, the hall gets the token
 		Assert.Equal("me@weibo", p.lblWeiboNickname.text);
+		Until(() => hall.Received.OfType<USubmitWeiboInfo>().Any());
+		Assert.NotEmpty(hall.Received.OfType<USubmitWeiboInfo>().Single().token);
 		Assert.True(Active(p.grpBound));
 		Assert.Contains(p.iptTextWeibo.text, BindSNSPanel.DEFAULT_TEXTS);
 		Assert.Equal("成为粉丝", p.btnLblFollowUs.text);
@@ -191,13 +193,13 @@ public class ProfileTests : SceneTest
 		Click(p, "Group-Bound/Button-CancelBind");
 		Assert.Null(MyInfo.Instance.weibo);
 		Assert.Equal("未绑定", p.lblWeiboNickname.text);
-		Until(() => hall.Received.OfType<USubmitWeiboInfo>().Any());
-		USubmitWeiboInfo sent = hall.Received.OfType<USubmitWeiboInfo>().Single();
+		Until(() => hall.Received.OfType<USubmitWeiboInfo>().Count() == 2);
+		USubmitWeiboInfo sent = hall.Received.OfType<USubmitWeiboInfo>().Last();
 		Assert.True(sent.has_token && sent.token == "");
 	}
 
 	[Fact]
-	public void BindingPanelFollowsPlatformAndQueryAndOpensPostingDuringPlay()
+	public void BindingPanelFollowsPlatformAndQuery()
 	{
 		LogIn();
 		Application.platform = RuntimePlatform.IPhonePlayer;
@@ -210,10 +212,19 @@ public class ProfileTests : SceneTest
 		MyInfo.Instance.weibo = new WeiboSSO("k", "s", new Proto.Model.Weibo { has_weibo_token = true, weibo_token = "t" });
 		BindSNSPanel.RefreshInterface();
 		Assert.Equal("正在查询", p.lblWeiboNickname.text);
+	}
 
-		MyInfo.Instance.weibo = new WeiboSSO("k", "s", new Proto.Model.Weibo { has_weibo_token = true, weibo_token = "t", has_weibo_username = true, weibo_username = "我" });
-		StateManager.State = new StateManager.Playing();
-		BindSNSPanel.RefreshInterface();
+	[Fact]
+	public void QuickBindDuringPlayOpensThePostingPanel()
+	{
+		GameTests.SitDown();
+		GameTests.Push(Proto.GUCmd.CmdType.S_START_ROUND, new MessageWriter().Int(1, 3).Int(2, 3).Int(3, 1).Msg(4, new byte[] { 53 }));
+		Until(() => StateManager.State is StateManager.Playing);
+		ClickMenu("新浪微博");
+		BindSNSPanel p = BindSNSPanel.Instance;
+		p.weiboEmail.text = "me@weibo";
+		p.weiboPsw.text = "secret";
+		Click(p, "Group-Unbound/Button-QuickBind");
 		FrameLoop.Step(0.02f);
 		Assert.False(p);
 		Assert.True(UpdateStatusPanel.Instance);

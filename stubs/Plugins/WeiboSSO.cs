@@ -1,6 +1,8 @@
 // Stand-in for the Weibo single sign-on SDK (account sign-in, posting a status, following the
-// game's account). Nothing leaves the machine: ClientLogin signs the given account in at once,
-// and posts and the follow are recorded here for the host or a test to read.
+// game's account). Nothing leaves the machine: ClientLogin signs the given account in at once and
+// answers through loginSucceededEvent, and posts and the follow are recorded here for the host or a
+// test to read.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,6 +19,11 @@ public class WeiboSSO {
 	public bool hasFollowedUs;
 	public readonly List<string> postedStatuses = new List<string>();
 	public readonly List<string> postedPictures = new List<string>();
+
+	/// <summary>
+	/// The SDK's answer to a finished sign-in, raised with the new token.
+	/// </summary>
+	public static event Action<string> loginSucceededEvent;
 
 	/// <summary>
 	/// An account that already carries a token (bound before) counts as signed in.
@@ -36,7 +43,8 @@ public class WeiboSSO {
 	}
 
 	/// <summary>
-	/// Signs in with the account's user name and password; without both nothing changes.
+	/// Signs in with the account's user name and password and answers through loginSucceededEvent;
+	/// without both nothing changes.
 	/// </summary>
 	public void ClientLogin() {
 		if (account == null || string.IsNullOrEmpty(account.weibo_username) || string.IsNullOrEmpty(account.weibo_password)) {
@@ -46,6 +54,9 @@ public class WeiboSSO {
 		token = appKey + ":" + account.weibo_username;
 		User = account.weibo_username;
 		ScreenName = account.weibo_username;
+		if (loginSucceededEvent != null) {
+			loginSucceededEvent(token);
+		}
 	}
 
 	public void UpdateStatus(string status) {
