@@ -80,7 +80,22 @@ public static class ProfileScene {
 
 		Panel<EditPasswordPanel>("Panel-EditPassword");
 		Panel<VisitorRegularizePanel>("Panel-VisitorRegularize");
-		Panel<PrivacyPanel>("Panel-Privacy");
+		PrivacyPanel privacy = Panel<PrivacyPanel>("Panel-Privacy");
+		GameObject scroll = Child(privacy.gameObject, "Panel-Slots");
+		scroll.AddComponent<UIDraggablePanel>();
+		privacy.slotsTable = Add<UITable>(scroll, "Table");
+		privacy.slotsTable.columns = 1;
+		GameObject slotPrefab = Resources.NewPrefab(Dir + "PrivacyInfoSlot");
+		PrivacyInfoSlot slot = slotPrefab.AddComponent<PrivacyInfoSlot>();
+		slot.dragContent = slotPrefab.AddComponent<UIDragPanelContents>();
+		slot.leftLabel = Add<UILabel>(slotPrefab, "Label-Left");
+		slot.rightInput = Add<UIInput>(slotPrefab, "Input-Right");
+		slot.rightInput.transform.localPosition = new Vector3(120, 0, 0);
+		slot.rightInput.label = Add<UILabel>(slot.rightInput.gameObject, "Label");
+		slot.bottomLabel = Add<UILabel>(slotPrefab, "Label-Bottom");
+		slot.bottomLabel.transform.localPosition = new Vector3(0, -30, 0);
+		privacy.slotPrefab = slotPrefab;
+		Button(privacy.gameObject, "Button-Save", privacy.gameObject, "OnSaveBtnClick");
 		Panel<SettingsPanel>("Panel-Settings");
 		Panel<VIPInfoPanel>("Panel-VipInfo");
 	}

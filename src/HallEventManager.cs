@@ -119,6 +119,11 @@ public class HallEventManager : IServerConnectionListener {
 		SendCmd(new Cmd(CmdType.U_GET_PRIVACY, new byte[0]));
 	}
 
+	public void RequestSubmitPrivacy(USubmitPrivacy request) {
+		DebugManager.RequestFunctionDebug(">H.RequestSubmitPrivacy:" + request.privacy_data);
+		SendCmd(new Cmd(CmdType.U_SUBMIT_PRIVACY, request.GetData()));
+	}
+
 	/// <summary>
 	/// The player has left the hall: the account is forgotten and the client is logged out. The
 	/// hall link stays up for the next login.
@@ -162,6 +167,9 @@ public class HallEventManager : IServerConnectionListener {
 			break;
 		case CmdType.S_PRIVACY_RESULT:
 			ResponsePrivacyResult(SPrivacyResult.ParseFrom(c, 0, c.Length));
+			break;
+		case CmdType.S_CHANGE_PRIVACY_RESULT:
+			ResponseChangePrivacyResult(SChangePrivacyResult.ParseFrom(c, 0, c.Length));
 			break;
 		case CmdType.S_GIFT_RESULT:
 			ResponseGiftResult(SGiftResult.ParseFrom(c, 0, c.Length));
@@ -350,11 +358,25 @@ public class HallEventManager : IServerConnectionListener {
 		}
 	}
 
+	/// <summary>
+	/// The privacy data goes to the open real-info panel (none sent: every field empty).
+	/// </summary>
 	public void ResponsePrivacyResult(SPrivacyResult result) {
 		DebugManager.ResponseFunctionDebug("<H.ResponsePrivacyResult(result=" + result.result + (result.has_pricacy_data ? "," + result.privacy_data : string.Empty));
 		if ((ResultType)result.result != ResultType.OK) {
 			Toast.CreateUnknownErrorToast(result.result);
+			return;
 		}
+		PrivacyPanel.RefreshInterface(result.has_pricacy_data ? result.privacy_data : new CUserPrivacy());
+	}
+
+	public void ResponseChangePrivacyResult(SChangePrivacyResult result) {
+		DebugManager.ResponseFunctionDebug("<H.ResponseChangePrivacyResult(result=" + result.result + (result.has_msg ? "," + result.msg : string.Empty));
+		if ((ResultType)result.result != ResultType.OK) {
+			Toast.CreateUnknownErrorToast(result.result);
+			return;
+		}
+		Toast.CreateToast(result.has_msg ? result.msg : "修改成功");
 	}
 
 	/// <summary>

@@ -129,6 +129,44 @@ public class ProfileTests : SceneTest
 		Assert.False(p);
 	}
 
+	static PrivacyInfoSlot Slot(string name)
+	{
+		return PrivacyPanel.Instance.slotsTable.GetComponentsInChildren<PrivacyInfoSlot>().SingleOrDefault(s => s.leftLabel.text == name);
+	}
+
+	[Fact]
+	public void RealInfoShowsTheHallsFieldsAndSavesTheChangedOne()
+	{
+		LogIn();
+		ClickMenu("真实信息");
+		Until(() => Slot("真实姓名") != null);
+		Assert.Equal(9, PrivacyPanel.Instance.slotsTable.transform.childCount);	// the fields one can edit
+		Assert.Equal("张三", Slot("真实姓名").rightInput.text);
+		Assert.Equal("南京", Slot("所在城市").rightInput.text);
+		Assert.Equal("", Slot("公司").rightInput.text);
+		Assert.False(Slot("公司").bottomLabel);
+		Slot("所在城市").rightInput.text = "苏州";
+		Click(PrivacyPanel.Instance, "Button-Save");
+		Until(() => LastToast() == "修改成功");
+		Proto.Model.CUserPrivacy sent = hall.Received.OfType<USubmitPrivacy>().Single().privacy_data;
+		Assert.Equal("CUserPrivacy:;city=苏州", sent.ToString());
+
+		Click(PrivacyPanel.Instance, "Button-Close");
+		FrameLoop.Step(0.02f);
+		ClickMenu("真实信息");
+		Until(() => Slot("所在城市") != null && Slot("所在城市").rightInput.text == "苏州");
+		Assert.Equal("张三", Slot("真实姓名").rightInput.text);
+
+		// Device data is shown, not edited: in the bottom label, without the input.
+		hall.PushToAll(CmdType.S_PRIVACY_RESULT, new MessageWriter().Int(1, 0).Msg(2, new MessageWriter().Str(21, "iPad").GetData()).GetData());
+		Until(() => Slot("设备") != null);
+		FrameLoop.Step(0.02f);
+		Assert.Equal("iPad", Slot("设备").bottomLabel.text);
+		Assert.False(Slot("设备").rightInput);
+		Assert.Equal(10, PrivacyPanel.Instance.slotsTable.transform.childCount);
+		Assert.Empty(Debug.Errors);
+	}
+
 	[Fact]
 	public void ShortNamesMaskToFirstAndLastAndAnAccountIsNoVisitor()
 	{

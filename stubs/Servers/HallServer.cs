@@ -3,10 +3,12 @@
 // host or a test to read, and answers with the plain reply that lets the client's response path
 // run: an OK result, with the account, bag, rooms, levels and the store's lists (commodities,
 // refill products, pay channels, exchanges) from hall-data.txt. No game rules:
-// nothing is priced, checked or stored. PushToAll sends any hall message to the clients.
+// nothing is priced or checked, and only the privacy data that an account submits is kept (per user
+// name, while the server runs). PushToAll sends any hall message to the clients.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Proto.FenmeTo;
 
 namespace Servers {
@@ -35,6 +37,9 @@ namespace Servers {
 		};
 
 		private readonly DataFile data;
+		// Each user's privacy data once it submitted some: the data file's, then each submission
+		// appended (read in order, the later value of a field wins).
+		private readonly Dictionary<string, byte[]> privacy = new Dictionary<string, byte[]>();
 
 		public HallServer() : this(Path.Combine(AppContext.BaseDirectory, DATA_FILE)) {
 		}
@@ -124,11 +129,17 @@ namespace Servers {
 			case CmdType.U_GET_PRIVACY:
 				request = new UGetPrivacy();
 				replyType = CmdType.S_PRIVACY_RESULT;
-				Proto.Model.CUserPrivacy privacy = new Proto.Model.CUserPrivacy();
-				foreach (string[] r in data.Records("privacy")) {
-					typeof(Proto.Model.CUserPrivacy).GetMethod("Set" + r[0]).Invoke(privacy, new object[] { r[1] });
+				reply = Ok().Msg(2, Privacy(peer.username)).GetData();
+				break;
+			case CmdType.U_SUBMIT_PRIVACY:
+				byte[] submitted = m.Bytes(1) ?? new byte[0];
+				request = new USubmitPrivacy(Proto.Model.CUserPrivacy.ParseFrom(submitted, 0, submitted.Length));
+				byte[] kept = Privacy(peer.username).Concat(submitted).ToArray();
+				lock (privacy) {
+					privacy[peer.username] = kept;
 				}
-				reply = Ok().Msg(2, privacy.GetData()).GetData();
+				replyType = CmdType.S_CHANGE_PRIVACY_RESULT;
+				reply = Ok().GetData();
 				break;
 			default:
 				Log("unknown cmd " + cmd.type + " from peer " + peer.id);
@@ -153,6 +164,22 @@ namespace Servers {
 				}
 			}
 			return user.GetData();
+		}
+
+		/// <summary>
+		/// The user's privacy data: the data file's, with what the user submitted appended.
+		/// </summary>
+		private byte[] Privacy(string username) {
+			lock (privacy) {
+				if (privacy.ContainsKey(username)) {
+					return privacy[username];
+				}
+			}
+			Proto.Model.CUserPrivacy fromFile = new Proto.Model.CUserPrivacy();
+			foreach (string[] r in data.Records("privacy")) {
+				typeof(Proto.Model.CUserPrivacy).GetMethod("Set" + r[0]).Invoke(fromFile, new object[] { r[1] });
+			}
+			return fromFile.GetData();
 		}
 
 		/// <summary>

@@ -28,6 +28,8 @@ namespace Proto.FenmeTo
 		S_PRIVACY_RESULT = 18,			// SPrivacyResult
 		S_GIFT_RESULT = 19,				// SGiftResult（服务器推送：送来的礼包）
 		S_REWARD_RESULT = 20,			// SRewardResult（服务器推送：领到的奖励）
+		U_SUBMIT_PRIVACY = 21,			// USubmitPrivacy
+		S_CHANGE_PRIVACY_RESULT = 22,	// SChangePrivacyResult
 	}
 
 	/// <summary>
