@@ -255,8 +255,8 @@ public class GameTests : SceneTest
 
 		MyInfo.Instance.SetItemCount("expCard", 9);
 		int userInfos = hall.Received.OfType<Proto.FenmeTo.UUserInfo>().Count();
-		GameEventManager.Instance.RequestUseCommodity(new UUseCommodity("expCard", 1, 1));	// answered with the bag's 3
-		Until(() => MyInfo.Instance.GetItemCount("expCard") == 3);
+		GameEventManager.Instance.RequestUseCommodity(new UUseCommodity("expCard", 1, 1));	// one of the account's three
+		Until(() => MyInfo.Instance.GetItemCount("expCard") == 2);
 		Until(() => hall.Received.OfType<Proto.FenmeTo.UUserInfo>().Count() == userInfos + 1);	// usable in the store: refetch
 
 		GameEventManager.Instance.RequestUseCommodity(new UUseCommodity("deskTea", 1, 1));

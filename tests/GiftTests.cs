@@ -67,7 +67,7 @@ public class GiftTests : SceneTest
 		Assert.Empty(Panel().GetComponentsInChildren<HallGift>());	// a reward has no box
 		Assert.Equal(1 + 1 + 2 + 2 + 3, Panel().childCount);
 		Assert.Equal(6, MyInfo.Instance.GetItemCount("speaker"));	// credited at once
-		Assert.Equal(2, MyInfo.Instance.GetItemCount("expCard"));
+		Assert.Equal(3 + 2, MyInfo.Instance.GetItemCount("expCard"));
 		Assert.Equal(0, MyInfo.Instance.GetItemCount("noSuchThing"));
 		Assert.Equal(new long[] { 3, 4 }, Items("GoldEgg").Select(i => i.addMoney).OrderBy(m => m));
 		Assert.Equal(new long[] { 2500, 2500 }, Items("ExpCoin").Select(i => i.addExp));

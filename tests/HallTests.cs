@@ -75,6 +75,11 @@ public class HallTests : SceneTest
 		Assert.Equal("新昵称", MyInfo.Nickname);
 		Assert.Equal("打牌去", MyInfo.Instance.description);
 		Assert.Equal(gender, MyInfo.Instance.gender);
+
+		refreshed = null;	// the hall's next user info keeps the edit
+		HallEventManager.Instance.RequestUserInfo(new UUserInfo(MyInfo.Username, UUserInfo.ATTR_ALL_INFO));
+		Until(() => refreshed != null);
+		Assert.Equal(new[] { "新昵称", "打牌去" }, new[] { MyInfo.Nickname, MyInfo.Instance.description });
 	}
 
 	[Fact]

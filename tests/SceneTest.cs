@@ -89,7 +89,7 @@ public abstract class SceneTest
 		hall = new HallServer(data);
 		File.Delete(data);
 		hall.Start(0);
-		game = new GameServer();
+		game = new GameServer(hall.accounts);
 		game.Start(0);
 		string settings = Path.GetTempFileName();
 		File.WriteAllText(settings, "hall=127.0.0.1:" + hall.Port + "\ngame=127.0.0.1:" + game.Port + "\n");

@@ -131,7 +131,7 @@ public class StoreTests : SceneTest
 		MyInfo.Instance.money = 1;
 		Click(buy, "Button-Confirm");
 		BuyPanel.CloseBuyPanelInterface("speaker");	// another product's reply leaves it open
-		Until(() => MyInfo.Instance.money == 5000);
+		Until(() => MyInfo.Instance.money == 5000 - 2 * 500);
 		HallBuy sent = hall.Received.OfType<HallBuy>().Single();
 		Assert.Equal(new object[] { "deskCoffee", 2, 0, 3 }, new object[] { sent.cname, sent.count, sent.currency_type, MyInfo.Instance.GetItemCount("deskCoffee") });
 		FrameLoop.Step(0.02f);
@@ -139,21 +139,33 @@ public class StoreTests : SceneTest
 		NoExceptions();
 	}
 
+	/// <summary>Orders count of the item in the buy panel; the reply closes it.</summary>
+	static void Order(string cname, int count)
+	{
+		BuyPanel.Load(Commodity.GetCommodityByName(cname));
+		for (int i = 1; i < count; i++) Click(BuyPanel.Instance, "Button-GoMore");
+		Click(BuyPanel.Instance, "Button-Confirm");
+		Until(() => !BuyPanel.HasInstance);
+	}
+
 	[Fact]
-	public void AtATableTheOrderGoesToTheGameServer()
+	public void TwoOrdersInTheHallAndOneAtTheTableTakePriceTimesCountOffItsMoneyAndAddUp()
 	{
 		LogIn();
+		Order("speaker", 2);	// 2 × 100 of the money
+		BuyPanel.Load(Commodity.GetCommodityByName("lockCard"));
+		Assert.Equal(new Vector3(150, 100, 1), BuyPanel.Instance.pic.transform.localScale);	// a card keeps its size
+		Assert.Equal("数 量", BuyPanel.Instance.lblCount.text);
+		Order("lockCard", 1);	// 20 of the second money
 		MyInfo.Instance.roomInfo = new CRoom();
 		GameEventManager.Instance.RequestLogin(new Proto.GUCmd.ULogin(MyInfo.Username, ""));
 		GameEventManager.Instance.RequestChooseTable(new Proto.GUCmd.UChooseTable(101, 1));
 		Until(() => StateManager.IsInGServer);
-		BuyPanel.Load(Commodity.GetCommodityByName("lockCard"));
-		Assert.Equal(new Vector3(150, 100, 1), BuyPanel.Instance.pic.transform.localScale);	// a card keeps its size
-		Assert.Equal("数 量", BuyPanel.Instance.lblCount.text);
-		Click(BuyPanel.Instance, "Button-Confirm");
-		Until(() => !BuyPanel.HasInstance);
-		Assert.Equal("lockCard", game.Received.OfType<Proto.GUCmd.UBuyCommodity>().Single().cname);
-		Assert.Empty(hall.Received.OfType<HallBuy>());
+		Order("speaker", 1);	// at the table: to the game server, on the same account
+		MyInfo me = MyInfo.Instance;
+		Assert.Equal(new long[] { 5000 - 3 * 100, 30 - 20, 5 + 3, 1 }, new long[] { me.money, me.cash, me.GetItemCount("speaker"), me.GetItemCount("lockCard") });
+		Assert.Equal("speaker", game.Received.OfType<Proto.GUCmd.UBuyCommodity>().Single().cname);
+		Assert.Equal(2, hall.Received.OfType<HallBuy>().Count());
 		BuyPanel.Load(Commodity.GetCommodityByName("expCard"));
 		Assert.Equal("开发者很懒，没有留下任何信息", BuyPanel.Instance.lblInfo.text);
 	}

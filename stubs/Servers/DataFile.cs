@@ -34,16 +34,25 @@ namespace Servers {
 		}
 
 		/// <summary>
+		/// The value after the key in the first record of that kind keyed so ("user nickname 新手":
+		/// 新手), null when there is none.
+		/// </summary>
+		public string Text(string kind, string key) {
+			foreach (string[] r in Records(kind)) {
+				if (r[0] == key) {
+					return r[1];
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// The number after the key in the first record of that kind keyed so ("bag speaker 5": 5),
 		/// 0 when there is none.
 		/// </summary>
 		public long Number(string kind, string key) {
-			foreach (string[] r in Records(kind)) {
-				if (r[0] == key) {
-					return long.Parse(r[1]);
-				}
-			}
-			return 0;
+			string text = Text(kind, key);
+			return text == null ? 0 : long.Parse(text);
 		}
 	}
 }

@@ -2,8 +2,9 @@
 // request with the game's own message classes (filled from the received fields), keeps it for the
 // host or a test to read, and answers with the plain reply that lets the client's response path
 // run: an OK result, the table the client asked for holding just that client, lists from
-// game-data.txt, a seat or ready change broadcast to every client, and a play echoed back as its
-// result. No game rules: nothing is dealt, checked, scored or matched. PushToAll sends any
+// game-data.txt, the bag, purchases and uses from the player's account (the Accounts the hall
+// stand-in shares), a seat or ready change broadcast to every client, and a play echoed back as its
+// result. No other game rules: nothing is dealt, checked, scored or matched. PushToAll sends any
 // game message (a deal, a tribute request, another player's play) to the clients.
 using System;
 using System.Collections.Generic;
@@ -16,15 +17,20 @@ namespace Servers {
 		public const string DATA_FILE = "game-data.txt";
 
 		private readonly DataFile data;
+		private readonly Accounts accounts;
 		// The seat each client last took (a table chosen as a player, a seat chosen), which the
 		// broadcasts of its ready state and tribute name.
 		private readonly Dictionary<int, int> seats = new Dictionary<int, int>();
 
-		public GameServer() : this(Path.Combine(AppContext.BaseDirectory, DATA_FILE)) {
+		/// <summary>
+		/// A game server on the players' accounts that the hall stand-in keeps (HallServer.accounts).
+		/// </summary>
+		public GameServer(Accounts accounts) : this(Path.Combine(AppContext.BaseDirectory, DATA_FILE), accounts) {
 		}
 
-		public GameServer(string dataPath) : base("game") {
+		public GameServer(string dataPath, Accounts accounts) : base("game") {
 			data = new DataFile(dataPath);
+			this.accounts = accounts;
 		}
 
 		/// <summary>
@@ -146,20 +152,21 @@ namespace Servers {
 				break;
 			case CmdType.U_MY_BAG:
 				request = new UMyBag();
-				Reply(peer, CmdType.S_MY_BAG_RESULT, Ok().Msg(2, Bag(data)));
+				Reply(peer, CmdType.S_MY_BAG_RESULT, Ok().Msg(2, accounts.Of(peer.username).Bag()));
 				break;
 			case CmdType.U_BUY_COMMODITY:
 				UBuyCommodity buy = m.Has(3)
 					? new UBuyCommodity(m.Str(1), m.Int(2), m.Str(3), m.Int(4), m.Int(5))
 					: new UBuyCommodity(m.Str(1), m.Int(2), m.Int(4), m.Int(5));
 				request = buy;
-				// SBuyResult: result, cname, current money, current count (the bag's and the bought).
-				Reply(peer, CmdType.S_BUY_RESULT, Ok().Str(2, buy.cname).Long(3, long.Parse(First("money")[0])).Int(4, (int)data.Number("bag", buy.cname) + buy.count));
+				Reply(peer, CmdType.S_BUY_RESULT, BuyResult(accounts, peer.username, buy.cname, buy.count));
 				break;
 			case CmdType.U_USE_COMMODITY:
 				UUseCommodity use = new UUseCommodity(m.Str(1), m.Int(2), m.Int(3));
 				request = use;
-				Reply(peer, CmdType.S_USE_COMMODITY_RESULT, Ok().Str(2, use.cname).Int(3, use.use_or_not).Int(4, (int)data.Number("bag", use.cname)));
+				// A use takes its count off the account; taking an item off (0) leaves the count.
+				int left = accounts.Of(peer.username).Add(use.cname, use.use_or_not == 1 ? -use.count : 0);
+				Reply(peer, CmdType.S_USE_COMMODITY_RESULT, Ok().Str(2, use.cname).Int(3, use.use_or_not).Int(4, left));
 				Broadcast(CmdType.B_USE_COMMODITY, new MessageWriter().Str(1, peer.username).Str(2, use.cname).Int(3, use.use_or_not).Int(4, use.count), peer);
 				break;
 			case CmdType.J_SET_TEAM_NAME:

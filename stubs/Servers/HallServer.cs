@@ -1,9 +1,10 @@
 // Stands in for the game's hall server (Proto.FenmeTo over the shared Cmd framing). It decodes each
 // request with the game's own message classes (filled from the received fields), keeps it for the
 // host or a test to read, and answers with the plain reply that lets the client's response path
-// run: an OK result, with the account, bag, rooms, levels and the store's lists (commodities,
-// refill products, pay channels, exchanges) from hall-data.txt. No game rules:
-// nothing is priced, checked or stored. PushToAll sends any hall message to the clients.
+// run: an OK result, with the player's account (Accounts, shared with the game stand-in: a
+// purchase takes its price, an accepted edit is kept) and the rooms, levels and the store's lists
+// (commodities, refill products, pay channels, exchanges) from hall-data.txt. No other game rules:
+// nothing is checked. PushToAll sends any hall message to the clients.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,16 +14,11 @@ namespace Servers {
 	public class HallServer : StandInServer {
 		public const string DATA_FILE = "hall-data.txt";
 
-		// CUser's fields by name: number, and whether the value is text.
+		// CUser's fields that the data file gives as they are, by name: number, and whether the value
+		// is text. The account gives username, nickname, gender, description, money, cash and email.
 		private static readonly Dictionary<string, KeyValuePair<int, bool>> userFields = new Dictionary<string, KeyValuePair<int, bool>> {
-			{ "username", new KeyValuePair<int, bool>(1, true) },
-			{ "nickname", new KeyValuePair<int, bool>(2, true) },
-			{ "gender", new KeyValuePair<int, bool>(3, false) },
-			{ "description", new KeyValuePair<int, bool>(4, true) },
 			{ "level", new KeyValuePair<int, bool>(5, false) },
 			{ "exp", new KeyValuePair<int, bool>(6, false) },
-			{ "money", new KeyValuePair<int, bool>(7, false) },
-			{ "cash", new KeyValuePair<int, bool>(8, false) },
 			{ "vip_level", new KeyValuePair<int, bool>(9, false) },
 			{ "win_count", new KeyValuePair<int, bool>(10, false) },
 			{ "lose_count", new KeyValuePair<int, bool>(11, false) },
@@ -31,16 +27,20 @@ namespace Servers {
 			{ "temp_leave", new KeyValuePair<int, bool>(14, false) },
 			{ "race_score", new KeyValuePair<int, bool>(15, false) },
 			{ "desk_item", new KeyValuePair<int, bool>(16, true) },
-			{ "email", new KeyValuePair<int, bool>(17, true) },
 		};
 
 		private readonly DataFile data;
+		/// <summary>
+		/// The players' accounts, started from this data file; the game stand-in shares them.
+		/// </summary>
+		public readonly Accounts accounts;
 
 		public HallServer() : this(Path.Combine(AppContext.BaseDirectory, DATA_FILE)) {
 		}
 
 		public HallServer(string dataPath) : base("hall") {
 			data = new DataFile(dataPath);
+			accounts = new Accounts(data);
 		}
 
 		/// <summary>
@@ -62,18 +62,19 @@ namespace Servers {
 				peer.username = login.username;
 				request = login;
 				replyType = CmdType.S_LOGIN_RESULT;
-				reply = Ok().Msg(2, User(login.username)).Msg(3, HallData()).GetData();
+				Account account = accounts.Of(login.username);
+				reply = Ok().Msg(2, User(account)).Msg(3, HallData(account)).GetData();
 				break;
 			case CmdType.U_USER_INFO:
 				UUserInfo info = new UUserInfo(m.Str(1), new List<byte>(m.Bytes(2) ?? new byte[0]));
 				request = info;
 				replyType = CmdType.S_USER_INFO;
-				reply = Ok().Msg(2, User(info.username)).GetData();
+				reply = Ok().Msg(2, User(accounts.Of(info.username))).GetData();
 				break;
 			case CmdType.U_MY_BAG:
 				request = new UMyBag();
 				replyType = CmdType.S_MY_BAG_RESULT;
-				reply = Ok().Msg(2, Bag(data)).GetData();
+				reply = Ok().Msg(2, accounts.Of(peer.username).Bag()).GetData();
 				break;
 			case CmdType.U_BUY_COMMODITY:
 				UBuyCommodity buy = m.Has(3)
@@ -81,8 +82,7 @@ namespace Servers {
 					: new UBuyCommodity(m.Str(1), m.Int(2), m.Int(4), m.Int(5));
 				request = buy;
 				replyType = CmdType.S_BUY_RESULT;
-				// SBuyResult: result, cname, current money, current count (the bag's and the bought).
-				reply = Ok().Str(2, buy.cname).Long(3, data.Number("user", "money")).Int(4, (int)data.Number("bag", buy.cname) + buy.count).GetData();
+				reply = BuyResult(accounts, peer.username, buy.cname, buy.count).GetData();
 				break;
 			case CmdType.U_EDIT_USER_INFO:
 				UEditUserInfo edit = new UEditUserInfo();
@@ -91,6 +91,11 @@ namespace Servers {
 				if (m.Has(3)) edit.SetEmail(m.Str(3));
 				if (m.Has(4)) edit.SetDescription(m.Str(4));
 				request = edit;
+				Account editor = accounts.Of(peer.username);
+				if (edit.has_new_nickname) editor.nickname = edit.new_nickname;
+				if (edit.has_new_sex) editor.gender = edit.new_sex;
+				if (edit.has_email) editor.email = edit.email;
+				if (edit.has_description) editor.description = edit.description;
 				replyType = CmdType.S_EDIT_USER_INFO_RESULT;
 				reply = Ok().GetData();
 				break;
@@ -140,12 +145,16 @@ namespace Servers {
 		}
 
 		/// <summary>
-		/// The account from the data file under the given user name.
+		/// CUser: the account, with the rest of the data file's user records.
 		/// </summary>
-		private byte[] User(string username) {
-			MessageWriter user = new MessageWriter().Str(1, username);
+		private byte[] User(Account account) {
+			MessageWriter user = new MessageWriter().Str(1, account.username).Str(2, account.nickname).Int(3, account.gender)
+				.Str(4, account.description).Long(7, account.money).Long(8, account.cash).Str(17, account.email);
 			foreach (string[] r in data.Records("user")) {
-				KeyValuePair<int, bool> f = userFields[r[0]];
+				KeyValuePair<int, bool> f;
+				if (!userFields.TryGetValue(r[0], out f)) {
+					continue;
+				}
 				if (f.Value) {
 					user.Str(f.Key, r[1]);
 				} else {
@@ -159,7 +168,7 @@ namespace Servers {
 		/// SHallData: commodities (2), chat server address (4), bag (5), level table (8), refill
 		/// products (9), pay channels (10), exchanges (15).
 		/// </summary>
-		private byte[] HallData() {
+		private byte[] HallData(Account account) {
 			MessageWriter hall = new MessageWriter();
 			foreach (string[] r in data.Records("commodity")) {
 				hall.Msg(2, new MessageWriter().Str(1, r[0]).Int(2, int.Parse(r[1])).Str(3, r[2]).Int(4, int.Parse(r[3]))
@@ -168,7 +177,7 @@ namespace Servers {
 			foreach (string[] r in data.Records("chat_server_addr")) {
 				hall.Str(4, r[0]);
 			}
-			hall.Msg(5, Bag(data));
+			hall.Msg(5, account.Bag());
 			foreach (string[] r in data.Records("level")) {
 				hall.Msg(8, new MessageWriter().Int(1, int.Parse(r[0])).Str(2, r[1]).Long(3, long.Parse(r[2])).GetData());
 			}

@@ -19,7 +19,7 @@ namespace Servers {
 			hall.Start(ServerSettings.hallPort);
 			GameServer game = null;
 			if (ServerSettings.gamePort != 0) {
-				game = new GameServer();
+				game = new GameServer(hall.accounts);
 				game.Start(ServerSettings.gamePort);
 			}
 			// The chat server listens where hall-data.txt's chat_server_addr points, on the client's

@@ -164,14 +164,13 @@ namespace Servers {
 		}
 
 		/// <summary>
-		/// CBag from the data file's bag records (CBagItem: cname, count, state).
+		/// That user's purchase from the accounts, and its SBuyResult (hall's and game's alike):
+		/// result, cname, current money, current count, (6) second money.
 		/// </summary>
-		protected static byte[] Bag(DataFile data) {
-			MessageWriter bag = new MessageWriter();
-			foreach (string[] r in data.Records("bag")) {
-				bag.Msg(1, new MessageWriter().Str(1, r[0]).Int(2, int.Parse(r[1])).Int(3, int.Parse(r[2])).GetData());
-			}
-			return bag.GetData();
+		protected static MessageWriter BuyResult(Accounts accounts, string username, string cname, int count) {
+			Account account = accounts.Of(username);
+			int now = accounts.Buy(account, cname, count);
+			return Ok().Str(2, cname).Long(3, account.money).Int(4, now).Long(6, account.cash);
 		}
 
 		protected void Log(string msg) {
