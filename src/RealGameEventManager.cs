@@ -401,6 +401,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 			leftNoPokersArray[i] = 0;
 		}
 		lastChuPai = null;
+		Guandan.PokerLogic.Instance.LastChuPai = null;
 		myChupaiKey = string.Empty;
 		for (int i = 0; i < 4; i++) {
 			verticalCardsLayouts[i] = null;
@@ -995,6 +996,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	public override void ResponseJieFeng(BJieFeng jiefeng) {
 		DebugManager.ResponseFunctionDebug("<G.ResponseJieFeng(" + jiefeng.jiefeng);
 		lastChuPai = null;
+		Guandan.PokerLogic.Instance.LastChuPai = null;
 		Toast.CreateToast(NicknameOfSeat(jiefeng.jiefeng) + "接风");
 	}
 

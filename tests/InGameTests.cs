@@ -129,6 +129,19 @@ public class InGameTests : SceneTest
 	}
 
 	[Fact]
+	public void FollowingWithWildCardsTakesTheLastPlaysPattern()
+	{
+		Deal("6s 6c 7s 7c 8h 8h 3s", 8);	// the two 8h are wild: three pairs or two triples
+		Push(CmdType.B_CHU_PAI, Msg().Int(1, 1).Msg(2, Pattern(7, "3d 3c 3h 4d 4c 4h")).Int(3, 21));
+		Push(CmdType.S_CHU_PAI_KEY, Msg().Str(1, "k").Int(2, 20).Int(3, 0));
+		Until(() => P.btnChuPai.gameObject.active);
+		foreach (byte id in Ids("6s 6c 7s 7c 8h 8h")) Hand.GetCardByPokerID(id).SendMessage("OnClick");
+		Click(P.btnChuPai);
+		Until(() => Got<UChuPai>().Length == 1);
+		Assert.Equal(7, Got<UChuPai>()[0].pattern.type);
+	}
+
+	[Fact]
 	public void SelectionWithoutPatternGoesAsSingleAndShortcutsActOnTheVisibleButton()
 	{
 		Deal("3s 9c Kd Ah");

@@ -20,13 +20,19 @@ namespace Guandan
         }
 
         /// <summary>
-        /// 上一手出的牌，自己出牌成功后清空
+        /// 上一手出的牌（别人出的），自己出牌成功后、接风和一局清空时清空
         /// </summary>
         public IPokersPattern LastChuPai;
 
         /// <summary>
+        /// 没有上一手牌时依次试的牌型代码（BasePokersPattern.TypeCode）：四王、同花顺、炸弹在前，
+        /// 五张的三带二在顺子前，六张的三连对在钢板前。
+        /// </summary>
+        static readonly int[] PARSE_ORDER = { 10, 9, 8, 1, 2, 3, 4, 5, 6, 7 };
+
+        /// <summary>
         /// 按当前级数（GameEventManager.HostNum）解析选中的牌；组不成任何牌型返回 null。
-        /// 同一组牌能组成几种牌型时，取大的：四王、同花顺、炸弹在前。
+        /// 有上一手牌（跟牌）时，能组成它的牌型就取它；否则同一组牌能组成几种牌型时，取大的：四王、同花顺、炸弹在前。
         /// </summary>
         public BasePokersPattern ParseToPattern(List<Poker> pokers)
         {
@@ -34,41 +40,32 @@ namespace Guandan
                 return null;
             PokerNumType host = GameEventManager.HostNum;
 
-            if (Matcher.MatchXXDD(pokers))
-                return new XXDD(pokers);
-            if (Matcher.MatchSuperABCDE(pokers, host))
-                return new SuperABCDE(pokers);
-            if (Matcher.MatchAAAA(pokers, host))
-                return new AAAA(pokers);
+            BasePokersPattern pattern = LastChuPai != null ? Match(LastChuPai.TypeCode, pokers, host) : null;
+            for (int i = 0; pattern == null && i < PARSE_ORDER.Length; i++)
+                pattern = Match(PARSE_ORDER[i], pokers, host);
+            if (pattern == null)
+                Debug.Log("不是任何牌型：" + pokers.Count + "张");
+            return pattern;
+        }
 
-            switch (pokers.Count)
+        /// <summary>
+        /// 选中的牌组成这个牌型代码的牌型时给出它，否则 null（张数由 Matcher 查）。
+        /// </summary>
+        static BasePokersPattern Match(int typeCode, List<Poker> pokers, PokerNumType host)
+        {
+            switch (typeCode)
             {
-                case 1:
-                    if (Matcher.MatchA(pokers))
-                        return new A(pokers);
-                    break;
-                case 2:
-                    if (Matcher.MatchAA(pokers, host))
-                        return new AA(pokers);
-                    break;
-                case 3:
-                    if (Matcher.MatchAAA(pokers, host))
-                        return new AAA(pokers);
-                    break;
-                case 5:
-                    if (Matcher.MatchAAAXX(pokers, host))
-                        return new AAAXX(pokers);
-                    if (Matcher.MatchABCDE(pokers, host))
-                        return new ABCDE(pokers);
-                    break;
-                case 6:
-                    if (Matcher.MatchAABBCC(pokers, host))
-                        return new AABBCC(pokers);
-                    if (Matcher.MatchAAABBB(pokers, host))
-                        return new AAABBB(pokers);
-                    break;
+                case 1: return Matcher.MatchA(pokers) ? new A(pokers) : null;
+                case 2: return Matcher.MatchAA(pokers, host) ? new AA(pokers) : null;
+                case 3: return Matcher.MatchAAA(pokers, host) ? new AAA(pokers) : null;
+                case 4: return Matcher.MatchAAAXX(pokers, host) ? new AAAXX(pokers) : null;
+                case 5: return Matcher.MatchABCDE(pokers, host) ? new ABCDE(pokers) : null;
+                case 6: return Matcher.MatchAABBCC(pokers, host) ? new AABBCC(pokers) : null;
+                case 7: return Matcher.MatchAAABBB(pokers, host) ? new AAABBB(pokers) : null;
+                case 8: return Matcher.MatchAAAA(pokers, host) ? new AAAA(pokers) : null;
+                case 9: return Matcher.MatchSuperABCDE(pokers, host) ? new SuperABCDE(pokers) : null;
+                case 10: return Matcher.MatchXXDD(pokers) ? new XXDD(pokers) : null;
             }
-            Debug.Log("不是任何牌型：" + pokers.Count + "张");
             return null;
         }
     }
