@@ -436,12 +436,20 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	}
 
 	/// <summary>
-	/// 进了一张桌子（进桌、匹配成功）：照桌子摆好，进入选座状态。
+	/// 进了一张桌子（进桌、匹配成功、重新登录、服务器重发桌子）：照桌子摆好；正在打牌就回到牌局，否则进入选座状态。
 	/// </summary>
 	private void EnterTable(CTable table) {
 		ApplyTable(table);
-		StateManager.State = new StateManager.WindSubPanel();
+		bool playing = table.has_playing_data && table.playing_data != null;
+		if (playing) {
+			StateManager.State = new StateManager.Playing();
+		} else {
+			StateManager.State = new StateManager.WindSubPanel();
+		}
 		RefreshTablePanels();
+		if (playing) {
+			ShowRoundOnPanel(table.playing_data);
+		}
 	}
 
 	/// <summary>
@@ -455,9 +463,10 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	}
 
 	/// <summary>
-	/// 一局开始（或断线后回到牌局）：游戏面板重置、重画人物和级数，把手牌发到面板上，暂停时盖上暂停蒙层。
+	/// 一局开始（或断线后回到牌局）：游戏面板重置、重画人物和级数，把手牌发到面板上（旁观者拿到的是 0 号座位的牌），
+	/// 暂停时盖上暂停蒙层。回到牌局时（data 不为 null）还摆出别人各自的上一手牌，轮到自己就让自己出牌，否则等出牌的人。
 	/// </summary>
-	private void ShowRoundOnPanel() {
+	private void ShowRoundOnPanel(PlayingData data) {
 		FirstPersonGamePanel panel = FirstPersonGamePanel.Instance;
 		if (!panel) {
 			return;
@@ -465,8 +474,20 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		panel.Reset();
 		FirstPersonGamePanel.RefreshInterface();
 		panel.StartRound();
-		if (IsPlayer) {
-			panel.DealCards();
+		panel.DealCards();
+		if (data != null) {
+			CPokerPattern[] lastChupais = { data.last_chupai1, data.last_chupai2, data.last_chupai3, data.last_chupai4 };
+			for (int seat = 0; seat < 4; seat++) {
+				BasePokersPattern pattern = PatternFromProto(lastChupais[seat]);
+				if (pattern != null && WindID2FigID(seat) != 0) {
+					panel.OtherChuPai(WindID2FigID(seat), pattern, true);
+				}
+			}
+			if (data.chupai_key_owner_seat == WindID) {
+				panel.PleaseChuPai(data.must_chupai == 1, data.left_time);
+			} else {
+				panel.WaitChuPai(WindID2FigID(data.chupai_key_owner_seat), data.left_time);
+			}
 		}
 		if (isPaused) {
 			panel.ShowPauseMask();
@@ -529,16 +550,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 			return;
 		}
 		if (result.has_table && result.table != null) {
-			ApplyTable(result.table);
-			if (result.table.has_playing_data) {
-				StateManager.State = new StateManager.Playing();
-			} else {
-				StateManager.State = new StateManager.WindSubPanel();
-			}
-			RefreshTablePanels();
-			if (result.table.has_playing_data) {
-				ShowRoundOnPanel();
-			}
+			EnterTable(result.table);
 		}
 	}
 
@@ -598,11 +610,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 			return;
 		}
 		if (result.has_table && result.table != null) {
-			ApplyTable(result.table);
-			RefreshTablePanels();
-			if (result.table.has_playing_data) {
-				ShowRoundOnPanel();
-			}
+			EnterTable(result.table);
 		}
 	}
 
@@ -802,7 +810,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 		}
 		isPaused = false;
 		StateManager.State = new StateManager.Playing();
-		ShowRoundOnPanel();
+		ShowRoundOnPanel(null);
 	}
 
 	public override void ResponseJinGongRequest(BJinGongRequest jingongRequest) {
@@ -936,10 +944,13 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 			Guandan.PokerLogic.Instance.LastChuPai = pattern;
 		}
 		FirstPersonGamePanel panel = FirstPersonGamePanel.Instance;
-		if (fig == 0 || !panel) {
+		if (!panel || (fig == 0 && IsPlayer)) {
 			return;
 		}
-		if (pattern != null) {
+		if (fig == 0) {
+			// 旁观者、主持人看 0 号座位：它的出牌和不出像自己的一样放上桌
+			panel.ChupaiOrBuchuSucceed(new SChuPaiResult { has_pattern = chupai.has_pattern, pattern = chupai.pattern });
+		} else if (pattern != null) {
 			panel.OtherChuPai(fig, pattern);
 		} else {
 			panel.OtherBuChu(fig);

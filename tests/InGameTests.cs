@@ -141,6 +141,55 @@ public class InGameTests : SceneTest
 		Assert.Equal(7, Got<UChuPai>()[0].pattern.type);
 	}
 
+	static byte[] Table(long id, int seatField, MessageWriter playing)
+	{
+		return Msg().Long(2, id).Msg(seatField, Msg().Str(1, MyInfo.Username).GetData()).Msg(19, playing.GetData()).GetData();
+	}
+
+	static byte[] PoolIds() { return CardPool.Instance.GetComponentsInChildren<CardIcon>().Select(c => c.poker.pokerID).OrderBy(i => i).ToArray(); }
+
+	[Fact]
+	public void TableSentAgainMidRoundBringsBackTheHandLastPlaysClockAndTurn()
+	{
+		Deal("3s");
+		MessageWriter playing = Msg().Int(1, 0).Str(2, "k9").Int(3, 20).Int(4, 1).Msg(5, Ids("9c 9d Kd")).Int(7, 20)
+			.Msg(11, Pattern(2, "As Ac")).Msg(13, Pattern(1, "2d"));
+		Push(CmdType.S_SHOW_TABLE_RESULT, Msg().Int(1, 0).Msg(2, Table(101, 6, playing)));
+		Until(() => P.btnChuPai.gameObject.active);
+		Assert.False(P.btnBuChu.gameObject.active);	// must play
+		Assert.True(P.GetComponentInChildren<FirstPersonClockPanel>().clocks[0].gameObject.active);
+		Assert.Equal("k9", GameEventManager.Instance.myChupaiKey);
+		Assert.Equal(3, Hand.cards.Count);
+		Assert.Equal("20", P.frmNicknames[1].lblLeftPokerCount.text);
+		FrameLoop.Run(0.5f);
+		Assert.Equal(Ids("As Ac 2d").OrderBy(i => i), PoolIds());	// both seats' plays stay
+
+		Push(CmdType.S_SHOW_TABLE_RESULT, Msg().Int(1, 0).Msg(2, Table(101, 6, Msg().Int(1, 2).Int(3, 20).Msg(5, Ids("9c")))));
+		Until(() => P.GetComponentInChildren<FirstPersonClockPanel>().clocks[2].gameObject.active);
+		Assert.False(P.btnChuPai.gameObject.active);
+	}
+
+	[Fact]
+	public void WatcherEnteringATableInPlaySeesTheRoundAndSeatZerosPlayAndPass()
+	{
+		SitDown();
+		MessageWriter playing = Msg().Int(1, 0).Int(3, 20).Msg(5, Ids("5c 5d 9s")).Msg(11, Pattern(1, "As"));
+		Push(CmdType.S_CHOOSE_TABLE_RESULT, Msg().Int(1, 0).Msg(2, Table(102, 15, playing)));
+		Until(() => StateManager.State is StateManager.Playing);
+		Assert.True(GameEventManager.IsWatcher);
+		Assert.False(P.playerControlParent.active);
+		Assert.Equal(3, Hand.cards.Count);	// seat 0's hand
+		Assert.True(P.GetComponentInChildren<FirstPersonClockPanel>().clocks[0].gameObject.active);
+
+		Push(CmdType.B_CHU_PAI, Msg().Int(1, 0).Msg(2, Pattern(2, "5c 5d")).Int(3, 1));
+		Until(() => Hand.cards.Count == 1);
+		FrameLoop.Run(0.5f);
+		Assert.Subset(new HashSet<byte>(PoolIds()), new HashSet<byte>(Ids("5c 5d")));
+		Push(CmdType.B_CHU_PAI, Msg().Int(1, 0).Int(3, 1));
+		Until(() => CardPool.Instance.buchuSigns[0].active);
+		Assert.Empty(Debug.Errors);
+	}
+
 	[Fact]
 	public void SelectionWithoutPatternGoesAsSingleAndShortcutsActOnTheVisibleButton()
 	{
