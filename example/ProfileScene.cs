@@ -45,8 +45,11 @@ public static class ProfileScene {
 		user.iptNickname = Add<UIInput>(user.gameObject, "Input-Nickname");
 		user.iptEmail = Add<UIInput>(user.gameObject, "Input-Email");
 		user.iptDescription = Add<UIInput>(user.gameObject, "Input-Description");
-		user.chkMale = Add<UICheckbox>(user.gameObject, "Checkbox-Male");
-		user.chkFemale = Add<UICheckbox>(user.gameObject, "Checkbox-Female");
+		GameObject gender = Child(user.gameObject, "Group-Gender");
+		user.chkMale = Add<UICheckbox>(gender, "Checkbox-Male");
+		user.chkMale.radioButtonRoot = gender.transform;
+		user.chkFemale = Add<UICheckbox>(gender, "Checkbox-Female");
+		user.chkFemale.radioButtonRoot = gender.transform;
 		user.grpForVisitor = Child(user.gameObject, "Group-Visitor");
 		Button(user.grpForVisitor, "Button-Regularize", user.gameObject, "OnVisitorRegulizeBtnClick");
 		user.grpForNonVisitor = Child(user.gameObject, "Group-NonVisitor");
@@ -78,7 +81,22 @@ public static class ProfileScene {
 
 		Panel<EditPasswordPanel>("Panel-EditPassword");
 		Panel<VisitorRegularizePanel>("Panel-VisitorRegularize");
-		Panel<PrivacyPanel>("Panel-Privacy");
+		PrivacyPanel privacy = Panel<PrivacyPanel>("Panel-Privacy");
+		GameObject scroll = Child(privacy.gameObject, "Panel-Slots");
+		scroll.AddComponent<UIDraggablePanel>();
+		privacy.slotsTable = Add<UITable>(scroll, "Table");
+		privacy.slotsTable.columns = 1;
+		GameObject slotPrefab = Resources.NewPrefab(Dir + "PrivacyInfoSlot");
+		PrivacyInfoSlot slot = slotPrefab.AddComponent<PrivacyInfoSlot>();
+		slot.dragContent = slotPrefab.AddComponent<UIDragPanelContents>();
+		slot.leftLabel = Add<UILabel>(slotPrefab, "Label-Left");
+		slot.rightInput = Add<UIInput>(slotPrefab, "Input-Right");
+		slot.rightInput.transform.localPosition = new Vector3(120, 0, 0);
+		slot.rightInput.label = Add<UILabel>(slot.rightInput.gameObject, "Label");
+		slot.bottomLabel = Add<UILabel>(slotPrefab, "Label-Bottom");
+		slot.bottomLabel.transform.localPosition = new Vector3(0, -30, 0);
+		privacy.slotPrefab = slotPrefab;
+		Button(privacy.gameObject, "Button-Save", privacy.gameObject, "OnSaveBtnClick");
 		Panel<SettingsPanel>("Panel-Settings");
 		Panel<VIPInfoPanel>("Panel-VipInfo");
 	}

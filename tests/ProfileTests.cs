@@ -113,18 +113,58 @@ public class ProfileTests : SceneTest
 		p.iptNickname.text = "";
 		Click(p, "Button-Save");
 		Assert.Equal("昵称不能为空!", LastToast());
-		p.iptNickname.text = "新名字";
-		p.chkMale.isChecked = false;
+		p.iptNickname.text = "推来的";
+		Click(p, "Group-Gender/Checkbox-Female");	// the pair is a radio group: 男 unticks
+		Assert.False(p.chkMale.isChecked);
 		Click(p, "Button-Save");
-		Until(() => MyInfo.Nickname == "新名字");
+		Until(() => MyInfo.Instance.gender == 0);
 		UEditUserInfo sent = hall.Received.OfType<UEditUserInfo>().Single();
-		Assert.True(sent.has_new_nickname && sent.has_new_sex && sent.new_sex == 0);
-		Assert.False(sent.has_email || sent.has_description);
+		Assert.True(sent.has_new_sex && sent.new_sex == 0);
+		Assert.False(sent.has_new_nickname || sent.has_email || sent.has_description);
+		Assert.True(p.chkFemale.isChecked && !p.chkMale.isChecked);
 
 		Click(p, "Group-Visitor/Button-Regularize");
 		FrameLoop.Step(0.02f);
 		Assert.True(VisitorRegularizePanel.Instance);
 		Assert.False(p);
+	}
+
+	static PrivacyInfoSlot Slot(string name)
+	{
+		return PrivacyPanel.Instance.slotsTable.GetComponentsInChildren<PrivacyInfoSlot>().SingleOrDefault(s => s.leftLabel.text == name);
+	}
+
+	[Fact]
+	public void RealInfoShowsTheHallsFieldsAndSavesTheChangedOne()
+	{
+		LogIn();
+		ClickMenu("真实信息");
+		Until(() => Slot("真实姓名") != null);
+		Assert.Equal(9, PrivacyPanel.Instance.slotsTable.transform.childCount);	// the fields one can edit
+		Assert.Equal("张三", Slot("真实姓名").rightInput.text);
+		Assert.Equal("南京", Slot("所在城市").rightInput.text);
+		Assert.Equal("", Slot("公司").rightInput.text);
+		Assert.False(Slot("公司").bottomLabel);
+		Slot("所在城市").rightInput.text = "苏州";
+		Click(PrivacyPanel.Instance, "Button-Save");
+		Until(() => LastToast() == "修改成功");
+		Proto.Model.CUserPrivacy sent = hall.Received.OfType<USubmitPrivacy>().Single().privacy_data;
+		Assert.Equal("CUserPrivacy:;city=苏州", sent.ToString());
+
+		Click(PrivacyPanel.Instance, "Button-Close");
+		FrameLoop.Step(0.02f);
+		ClickMenu("真实信息");
+		Until(() => Slot("所在城市") != null && Slot("所在城市").rightInput.text == "苏州");
+		Assert.Equal("张三", Slot("真实姓名").rightInput.text);
+
+		// Device data is shown, not edited: in the bottom label, without the input.
+		hall.PushToAll(CmdType.S_PRIVACY_RESULT, new MessageWriter().Int(1, 0).Msg(2, new MessageWriter().Str(21, "iPad").GetData()).GetData());
+		Until(() => Slot("设备") != null);
+		FrameLoop.Step(0.02f);
+		Assert.Equal("iPad", Slot("设备").bottomLabel.text);
+		Assert.False(Slot("设备").rightInput);
+		Assert.Equal(10, PrivacyPanel.Instance.slotsTable.transform.childCount);
+		Assert.Empty(Debug.Errors);
 	}
 
 	[Fact]
@@ -165,8 +205,10 @@ public class ProfileTests : SceneTest
 		WeiboSSO weibo = MyInfo.Instance.weibo;
 		Assert.True(weibo.HasToken);
 
-		BindSNSPanel.Load();
+		FrameLoop.Step(0.02f);	// the sign-in's answer: the panel refreshes, the hall gets the token
 		Assert.Equal("me@weibo", p.lblWeiboNickname.text);
+		Until(() => hall.Received.OfType<USubmitWeiboInfo>().Any());
+		Assert.NotEmpty(hall.Received.OfType<USubmitWeiboInfo>().Single().token);
 		Assert.True(Active(p.grpBound));
 		Assert.Contains(p.iptTextWeibo.text, BindSNSPanel.DEFAULT_TEXTS);
 		Assert.Equal("成为粉丝", p.btnLblFollowUs.text);
@@ -189,13 +231,13 @@ public class ProfileTests : SceneTest
 		Click(p, "Group-Bound/Button-CancelBind");
 		Assert.Null(MyInfo.Instance.weibo);
 		Assert.Equal("未绑定", p.lblWeiboNickname.text);
-		Until(() => hall.Received.OfType<USubmitWeiboInfo>().Any());
-		USubmitWeiboInfo sent = hall.Received.OfType<USubmitWeiboInfo>().Single();
+		Until(() => hall.Received.OfType<USubmitWeiboInfo>().Count() == 2);
+		USubmitWeiboInfo sent = hall.Received.OfType<USubmitWeiboInfo>().Last();
 		Assert.True(sent.has_token && sent.token == "");
 	}
 
 	[Fact]
-	public void BindingPanelFollowsPlatformAndQueryAndOpensPostingDuringPlay()
+	public void BindingPanelFollowsPlatformAndQuery()
 	{
 		LogIn();
 		Application.platform = RuntimePlatform.IPhonePlayer;
@@ -208,10 +250,19 @@ public class ProfileTests : SceneTest
 		MyInfo.Instance.weibo = new WeiboSSO("k", "s", new Proto.Model.Weibo { has_weibo_token = true, weibo_token = "t" });
 		BindSNSPanel.RefreshInterface();
 		Assert.Equal("正在查询", p.lblWeiboNickname.text);
+	}
 
-		MyInfo.Instance.weibo = new WeiboSSO("k", "s", new Proto.Model.Weibo { has_weibo_token = true, weibo_token = "t", has_weibo_username = true, weibo_username = "我" });
-		StateManager.State = new StateManager.Playing();
-		BindSNSPanel.RefreshInterface();
+	[Fact]
+	public void QuickBindDuringPlayOpensThePostingPanel()
+	{
+		GameTests.SitDown();
+		GameTests.Push(Proto.GUCmd.CmdType.S_START_ROUND, new MessageWriter().Int(1, 3).Int(2, 3).Int(3, 1).Msg(4, new byte[] { 53 }));
+		Until(() => StateManager.State is StateManager.Playing);
+		ClickMenu("新浪微博");
+		BindSNSPanel p = BindSNSPanel.Instance;
+		p.weiboEmail.text = "me@weibo";
+		p.weiboPsw.text = "secret";
+		Click(p, "Group-Unbound/Button-QuickBind");
 		FrameLoop.Step(0.02f);
 		Assert.False(p);
 		Assert.True(UpdateStatusPanel.Instance);
