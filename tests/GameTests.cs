@@ -12,7 +12,7 @@ using Servers;
 /// <summary>Issue 8: the game manager and the table (seats, ladder, kick, items), over the stand-in game server.</summary>
 public class GameTests : SceneTest
 {
-	// Until, Flush, Push, LastToast and SitDown serve the in-game tests too (using static).
+	// Until, Flush, Push, LastToast, SitDown and the table's helpers serve the in-game and chat tests too (using static).
 	static void Click(Component button) { button.SendMessage("OnClick"); }
 	static int Got<T>() { return game.Received.OfType<T>().Count(); }
 	static T Last<T>() { return game.Received.OfType<T>().Last(); }
@@ -28,12 +28,11 @@ public class GameTests : SceneTest
 
 	internal static void Push(CmdType type, MessageWriter m) { game.PushToAll(type, m.GetData()); }
 
-	static byte[] User(string name, string nick = null) { return new MessageWriter().Str(1, name).Str(2, nick).GetData(); }
+	internal static byte[] User(string name, string nick = null) { return new MessageWriter().Str(1, name).Str(2, nick).GetData(); }
 
 	/// <summary>Logged in by the start: to the hall, then with that account to the game server.</summary>
 	static void LogIn()
 	{
-		MyInfo.Instance = null;	// a test without the start may have left its own
 		StartGame();
 		Until(() => MyInfo.Instance != null);
 	}
@@ -46,11 +45,31 @@ public class GameTests : SceneTest
 		Until(() => StateManager.State is StateManager.WindSubPanel);
 	}
 
-	/// <summary>Table 101 of the room: me in seat 0, 老王 (level 3, 3 won, 1 lost, 1 escaped, score 66, ready) in seat 2.</summary>
+	/// <summary>Table 101 of the room, me in seat 0; CTable fields 7 to 9 seat others, 15 is the audience.</summary>
+	internal static MessageWriter MyTable(long room = 1)
+	{
+		return new MessageWriter().Long(1, room).Long(2, 101).Msg(6, User(MyInfo.Username));
+	}
+
+	/// <summary>My table with 老王 (level 3, 3 won, 1 lost, 1 escaped, score 66, ready) in seat 2.</summary>
 	static MessageWriter TableWithWang(long room = 1)
 	{
-		byte[] wang = new MessageWriter().Str(1, "wang").Str(2, "老王").Str(4, "常胜").Int(5, 3).Int(10, 3).Int(11, 1).Int(12, 1).Int(13, 1).Int(15, 66).GetData();
-		return new MessageWriter().Long(1, room).Long(2, 101).Msg(6, User(MyInfo.Username)).Msg(8, wang);
+		return MyTable(room).Msg(8, new MessageWriter().Str(1, "wang").Str(2, "老王").Str(4, "常胜").Int(5, 3).Int(10, 3).Int(11, 1).Int(12, 1).Int(13, 1).Int(15, 66).GetData());
+	}
+
+	internal static void PushTable(MessageWriter table) { Push(CmdType.B_TABLE_CHANGED, new MessageWriter().Msg(1, table.GetData())); }
+
+	internal static void LeaveTable()
+	{
+		GameEventManager.Instance.RequestLeaveTable(new ULeaveTable());
+		Until(() => StateManager.State is StateManager.Hall);
+	}
+
+	/// <summary>The server starts a round (both teams on level 3) with this hand.</summary>
+	internal static void StartRound(params byte[] hand)
+	{
+		Push(CmdType.S_START_ROUND, new MessageWriter().Int(1, 3).Int(2, 3).Int(3, 1).Msg(4, hand));
+		Until(() => StateManager.State is StateManager.Playing);
 	}
 
 	[Fact]
@@ -62,7 +81,7 @@ public class GameTests : SceneTest
 		WindIcon wang = panel.windArray[2], empty = panel.windArray[1], mine = panel.windArray[0];
 		Assert.Equal(new object[] { 0, CharacterType.Player, MyInfo.Nickname, "新手房" },
 			new object[] { MyInfo.WindID, GameEventManager.Character, mine.frmNickname.lblNickname.text, MyInfo.RoomInfo.room_name });
-		Push(CmdType.B_TABLE_CHANGED, new MessageWriter().Msg(1, TableWithWang().GetData()));
+		PushTable(TableWithWang());
 		Until(() => wang.frmNickname.lblNickname.text == "老王");
 		Assert.Equal(new[] { "3级", "熟手", "75%", "20%", "逃跑率", "常胜" },
 			new[] { wang.lblLevel.text, wang.lblChenghao.text, wang.winRateLabel.text, wang.escapeRateLabel.text, wang.sprCover3Label.spriteName, wang.lblDescription.text });
@@ -75,7 +94,7 @@ public class GameTests : SceneTest
 		Assert.False(mine.GetComponent<UIButton>().isEnabled);
 		Assert.True(wang.btnKick.isEnabled);
 
-		Push(CmdType.B_TABLE_CHANGED, new MessageWriter().Msg(1, TableWithWang(3).GetData()));	// a race room shows the ladder score
+		PushTable(TableWithWang(3));	// a race room shows the ladder score
 		Until(() => wang.escapeRateLabel.text == "66");
 		Assert.Equal("积分", wang.sprCover3Label.spriteName);
 
@@ -86,11 +105,13 @@ public class GameTests : SceneTest
 		Until(() => GameEventManager.windPlayers[2] == null);	// the kick broadcast empties the seat
 		Assert.Equal(2, Last<UKickOut>().seat);
 
-		GameEventManager.Character = CharacterType.Watcher;	// only players may take a seat
+		GameEventManager.Instance.RequestChooseTable(new UChooseTable(101, 2));	// watching: only players may take a seat
+		Until(() => GameEventManager.IsWatcher);
 		Click(empty);
 		Flush();
 		Assert.Equal(0, Got<UChooseSeat>());
-		GameEventManager.Character = CharacterType.Player;
+		GameEventManager.Instance.RequestChooseTable(new UChooseTable(101, 1));
+		Until(() => GameEventManager.IsPlayer);
 		Click(empty);
 		Until(() => MyInfo.WindID == 1);
 		Assert.Null(GameEventManager.windPlayers[0]);
@@ -122,7 +143,7 @@ public class GameTests : SceneTest
 		Assert.Equal(new[] { MyInfo.Username, "kan" }, GameEventManager.GetInTableUsernames());
 
 		long money = MyInfo.Instance.money;
-		StateManager.State = new StateManager.Playing();
+		StartRound(53);
 		Push(CmdType.B_ROUND_END, new MessageWriter().Str(1, MyInfo.Username).Int(5, 4).Int(6, 3).Int(7, 2).Int(8, 2).Int(12, 100));
 		Until(() => StateManager.State is StateManager.WindSubPanel);
 		Assert.Equal(money + 100, MyInfo.Instance.money);
@@ -192,13 +213,11 @@ public class GameTests : SceneTest
 		Assert.Equal(2, Got<UMatch>());
 		Assert.Equal(1, Got<UCancelMatch>());
 
-		MyInfo.Instance.curRaceInfo = null;
-		t.Reset();
-		Assert.False(t.padMyScore.activeSelf || t.padMyRank.activeSelf);
-		Assert.Equal(211f, t.lblRoomDescrp.transform.localPosition.y);
-
 		Click(t.fanhuiBtn);
 		Until(() => hall.Received.OfType<Proto.FenmeTo.ULeaveRoom>().Any() && MyInfo.RoomInfo == null);
+		t.Reset();	// no race without a room
+		Assert.False(t.padMyScore.activeSelf || t.padMyRank.activeSelf);
+		Assert.Equal(211f, t.lblRoomDescrp.transform.localPosition.y);
 	}
 
 	[Fact]
@@ -254,7 +273,7 @@ public class GameTests : SceneTest
 		GameEventManager.Instance.RequestJudgeShowStats(new JShowStats(4));
 		Assert.Null(GameEventManager.Instance.stats);
 		Assert.Contains("只有主持人可以发送该请求！", Debug.Errors.Last());
-		GameEventManager.Character = CharacterType.Presenter;
+		GameEventManager.Character = CharacterType.Presenter;	// no server seats a judge here
 		GameEventManager.Instance.RequestJudgeShowStats(new JShowStats(4));
 		Assert.Equal(4, GameEventManager.Instance.stats.type);
 		Assert.Empty(game.Received.OfType<UReady>());
@@ -263,13 +282,13 @@ public class GameTests : SceneTest
 	[Fact]
 	public void SidePanelTurnsAwayInTheSeatPanelAndBack()
 	{
-		Transform side = new GameObject("Left").AddComponent<LeftRotationParent>().transform;
-		StateManager.State = new StateManager.WindSubPanel();
+		SitDown();
+		Transform side = HallScene.Lobby.transform.parent;	// the start scene's side panel
 		FrameLoop.Run(0.08f, 0.02f);
 		Assert.Equal(0f, side.localEulerAngles.y);
 		FrameLoop.Run(0.5f, 0.02f);
 		Assert.Equal(90f, side.localEulerAngles.y, 2);
-		StateManager.State = new StateManager.Hall();
+		LeaveTable();
 		FrameLoop.Run(0.5f, 0.02f);
 		Assert.Equal(0f, side.localEulerAngles.y, 2);
 	}
@@ -277,7 +296,6 @@ public class GameTests : SceneTest
 	[Fact]
 	public void TableLookups()
 	{
-		MyInfo.Instance = null;
 		MyInfo.Instance = new MyInfo(new CUser { has_username = true, username = "me" }, "");
 		UIManager ui = new GameObject("UI").AddComponent<UIManager>();
 		GameEventManager.Character = CharacterType.Player;
@@ -377,8 +395,7 @@ public class GameTests : SceneTest
 		Assert.Equal(4, GameEventManager.TotalTableInfoList.Count);
 		Assert.Equal(new[] { MyInfo.Username }, GameEventManager.GetInTableUsernames());
 
-		GameEventManager.Instance.RequestLeaveTable(new ULeaveTable());
-		Until(() => StateManager.State is StateManager.Hall);
+		LeaveTable();
 		Assert.Equal(3, GameEventManager.TotalTableInfoList.Count);
 		Assert.Equal(-1, MyInfo.WindID);
 		Assert.False(GameEventManager.IsPlayer);

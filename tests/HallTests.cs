@@ -19,7 +19,8 @@ public class HallTests : SceneTest
 		protected override void OnCmd(Peer peer, byte[] cmd) { Interlocked.Increment(ref cmds); }
 	}
 
-	static void LogIn()
+	/// <summary>Logged in by the start to the hall and chat.</summary>
+	internal static void LogIn()
 	{
 		StartGame();
 		Until(() => StateManager.State is StateManager.Hall && ChatLoggedIn());

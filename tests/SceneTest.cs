@@ -36,6 +36,7 @@ public abstract class SceneTest
 		GameEventManager.presenters.Clear();
 		GameEventManager.watchers.Clear();
 		StateManager.State = new StateManager.NotLoggedIn();	// a test without the start may have moved it
+		MyInfo.Instance = null;	// or left its own
 		FrameLoop.Clear();
 	}
 

@@ -12,7 +12,6 @@ public class StoreTests : SceneTest
 {
 	static void LogIn()
 	{
-		MyInfo.Instance = null;
 		StoreKitBinding.Reset();
 		StartGame();
 		Until(() => StateManager.State is StateManager.Hall);
