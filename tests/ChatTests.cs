@@ -6,6 +6,7 @@ using UnityEngine;
 using Xunit;
 using Proto.CUCmd;
 using Servers;
+using static GameTests;
 
 /// <summary>Issue 7: chat (phrases, emoticons, typed text, voice, system news) on the stand-in chat server.</summary>
 public class ChatTests : SceneTest
@@ -34,23 +35,20 @@ public class ChatTests : SceneTest
 		public void ResponseDisConnectToServer() { }
 	}
 
-	/// <summary>Logged in (hall and chat) at seat 0, "other" at seat 1 if wanted, in that state.</summary>
+	/// <summary>Seated by the start in seat 0, chat logged in, "other" in seat 1 if wanted, playing if asked.</summary>
 	static Other Seat(object state, bool withOther = true)
 	{
-		StartGame();
-		Until(() => StateManager.State is StateManager.Hall && ChatLoggedIn());
-		Array.Clear(GameEventManager.windPlayers, 0, 4);
-		MyInfo.Instance.windID = 0;
-		GameEventManager.windPlayers[0] = MyInfo.Instance;
-		GameEventManager.Character = CharacterType.Player;
+		SitDown();
+		Until(ChatLoggedIn);
 		Other other = null;
 		if (withOther)
 		{
 			other = new Other();
 			Until(() => chat.Received.OfType<ULogin>().Count() == 2);
-			GameEventManager.windPlayers[1] = new PlayerInfo { username = "other", nickname = "对家" };
+			PushTable(MyTable().Msg(7, User("other", "对家")));
+			Until(() => GameEventManager.windPlayers[1] != null);
 		}
-		StateManager.State = state;
+		if (state is StateManager.Playing) StartRound(53);
 		FrameLoop.Step(0.02f);	// the chat panel follows the state
 		return other;
 	}
@@ -118,8 +116,8 @@ public class ChatTests : SceneTest
 		Assert.Equal("对家:", LastBubble.label.text);
 		Assert.Equal("[大笑]", ((TextBubble)LastBubble).emoticonSprite.spriteName);
 
-		GameEventManager.windPlayers[1] = null;	// now watching: no seat, no figure
-		GameEventManager.watchers.Add(new PlayerInfo { username = "other", nickname = "对家" });
+		PushTable(MyTable().Msg(15, User("other", "对家")));	// now watching: no seat, no figure
+		Until(() => GameEventManager.watchers.Count == 1);
 		other.Say("你好");
 		Until(() => panel.chatBubbles.Count == 3);
 		Assert.Equal("对家:你好", LastBubble.label.text);
@@ -128,8 +126,7 @@ public class ChatTests : SceneTest
 		Assert.Empty(Debug.Errors);
 
 		ChatBubble first = panel.chatBubbles[0];
-		StateManager.State = new StateManager.Hall();	// leaving the table clears its chat
-		FrameLoop.Step(0.02f);
+		LeaveTable();	// leaving the table clears its chat
 		Assert.Empty(panel.chatBubbles);
 		Assert.False(first);
 	}
@@ -184,8 +181,7 @@ public class ChatTests : SceneTest
 		Click(panel.sendBoxParent, "Button-Liaotian");
 		Assert.False(sub.gameObject.activeSelf);
 		Assert.True(game.IsInputEnabled);
-		StateManager.State = new StateManager.Hall();
-		FrameLoop.Step(0.02f);
+		LeaveTable();
 		Assert.Equal(UIAnchor.Side.Center, panel.myAnchor.side);
 		Assert.Equal(new Vector3(269, 18, 0), panel.sendBoxParent.localPosition);
 		Assert.Equal(0, panel.cloudParent.localPosition.y);
@@ -226,12 +222,14 @@ public class ChatTests : SceneTest
 	public void VoiceResultsWarnWhenNobodyHearsOrSpeakersRunOut()
 	{
 		Seat(new StateManager.WindSubPanel(), false);
-		GameEventManager.windPlayers[2] = new PlayerInfo { username = "away", nickname = "不在" };
+		PushTable(MyTable().Msg(8, User("away", "不在")));
+		Until(() => GameEventManager.windPlayers[2] != null);
 		Speak(0.5f, 0.5f);
 		Until(() => NewestToast == "没人听你说话哦！");
 		Assert.Equal(5, chat.GetSpeakers(MyInfo.Username));
 
-		GameEventManager.windPlayers[2] = null;
+		PushTable(MyTable());
+		Until(() => GameEventManager.windPlayers[2] == null);
 		Speak(0.5f, 0.5f);	// talking to nobody still costs a speaker
 		Until(() => MyInfo.Instance.GetItemCount("speaker") == 4);
 
@@ -245,7 +243,7 @@ public class ChatTests : SceneTest
 	[Fact]
 	public void SystemNewsRollsInTurnAndSystemVoicePlaysInTheSystemSlot()
 	{
-		Seat(new StateManager.Hall(), false);
+		HallTests.LogIn();
 		chat.PushToAll(CmdType.B_SYS_TEXT_MSG, new MessageWriter().Str(1, "欢迎").GetData());
 		chat.PushToAll(CmdType.B_SYS_TEXT_MSG, new MessageWriter().Str(1, "比赛开始").GetData());
 		UILabel news = RollingNewsPanel.Instance.newsLabel;
@@ -265,17 +263,17 @@ public class ChatTests : SceneTest
 	[Fact]
 	public void HeartbeatIsEchoedAndADroppedLinkLogsInAgainOnlyWhileLoggedIn()
 	{
-		Seat(new StateManager.Hall(), false);
+		HallTests.LogIn();
 		chat.PushTo(MyInfo.Username, CmdType.S_HB_REQ, new SHBReq(123456789).GetData());
 		Until(() => chat.Received.OfType<UHBRes>().Any());
 		Assert.Equal(123456789, chat.Received.OfType<UHBRes>().Single().timestamp);
 
-		MyInfo.Instance.token = "saved-token";
+		MyInfo.Instance.token = "saved-token";	// the start's visitor login has none to keep
 		chat.Peers.Single().Close();
 		Until(() => chat.Received.OfType<ULogin>().Count() == 2);
 		Assert.Equal("saved-token", chat.Received.OfType<ULogin>().Last().token);
 
-		StateManager.State = new StateManager.NotLoggedIn();
+		ExtendMenu.Load().SendMessage("OnLogoutBtnClick");
 		chat.Peers.Single().Close();
 		Until(() => chat.Peers.Length == 0 && ServerConnection.PendingCount == 0);
 		for (int i = 0; i < 20; i++) { FrameLoop.Step(0.02f); Thread.Sleep(5); }
