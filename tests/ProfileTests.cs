@@ -246,23 +246,29 @@ public class ProfileTests : SceneTest
 		Assert.False(Active(p.btnQuickBind));
 		Assert.True(Active(p.btnSafeBind));
 
-		// A binding known by its token only: the user is still being queried.
+		// A binding known by its token only (the game makes none): the user is still being queried.
 		MyInfo.Instance.weibo = new WeiboSSO("k", "s", new Proto.Model.Weibo { has_weibo_token = true, weibo_token = "t" });
 		BindSNSPanel.RefreshInterface();
 		Assert.Equal("正在查询", p.lblWeiboNickname.text);
+	}
+
+	/// <summary>Weibo's quick bind from the menu.</summary>
+	static BindSNSPanel QuickBind()
+	{
+		ClickMenu("新浪微博");
+		BindSNSPanel p = BindSNSPanel.Instance;
+		p.weiboEmail.text = "me@weibo";
+		p.weiboPsw.text = "secret";
+		Click(p, "Group-Unbound/Button-QuickBind");
+		return p;
 	}
 
 	[Fact]
 	public void QuickBindDuringPlayOpensThePostingPanel()
 	{
 		GameTests.SitDown();
-		GameTests.Push(Proto.GUCmd.CmdType.S_START_ROUND, new MessageWriter().Int(1, 3).Int(2, 3).Int(3, 1).Msg(4, new byte[] { 53 }));
-		Until(() => StateManager.State is StateManager.Playing);
-		ClickMenu("新浪微博");
-		BindSNSPanel p = BindSNSPanel.Instance;
-		p.weiboEmail.text = "me@weibo";
-		p.weiboPsw.text = "secret";
-		Click(p, "Group-Unbound/Button-QuickBind");
+		GameTests.StartRound(53);
+		BindSNSPanel p = QuickBind();
 		FrameLoop.Step(0.02f);
 		Assert.False(p);
 		Assert.True(UpdateStatusPanel.Instance);
@@ -272,8 +278,7 @@ public class ProfileTests : SceneTest
 	public void PostingAStatusShowsThePhotoAndSendsItByTheCheckbox()
 	{
 		LogIn();
-		MyInfo.Instance.weibo = new WeiboSSO("k", "s", new Proto.Model.Weibo { has_weibo_username = true, weibo_username = "我", has_weibo_password = true, weibo_password = "p" });
-		MyInfo.Instance.weibo.ClientLogin();
+		QuickBind();
 		UpdateStatusPanel.Load();	// no photo: nothing loads
 		FrameLoop.Step(0.02f);
 		Assert.Null(UpdateStatusPanel.Instance.photo.material);
