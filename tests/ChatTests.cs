@@ -39,7 +39,6 @@ public class ChatTests : SceneTest
 	static Other Seat(object state, bool withOther = true)
 	{
 		SitDown();
-		Until(ChatLoggedIn);
 		Other other = null;
 		if (withOther)
 		{

@@ -30,17 +30,10 @@ public class GameTests : SceneTest
 
 	internal static byte[] User(string name, string nick = null) { return new MessageWriter().Str(1, name).Str(2, nick).GetData(); }
 
-	/// <summary>Logged in by the start: to the hall, then with that account to the game server.</summary>
-	static void LogIn()
-	{
-		StartGame();
-		Until(() => MyInfo.Instance != null);
-	}
-
-	/// <summary>Logged in by the start, seated at table 101 in seat 0.</summary>
+	/// <summary>Logged in by the start (hall, game and chat), seated at table 101 in seat 0.</summary>
 	internal static void SitDown()
 	{
-		LogIn();
+		HallTests.LogIn();
 		GameEventManager.Instance.RequestChooseTable(new UChooseTable(101, 1));
 		Until(() => StateManager.State is StateManager.WindSubPanel);
 	}
@@ -183,7 +176,7 @@ public class GameTests : SceneTest
 	[Fact]
 	public void LadderShowsMyRoomAndTheBoardMatchesAndAMatchBringsMeToTheTable()
 	{
-		LogIn();
+		HallTests.LogIn();
 		TiantiSubPanel t = TiantiSubPanel.Instance;
 		Transform board = t.transform.Find("Board");
 		Assert.Equal(new[] { 150f, 120f, -150f }, new[] { 0, 1, 10 }.Select(i => board.Find("Label-Score " + i).localPosition.y));
