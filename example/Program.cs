@@ -1,11 +1,24 @@
 // The host's part: builds the start scene, adds MainRoot and runs the frame loop.
 using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.Threading;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 public static class Program {
+	const float FrameTime = 0.02f;
+
 	public static int Main(string[] args) {
 		StartScene.Build();
-		FrameLoop.Run(3f);
+		// Seconds to run: the first argument, else 3. Each frame waits out its 0.02 s of real time, as a game's frames do.
+		float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 3f;
+		Stopwatch clock = Stopwatch.StartNew();
+		for (int frame = 1; frame * FrameTime <= seconds + 1e-4f; frame++) {
+			FrameLoop.Step(FrameTime);
+			int wait = (int)(frame * FrameTime * 1000 - clock.ElapsedMilliseconds);
+			if (wait > 0) Thread.Sleep(wait);
+		}
 		Console.WriteLine("{0} frames, {1:F2} s of game time; {2} log entries, {3} errors.",
 			Time.frameCount, Time.time, Debug.Entries.Count, Debug.Errors.Count);
 		return Debug.Errors.Count == 0 ? 0 : 1;
