@@ -2,7 +2,8 @@
 // the InsideRoomSubPanel of a race room) with its matching animation's prefab and the kick hint's
 // prefab in the start scene; the hall scene's screens, the seat panel (WindSubPanel and its four
 // WindIcons), the lobby (LeftPanelTurn1) and the billboard, come up once the game reaches the hall,
-// as the hall scene loads after login. Each button is a UIButtonMessage that sends its handler's
+// as the hall scene loads after login; at logout they go, with the ladder, the side panel and the
+// player's frame, as the hall scene does. Each button is a UIButtonMessage that sends its handler's
 // name to its panel.
 using UnityEngine;
 using static SceneParts;
@@ -14,12 +15,20 @@ public static class HallScene {
 	/// <summary>The hall scene's lobby, once the hall scene has loaded.</summary>
 	public static LeftPanelTurn1 Lobby { get; private set; }
 
-	/// <summary>Loads the hall scene's screens the first time the game is in the hall.</summary>
+	/// <summary>Loads the hall scene's screens the first time the game is in the hall, and takes
+	/// the hall's screens down once it is logged out after that.</summary>
 	class Loader : MonoBehaviour {
+		bool loaded;
 		void Update() {
-			if (StateManager.State is StateManager.Hall) {
+			if (!loaded && StateManager.State is StateManager.Hall) {
 				Load(gameObject);
-				Destroy(this);
+				loaded = true;
+			}
+			else if (loaded && StateManager.State is StateManager.NotLoggedIn) {
+				Destroy(PersonInfoPanel.Instance.gameObject);
+				Destroy(WindSubPanel.Instance.gameObject);
+				Destroy(TiantiSubPanel.Instance.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}

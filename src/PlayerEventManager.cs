@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The player's own account services: here, the Weibo app the game signs in with. The instance
-/// hears the Weibo SDK's answer to a finished sign-in.
+/// hears the Weibo SDK's answers to a finished sign-in and follow.
 /// </summary>
 public class PlayerEventManager {
 	private static PlayerEventManager instance;
@@ -14,10 +14,12 @@ public class PlayerEventManager {
 			}
 			if (instance != null) {
 				WeiboSSO.loginSucceededEvent -= instance.OnWeiboLoginSucceeded;
+				WeiboSSO.followSucceededEvent -= instance.OnWeiboFollowSucceeded;
 			}
 			instance = value;
 			if (instance != null) {
 				WeiboSSO.loginSucceededEvent += instance.OnWeiboLoginSucceeded;
+				WeiboSSO.followSucceededEvent += instance.OnWeiboFollowSucceeded;
 			}
 		}
 	}
@@ -38,6 +40,13 @@ public class PlayerEventManager {
 		Proto.FenmeTo.USubmitWeiboInfo info = new Proto.FenmeTo.USubmitWeiboInfo();
 		info.SetToken(token);
 		HallEventManager.Instance.RequestSubmitWeiboInfo(info);
+		BindSNSPanel.ShouldRefresh = true;
+	}
+
+	/// <summary>
+	/// The game's Weibo account is followed: an open binding panel refreshes in its next Update.
+	/// </summary>
+	private void OnWeiboFollowSucceeded() {
 		BindSNSPanel.ShouldRefresh = true;
 	}
 }

@@ -110,7 +110,7 @@ public class PrivacyPanel : ForegroundTempPanel<PrivacyPanel>
     }
 
     /// <summary>
-    /// 只送改过的项。
+    /// 只送改过的项；送出的值就是下次保存比较的值。
     /// </summary>
     void OnSaveBtnClick()
     {
@@ -120,6 +120,7 @@ public class PrivacyPanel : ForegroundTempPanel<PrivacyPanel>
             if (slot.Key.set != null && slot.Value.rightInput.text != (slot.Key.get(shown) ?? string.Empty))
             {
                 slot.Key.set(changed, slot.Value.rightInput.text);
+                slot.Key.set(shown, slot.Value.rightInput.text);
             }
         }
         HallEventManager.Instance.RequestSubmitPrivacy(new Proto.FenmeTo.USubmitPrivacy(changed));

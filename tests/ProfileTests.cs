@@ -59,9 +59,12 @@ public class ProfileTests : SceneTest
 		Assert.False(menu);
 		Assert.True(Active(PersonInfoPanel.Instance.btnExtend));
 
+		Component[] screens = { PersonInfoPanel.Instance, HallScene.Lobby, BillboardPanel.Instance, WindSubPanel.Instance, TiantiSubPanel.Instance };
+		Assert.All(screens, s => Assert.True(s));
 		ClickMenu("退出登录");
 		Assert.Null(MyInfo.Instance);
 		Assert.IsType<StateManager.NotLoggedIn>(StateManager.State);
+		Assert.All(screens, s => Assert.False(s));	// the hall scene goes with the login
 		Until(() => hall.Received.OfType<ULeaveHall>().Any());
 		Assert.Empty(Debug.Errors);
 	}
@@ -122,6 +125,12 @@ public class ProfileTests : SceneTest
 		Assert.True(sent.has_new_sex && sent.new_sex == 0);
 		Assert.False(sent.has_new_nickname || sent.has_email || sent.has_description);
 		Assert.True(p.chkFemale.isChecked && !p.chkMale.isChecked);
+		Click(p, "Group-Gender/Checkbox-Male");
+		Click(p, "Group-Gender/Checkbox-Male");	// a ticked radio box stays ticked
+		Click(p, "Button-Save");
+		Until(() => MyInfo.Instance.gender == 1);
+		sent = hall.Received.OfType<UEditUserInfo>().Last();
+		Assert.True(sent.has_new_sex && sent.new_sex == 1);
 
 		Click(p, "Group-Visitor/Button-Regularize");
 		FrameLoop.Step(0.02f);
@@ -150,12 +159,19 @@ public class ProfileTests : SceneTest
 		Until(() => LastToast() == "修改成功");
 		Proto.Model.CUserPrivacy sent = hall.Received.OfType<USubmitPrivacy>().Single().privacy_data;
 		Assert.Equal("CUserPrivacy:;city=苏州", sent.ToString());
+		Slot("真实姓名").rightInput.text = "李四";	// each save sends what changed since the last one
+		Click(PrivacyPanel.Instance, "Button-Save");
+		Slot("所在城市").rightInput.text = "南京";
+		Click(PrivacyPanel.Instance, "Button-Save");
+		Until(() => hall.Received.OfType<USubmitPrivacy>().Count() == 3);
+		Assert.Equal(new[] { "CUserPrivacy:;realname=李四", "CUserPrivacy:;city=南京" },
+			hall.Received.OfType<USubmitPrivacy>().Skip(1).Select(s => s.privacy_data.ToString()));
 
 		Click(PrivacyPanel.Instance, "Button-Close");
 		FrameLoop.Step(0.02f);
 		ClickMenu("真实信息");
-		Until(() => Slot("所在城市") != null && Slot("所在城市").rightInput.text == "苏州");
-		Assert.Equal("张三", Slot("真实姓名").rightInput.text);
+		Until(() => Slot("真实姓名") != null && Slot("真实姓名").rightInput.text == "李四");
+		Assert.Equal("南京", Slot("所在城市").rightInput.text);
 
 		// Device data is shown, not edited: in the bottom label, without the input.
 		hall.PushToAll(CmdType.S_PRIVACY_RESULT, new MessageWriter().Int(1, 0).Msg(2, new MessageWriter().Str(21, "iPad").GetData()).GetData());
@@ -213,7 +229,7 @@ public class ProfileTests : SceneTest
 		Assert.Contains(p.iptTextWeibo.text, BindSNSPanel.DEFAULT_TEXTS);
 		Assert.Equal("成为粉丝", p.btnLblFollowUs.text);
 		Click(p, "Group-Bound/Button-FollowUs");
-		BindSNSPanel.RefreshInterface();
+		FrameLoop.Step(0.02f);	// the follow's answer: the open panel refreshes
 		Assert.True(weibo.hasFollowedUs);
 		Assert.Equal("访问爱掼蛋", p.btnLblFollowUs.text);
 		Click(p, "Group-Bound/Button-FollowUs");

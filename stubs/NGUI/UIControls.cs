@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// A toggle: a click flips isChecked, and eventReceiver gets functionName with the new state.
-/// Under a radioButtonRoot, ticking one unticks the other checkboxes under that root.
+/// Under a radioButtonRoot, ticking one unticks the other checkboxes under that root, and a click
+/// leaves a ticked one ticked.
 /// </summary>
 public class UICheckbox : MonoBehaviour
 {
@@ -21,7 +22,7 @@ public class UICheckbox : MonoBehaviour
 
 	void OnClick ()
 	{
-		if (enabled) isChecked = !isChecked;
+		if (enabled && (radioButtonRoot == null || !mChecked)) isChecked = !isChecked;
 	}
 
 	void Set (bool state)

@@ -1,7 +1,7 @@
 // Stand-in for the Weibo single sign-on SDK (account sign-in, posting a status, following the
 // game's account). Nothing leaves the machine: ClientLogin signs the given account in at once and
-// answers through loginSucceededEvent, and posts and the follow are recorded here for the host or a
-// test to read.
+// answers through loginSucceededEvent, the follow answers through followSucceededEvent, and posts
+// and the follow are recorded here for the host or a test to read.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -24,6 +24,10 @@ public class WeiboSSO {
 	/// The SDK's answer to a finished sign-in, raised with the new token.
 	/// </summary>
 	public static event Action<string> loginSucceededEvent;
+	/// <summary>
+	/// The SDK's answer to a finished follow of the game's account.
+	/// </summary>
+	public static event Action followSucceededEvent;
 
 	/// <summary>
 	/// An account that already carries a token (bound before) counts as signed in.
@@ -75,6 +79,9 @@ public class WeiboSSO {
 	public void FollowOurWeibo() {
 		if (SignedIn()) {
 			hasFollowedUs = true;
+			if (followSucceededEvent != null) {
+				followSucceededEvent();
+			}
 		}
 	}
 
