@@ -465,7 +465,7 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 
 	/// <summary>
 	/// 一局开始（或断线后回到牌局）：游戏面板重置、重画人物和级数，把手牌发到面板上（旁观者拿到的是 0 号座位的牌），
-	/// 暂停时盖上暂停蒙层。回到牌局时（data 不为 null）还摆出别人各自的上一手牌，轮到自己就让自己出牌，否则等出牌的人。
+	/// 暂停时盖上暂停蒙层。回到牌局时（data 不为 null）还摆出别人各自的上一手牌，记下出牌人要跟的那一手，轮到自己就让自己出牌，否则等出牌的人。
 	/// </summary>
 	private void ShowRoundOnPanel(PlayingData data) {
 		FirstPersonGamePanel panel = FirstPersonGamePanel.Instance;
@@ -484,6 +484,12 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 					panel.OtherChuPai(WindID2FigID(seat), pattern, true);
 				}
 			}
+			// 要跟的上一手牌：从出牌人的上家往回数最近的一手；该他先出时没有
+			lastChuPai = null;
+			for (int back = 3; data.must_chupai != 1 && lastChuPai == null && back > 0; back--) {
+				lastChuPai = PatternFromProto(lastChupais[(data.chupai_key_owner_seat + back) % 4]);
+			}
+			Guandan.PokerLogic.Instance.LastChuPai = lastChuPai;
 			if (data.chupai_key_owner_seat == WindID) {
 				panel.PleaseChuPai(data.must_chupai == 1, data.left_time);
 			} else {

@@ -141,6 +141,36 @@ public class InGameTests : SceneTest
 		Assert.Equal(7, Got<UChuPai>()[0].pattern.type);
 	}
 
+	[Fact]
+	public void AStraightFlushFollowsAStraightAsABombAndOneColumnPutsItInFront()
+	{
+		Deal("3h 4h 5h 6h 7h 9s", 8);
+		Push(CmdType.B_CHU_PAI, Msg().Int(1, 1).Msg(2, Pattern(5, "9c Td Js Qc Kd")).Int(3, 22));
+		Push(CmdType.S_CHU_PAI_KEY, Msg().Str(1, "k").Int(2, 20).Int(3, 0));
+		Until(() => P.btnChuPai.gameObject.active);
+		Click("3h"); Click("4h"); Click("5h"); Click("6h"); Click("7h");
+		Click(P.btnLichengyilie.GetComponent<UIButton>());
+		Assert.Equal(Ids("3h 4h 5h 6h 7h").OrderBy(i => i), Columns()[0].OrderBy(i => i));
+		Click("3h"); Click("4h"); Click("5h"); Click("6h"); Click("7h");
+		Click(P.btnChuPai);
+		Until(() => Got<UChuPai>().Length == 1);
+		Assert.Equal(9, Got<UChuPai>()[0].pattern.type);
+	}
+
+	[Fact]
+	public void TableSentAgainWithMyTurnToFollowPlaysWildCardsAsTheRestoredPattern()
+	{
+		Deal("3s", 8);
+		MessageWriter playing = Msg().Int(1, 0).Str(2, "k9").Int(3, 20).Int(4, 0).Msg(5, Ids("6s 6c 7s 7c 8h 8h 3s"))
+			.Msg(12, Pattern(7, "4d 4c 4h 5d 5c 5s")).Msg(13, Pattern(0, null));	// seat 3 passed: seat 2's play is to follow
+		Push(CmdType.S_SHOW_TABLE_RESULT, Msg().Int(1, 0).Msg(2, Table(101, 6, playing)));
+		Until(() => P.btnBuChu.gameObject.active);
+		foreach (byte id in Ids("6s 6c 7s 7c 8h 8h")) Hand.GetCardByPokerID(id).SendMessage("OnClick");
+		Click(P.btnChuPai);
+		Until(() => Got<UChuPai>().Length == 1);
+		Assert.Equal(7, Got<UChuPai>()[0].pattern.type);
+	}
+
 	static byte[] Table(long id, int seatField, MessageWriter playing)
 	{
 		return Msg().Long(2, id).Msg(seatField, Msg().Str(1, MyInfo.Username).GetData()).Msg(19, playing.GetData()).GetData();

@@ -25,14 +25,14 @@ namespace Guandan
         public IPokersPattern LastChuPai;
 
         /// <summary>
-        /// 没有上一手牌时依次试的牌型代码（BasePokersPattern.TypeCode）：四王、同花顺、炸弹在前，
+        /// 依次试的牌型代码（BasePokersPattern.TypeCode）：四王、同花顺、炸弹在前（有上一手牌时接着试它的牌型），
         /// 五张的三带二在顺子前，六张的三连对在钢板前。
         /// </summary>
         static readonly int[] PARSE_ORDER = { 10, 9, 8, 1, 2, 3, 4, 5, 6, 7 };
 
         /// <summary>
         /// 按当前级数（GameEventManager.HostNum）解析选中的牌；组不成任何牌型返回 null。
-        /// 有上一手牌（跟牌）时，能组成它的牌型就取它；否则同一组牌能组成几种牌型时，取大的：四王、同花顺、炸弹在前。
+        /// 同一组牌能组成几种牌型时，四王、同花顺、炸弹在前；不是炸弹时，有上一手牌（跟牌）且能组成它的牌型就取它。
         /// </summary>
         public BasePokersPattern ParseToPattern(List<Poker> pokers)
         {
@@ -40,9 +40,14 @@ namespace Guandan
                 return null;
             PokerNumType host = GameEventManager.HostNum;
 
-            BasePokersPattern pattern = LastChuPai != null ? Match(LastChuPai.TypeCode, pokers, host) : null;
+            BasePokersPattern pattern = null;
             for (int i = 0; pattern == null && i < PARSE_ORDER.Length; i++)
-                pattern = Match(PARSE_ORDER[i], pokers, host);
+            {
+                if (i == 3 && LastChuPai != null)
+                    pattern = Match(LastChuPai.TypeCode, pokers, host);
+                if (pattern == null)
+                    pattern = Match(PARSE_ORDER[i], pokers, host);
+            }
             if (pattern == null)
                 Debug.Log("不是任何牌型：" + pokers.Count + "张");
             return pattern;
