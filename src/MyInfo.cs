@@ -141,6 +141,7 @@ public class MyInfo : PlayerInfo {
 			Debug.LogError("used an item not in the bag: " + cname);
 		}
 		SetItemCount(cname, leftCount);
+		BagSubPanel.RefreshInterface();
 	}
 
 	/// <summary>

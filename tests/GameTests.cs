@@ -217,6 +217,9 @@ public class GameTests : SceneTest
 	public void UsingAnItemUpdatesTheBagAndEachErrorHasItsToast()
 	{
 		SitDown();
+		StorePanel.Load(StorePanel.StateType.InGame, StorePanel.SubPanelName.Bag);	// the bag tab asks the hall for the bag
+		Until(() => Debug.Entries.Exists(e => e.message.StartsWith("<H.ResponseMyBagResult")));
+		Assert.Equal("3", BagSubPanel.Instance.FindItemFrame("expCard").lblCount.text);
 		GameEventManager.Instance.RequestCommoditylist(new UCommodityList());
 		GameEventManager.Instance.RequestMyBag(new UMyBag());
 		Until(() => MyInfo.Instance.FindMyBagItem("deskTea") >= 0);
@@ -227,13 +230,22 @@ public class GameTests : SceneTest
 		int userInfos = hall.Received.OfType<Proto.FenmeTo.UUserInfo>().Count();
 		GameEventManager.Instance.RequestUseCommodity(new UUseCommodity("expCard", 1, 1));	// one of the account's three
 		Until(() => MyInfo.Instance.GetItemCount("expCard") == 2);
+		Assert.Equal("2", BagSubPanel.Instance.FindItemFrame("expCard").lblCount.text);	// the open tab is redrawn
 		Until(() => hall.Received.OfType<Proto.FenmeTo.UUserInfo>().Count() == userInfos + 1);	// usable in the store: refetch
 
+		// Desk items are equipped, not spent: each keeps its count, one equipped per type, and the stand-in's bag agrees.
+		GameEventManager.Instance.RequestUseCommodity(new UUseCommodity("deskCoffee", 1, 1));
 		GameEventManager.Instance.RequestUseCommodity(new UUseCommodity("deskTea", 1, 1));
 		CBagItem tea = MyInfo.Instance.MyBagItems[MyInfo.Instance.FindMyBagItem("deskTea")];
 		CBagItem coffee = MyInfo.Instance.MyBagItems[MyInfo.Instance.FindMyBagItem("deskCoffee")];
 		Until(() => tea.state == 1);
-		Assert.Equal(0, coffee.state);	// one equipped item per type
+		Assert.Equal(new[] { 1, 0, 1, 1 }, new[] { coffee.count, coffee.state, tea.count, tea.state });
+		List<CBagItem> mine = MyInfo.Instance.MyBagItems;
+		GameEventManager.Instance.RequestMyBag(new UMyBag());
+		Until(() => MyInfo.Instance.MyBagItems != mine);
+		tea = MyInfo.Instance.MyBagItems[MyInfo.Instance.FindMyBagItem("deskTea")];
+		coffee = MyInfo.Instance.MyBagItems[MyInfo.Instance.FindMyBagItem("deskCoffee")];
+		Assert.Equal(new[] { 1, 0, 1, 1 }, new[] { coffee.count, coffee.state, tea.count, tea.state });
 
 		var errors = new Dictionary<int, string> { { 5, "物品已经装备了！" }, { 6, "物品已经卸下了" }, { 4, "物品数量不够" },
 			{ 3, "您不拥有此物品" }, { 7, "物品已经过期" }, { 8, "不需要使用此物品" } };

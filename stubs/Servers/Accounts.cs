@@ -61,6 +61,23 @@ namespace Servers {
 		}
 
 		/// <summary>
+		/// Equips (state 1) or takes off (0) an item worn rather than spent, whose count stays, and
+		/// gives that count; equipping takes off the others of its type (sameType: their names).
+		/// </summary>
+		public int Equip(string cname, int state, List<string> sameType) {
+			lock (bag) {
+				foreach (CBagItem item in bag) {
+					if (item.cname == cname) {
+						item.state = state;
+					} else if (state == 1 && sameType.Contains(item.cname)) {
+						item.state = 0;
+					}
+				}
+				return Add(cname, 0);
+			}
+		}
+
+		/// <summary>
 		/// CBag (CBagItem: cname, count, state).
 		/// </summary>
 		public byte[] Bag() {

@@ -164,8 +164,12 @@ namespace Servers {
 			case CmdType.U_USE_COMMODITY:
 				UUseCommodity use = new UUseCommodity(m.Str(1), m.Int(2), m.Int(3));
 				request = use;
-				// A use takes its count off the account; taking an item off (0) leaves the count.
-				int left = accounts.Of(peer.username).Add(use.cname, use.use_or_not == 1 ? -use.count : 0);
+				// An item equipped rather than spent (buy mode 0) is equipped (1) or taken off (0) and
+				// keeps its count; any other use takes its count off, taking an item off (0) leaves it.
+				string[] record = data.Records("commodity").Find(r => r[0] == use.cname);
+				int left = record != null && record[4] == "0"
+					? accounts.Of(peer.username).Equip(use.cname, use.use_or_not, data.Records("commodity").FindAll(r => r[1] == record[1]).ConvertAll(r => r[0]))
+					: accounts.Of(peer.username).Add(use.cname, use.use_or_not == 1 ? -use.count : 0);
 				Reply(peer, CmdType.S_USE_COMMODITY_RESULT, Ok().Str(2, use.cname).Int(3, use.use_or_not).Int(4, left));
 				Broadcast(CmdType.B_USE_COMMODITY, new MessageWriter().Str(1, peer.username).Str(2, use.cname).Int(3, use.use_or_not).Int(4, use.count), peer);
 				break;
