@@ -45,8 +45,12 @@ public class BillboardPanel : MonoBehaviour
 	}
 	private void OnDestroy()
 	{
-		BillboardPanel.instance = null;
-		BillboardPanel.hasInstance = false;
+		// A panel that replaced this one stays registered.
+		if (BillboardPanel.instance == this)
+		{
+			BillboardPanel.instance = null;
+			BillboardPanel.hasInstance = false;
+		}
 	}
 	private void Start()
 	{

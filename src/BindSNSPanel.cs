@@ -67,10 +67,14 @@ public class BindSNSPanel : BaseTempSingletonPanel {
 		Instance = this;
     }
 
-    void OnDestroy() {
+    protected override void OnDestroy() {
 		// instance keeps its stale reference, but Unity's null check treats a destroyed object as
-		// false, so Load and RefreshInterface still treat the panel as absent.
-		hasInstance = false;
+		// false, so Load and RefreshInterface still treat the panel as absent. A panel that
+		// replaced this one keeps the flag.
+		if (instance == this) {
+			hasInstance = false;
+		}
+		base.OnDestroy();
     }
 
 	/// <summary>

@@ -49,8 +49,11 @@ public class BuyPanel: BaseTempSingletonPanel {
         Instance = this;
     }
 
-    void OnDestroy() {
-        hasInstance = false;
+    protected override void OnDestroy() {
+        if(instance == this) {
+            hasInstance = false;
+        }
+        base.OnDestroy();
     }
 
     /// <summary>

@@ -555,8 +555,9 @@ public class FirstPersonGamePanel : BaseGamePanel
         }
         else
         {
+            // The target is taken in the card's own parent's space, where the tween moves it.
             CardLayout.TweenCard(curCard, curCard.transform.parent,
-                VectorHelper.SetV3Z(CardPool.Instance.transform.InverseTransformPoint(figures[toFigID].CardRespawnPosInWorld), 0));
+                VectorHelper.SetV3Z(curCard.transform.parent.InverseTransformPoint(figures[toFigID].CardRespawnPosInWorld), 0));
         }
     }
     public void PleaseHuanGong(float time)

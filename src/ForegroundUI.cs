@@ -149,7 +149,7 @@ public class ForegroundUI : MonoBehaviour {
 		return panel;
 	}
 	public void Clear(float time = 0) {
-		StartCoroutine(DelayClear(1));
+		StartCoroutine(DelayClear(time));
 	}
 	/// <summary>
 	/// After the delay, every component under respawnTra that has an Unload method gets it. Unused

@@ -36,8 +36,12 @@ public class GiftPanel : BaseTempSingletonPanel {
 	void Awake() {
 		Instance = this;
 	}
-	void OnDestroy() {
-		hasInstance = false;
+	protected override void OnDestroy() {
+		// A panel that replaced this one keeps the flag.
+		if(instance == this) {
+			hasInstance = false;
+		}
+		base.OnDestroy();
 	}
 	
 	static void Load() {

@@ -18,6 +18,8 @@ public class InGameEffect : MonoBehaviour
 
 	public Transform shakedCamera;
 	private UISpriteAnimation sprAnim;
+	private int shakes;				// shakes running now
+	private Vector3 shakeOrigin;	// where the shaken transform rested before the first of them
 	public GameObject tonghuashunPrefab;
 
 	// Use this for initialization
@@ -65,7 +67,8 @@ public class InGameEffect : MonoBehaviour
         {
             transform.localPosition = new Vector3(0f, -178f, -70f);
             sprAnim.loop = false;
-            gameObject.SetActive(false);
+            // A running shake hides the effect when it ends.
+            if (shakes == 0) { gameObject.SetActive(false); }
         }
     }
 
@@ -101,6 +104,8 @@ public class InGameEffect : MonoBehaviour
 		foreach (UIAnchor anchor in anchors) { anchor.enabled = false; }
 		// 记录原坐标
 		Vector3 oriPos = tran.localPosition;
+		// Only the first of overlapping shakes finds the transform at rest; the others take its origin.
+		if (shakes++ == 0) { shakeOrigin = oriPos; } else { oriPos = shakeOrigin; }
 		float t = 0f;
 		while (t < time)
 		{
@@ -112,10 +117,17 @@ public class InGameEffect : MonoBehaviour
 		}
 		// 重置坐标
 		tran.localPosition = oriPos;
+		// The last shake to end restores the anchors and hides the effect.
+		if (--shakes > 0) { yield break; }
 		// 恢复所有Anchor
 		foreach (UIAnchor anchor in anchors) { anchor.enabled = true; }
 		yield return new WaitForEndOfFrame();
-		// This also stops every coroutine on this object, including other shakes still running.
-		gameObject.SetActive(false);
+		if (shakes == 0) { gameObject.SetActive(false); }
+	}
+
+	void OnDisable()
+	{
+		// Going inactive stops every shake still running.
+		shakes = 0;
 	}
 }

@@ -6,10 +6,12 @@ public class LeftPanelTurn1 : MonoBehaviour
 	public UILabel LblGameTip;
 	public AnimatedLabel AnmLblAnnouncement;
 
-	private float _nextSwitchTime = Time.time;
+	private float _nextSwitchTime;
 
 	void Start()
 	{
+		// Read here: the engine's time can't be read while the component is constructed.
+		_nextSwitchTime = Time.time;
 		AnmLblAnnouncement.texts = CommonData.AnnouncementList.ToArray();
 		AnmLblAnnouncement.timePerPhase = 20;
 		AnmLblAnnouncement.RefreshNow(Random.Range(0, CommonData.AnnouncementList.Count));

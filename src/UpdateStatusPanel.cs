@@ -51,6 +51,7 @@ public class UpdateStatusPanel : BaseTempSingletonPanel
 
     private Texture2D mTex = null;
     private Material mMat = null;
+    private WWW www = null;
 
     void Awake()
     {
@@ -91,7 +92,7 @@ public class UpdateStatusPanel : BaseTempSingletonPanel
 
         string url = prefix + PhotoManager.Instance.curPhotoWWWAddr;
         Debug.LogWarning("url=" + url);
-        WWW www = new WWW(url);
+        www = new WWW(url);
         yield return www;
         mTex = www.texture;
         if (mTex != null)
@@ -143,7 +144,7 @@ public class UpdateStatusPanel : BaseTempSingletonPanel
             MyInfo.Instance.weibo.UpdateStatus(sStatus);
         }
         // Closes right after sending, without waiting for a result. Unload also stops the photo
-        // coroutine.
+        // coroutine; OnDestroy releases its loader.
         Unload();
     }
 
@@ -153,7 +154,7 @@ public class UpdateStatusPanel : BaseTempSingletonPanel
         base.Unload();
     }
 
-    void OnDestroy()
+    protected override void OnDestroy()
     {
         // Created at runtime, so it is not freed along with the GameObject.
         if(mMat!=null)
@@ -162,7 +163,13 @@ public class UpdateStatusPanel : BaseTempSingletonPanel
         if(mTex!=null)
             Destroy(mTex);
 
-        hasInstance = false;
+        // A loader stopped mid-load by Unload is released here.
+        if(www!=null)
+            www.Dispose();
+
+        if(instance == this)
+            hasInstance = false;
+        base.OnDestroy();
     }
 	
 	

@@ -55,9 +55,13 @@ public class UserInfoPanel : BaseTempSingletonPanel
 		// removes it.
 		HallEventManager.Instance.refreshMyInfo+=new HallEventManager.RefreshMyInfo(Refresh);
     }
-	void OnDestroy()
+	protected override void OnDestroy()
 	{
-		hasInstance=false;
+		if(instance == this)
+		{
+			hasInstance=false;
+		}
+		base.OnDestroy();
 		HallEventManager.Instance.refreshMyInfo-=new HallEventManager.RefreshMyInfo(Refresh);
 
 	}

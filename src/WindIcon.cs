@@ -72,6 +72,7 @@ public class WindIcon : MonoBehaviour
         {
             NGUITools.SetActive(windInfoTra.gameObject, false);
             frmNickname.Refresh(0, string.Empty);
+            lblLevel.text = string.Empty;
             lblChenghao.text = string.Empty;
             winRateLabel.text = string.Empty;
             escapeRateLabel.text = string.Empty;

@@ -87,6 +87,7 @@ public class CardRulesTests : SceneTest
     [InlineData("Ks Kc As Ac 2s 2c", false)]
     [InlineData("3s 3c 4s 5s 5c 5h", true)]
     [InlineData("As 2s 2c 3s 3c 5h", true)]
+    [InlineData("As 2s 3s 3c 5h 5h", true)]
     [InlineData("3s 3c 6s 6c 5h 5h", false)]
     [InlineData("3s 3c 5s 5c 5h 5h", true)]
     [InlineData("3s 4s 4c 6s 5h 5h", false)]

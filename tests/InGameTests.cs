@@ -449,6 +449,20 @@ public class InGameTests : SceneTest
 		Assert.Equal(at, cam.localPosition);
 		Assert.True(anchor.enabled);
 		Assert.InRange(early, 0.1f, 10f);
+
+		// a second bomb while the first still shakes: the first ends, the second shakes on
+		Push(CmdType.B_CHU_PAI, Msg().Int(1, 1).Msg(2, Pattern(8, "7c 7d 7h 7s")).Int(3, 19));
+		Until(() => cam.localPosition != at);
+		FrameLoop.Run(0.3f);
+		Push(CmdType.B_CHU_PAI, Msg().Int(1, 2).Msg(2, Pattern(8, "9c 9d 9h 9s")).Int(3, 18));
+		Until(() => P.frmNicknames[2].lblLeftPokerCount.text == "18");
+		FrameLoop.Run(0.3f);
+		Assert.True(fx.gameObject.active);
+		Assert.False(anchor.enabled);
+		FrameLoop.Run(0.5f);
+		Assert.Equal(at, cam.localPosition);
+		Assert.True(anchor.enabled);
+		Assert.False(fx.gameObject.active);
 	}
 
 	[Fact]

@@ -154,12 +154,39 @@ public class ProtoTests : SceneTest
 	}
 
 	[Fact]
-	public void RegisterResultToString()
+	public void ParsersReadEachFieldAsItIsWritten()
+	{
+		byte[] buf = Cat(ProtoBasic.EncoderBody(1, 3), ProtoBasic.EncoderBody(9, new byte[] { 0x08, 0x07 }));
+		Assert.Equal(3, Proto.FenmeTo.DailyLoginReward.ParseFrom(buf, 0, buf.Length).DayCount);
+
+		buf = Cat(ProtoBasic.EncoderBody(1, 0), ProtoBasic.EncoderBody(2, ProtoBasic.EncoderBody(2, 5000000000L)));
+		var back = Proto.GUCmd.SBackToTableResult.ParseFrom(buf, 0, buf.Length);
+		Assert.True(back.has_table);
+		Assert.Equal(5000000000L, back.table.table_id);
+
+		buf = Cat(ProtoBasic.EncoderBody(2, 11142), ProtoBasic.EncoderBody(1, "127.0.0.1"));
+		Assert.Equal("127.0.0.1", Proto.FenmeTo.SChatServerAddr.ParseFrom(buf, 0, buf.Length).addr);
+
+		long ms = 1700000000123L;
+		buf = new Mail("m1", "a", "b", "t", 0, ms).GetData();
+		Assert.Equal(ms, Mail.ParseFrom(buf, 0, buf.Length).time);
+		buf = Cat(ProtoBasic.EncoderBody(10, ms), ProtoBasic.EncoderBody(11, ms + 1), ProtoBasic.EncoderBody(12, ms + 2));
+		Trade trade = Trade.ParseFrom(buf, 0, buf.Length);
+		Assert.Equal(new[] { ms, ms + 1, ms + 2 }, new[] { trade.created_time, trade.pay_time, trade.closed_time });
+	}
+
+	[Fact]
+	public void ToStringWithAndWithoutOptionalFields()
 	{
 		byte[] buf = Cat(ProtoBasic.EncoderBody(1, 0), ProtoBasic.EncoderBody(2, 42L));
 		Assert.Equal("SRegisterResult:result=0user id=42", Proto.PUCmd.SRegisterResult.ParseFrom(buf, 0, buf.Length).ToString());
 		buf = ProtoBasic.EncoderBody(1, 5);
 		Assert.Equal("SRegisterResult:result=5", Proto.PUCmd.SRegisterResult.ParseFrom(buf, 0, buf.Length).ToString());
+
+		buf = ProtoBasic.EncoderBody(1, 2);
+		Assert.StartsWith("BEscape:seat=2player=compensation=", Proto.GUCmd.BEscape.ParseFrom(buf, 0, buf.Length).ToString());
+		buf = ProtoBasic.EncoderBody(1, "li");
+		Assert.EndsWith("table=", Proto.GUCmd.BRoundEnd.ParseFrom(buf, 0, buf.Length).ToString());
 	}
 
 	[Fact]

@@ -44,7 +44,7 @@ public class StartTests : SceneTest
 	}
 
 	[Fact]
-	public void ShowPanelPlacesCopyUnderRespawnAndClearUnloadsAfterOneSecond()
+	public void ShowPanelPlacesCopyUnderRespawnAndClearUnloadsAfterTheGivenDelay()
 	{
 		StartGame();
 		GameObject prefab = Resources.NewPrefab("Prefabs/ForegroundUI/Panel-Test");
@@ -61,11 +61,16 @@ public class StartTests : SceneTest
 		Assert.Equal(1, a.GetComponent<TestPanel>().awakes);
 		Assert.Equal(0, prefab.GetComponent<TestPanel>().awakes);
 
-		ForegroundUI.Instance.Clear();
+		ForegroundUI.Instance.Clear(1);
 		FrameLoop.Run(0.9f, 0.1f);
 		Assert.True(a && b);
 		FrameLoop.Run(0.2f, 0.1f);
 		Assert.False(a || b);
 		Assert.True(prefab);
+
+		GameObject c = ForegroundUI.Instance.ShowPanel(prefab);
+		ForegroundUI.Instance.Clear();
+		FrameLoop.Run(0.2f, 0.1f);
+		Assert.False(c);
 	}
 }

@@ -312,6 +312,10 @@ namespace Guandan
             bool checkA = pokers[0].NumType == PokerNumType.P2 && pokers[1].NumType == PokerNumType.P3 && pokers[2].NumType == PokerNumType.PA && pokers[3].NumType == PokerNumType.PA;
             if (checkA)
                 return true;
+            // A 2 3 3 sorts as 2 3 3 A.
+            bool checkA2 = pokers[0].NumType == PokerNumType.P2 && pokers[1].NumType == PokerNumType.P3 && pokers[2].NumType == PokerNumType.P3 && pokers[3].NumType == PokerNumType.PA;
+            if (checkA2)
+                return true;
             bool checkB = pokers[0].NumType + 1 == pokers[1].NumType && pokers[1].NumType + 1 == pokers[2].NumType && pokers[2].NumType == pokers[3].NumType;
 
             bool checkC = pokers[0].NumType == pokers[1].NumType && pokers[1].NumType + 1 == pokers[2].NumType && pokers[2].NumType + 1 == pokers[3].NumType;

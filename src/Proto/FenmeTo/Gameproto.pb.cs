@@ -885,9 +885,8 @@ namespace Proto.FenmeTo {
                         Debug.LogError("error");
                     }
                     break;
-                // Unlike the other parsers, an unknown field number does not end the loop here.
                 default:
-                    break;
+                    return instance;
                 }
             }
 

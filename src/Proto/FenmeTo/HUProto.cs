@@ -431,6 +431,13 @@ namespace Proto.FenmeTo
                         }
                         break;
                     case 2:
+                        // Not kept, but its value is stepped over so the next header is read.
+                        int skip_leng = ProtoBasic.GetVarintDataLeng(buf, pos);
+                        if (wire_type == WireType.Length_delimited)
+                        {
+                            skip_leng += ProtoBasic.GetInt(buf, pos);
+                        }
+                        pos += skip_leng;
                         break;
                     default:
                         return ret;

@@ -222,7 +222,7 @@ namespace Proto.GUCmd
 						}
 						break;
 					case 2:
-						if (wireType == WireType.Varint)
+						if (wireType == WireType.Length_delimited)
 						{
                             int intLen = ProtoBasic.GetVarintDataLeng(buf, len_field_read);
                             int submsg_length = ProtoBasic.GetInt(buf,len_field_read);

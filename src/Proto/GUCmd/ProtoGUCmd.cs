@@ -371,7 +371,7 @@ public class BEscape{
 	public override string ToString(){
 		StringBuilder sb = new StringBuilder("BEscape:");
 		sb.Append("seat" + "=" + seat);
-		sb.Append("player" + "=" + player.ToString());
+		sb.Append("player" + "=" + player);
 		sb.Append("compensation" + "=" + compensation);
 		sb.Append("card_used" + "=" + card_used);
 		return sb.ToString();
@@ -761,7 +761,7 @@ public class BRoundEnd{
 		sb.Append("team1_host" + "=" + next_team1_host);
 		sb.Append("team2_host" + "=" + next_team2_host);
 		sb.Append("host team" + "=" + host_team);
-		sb.Append("table" + "=" + table.ToString());
+		sb.Append("table" + "=" + table);
 		return sb.ToString();
 	}
 }

@@ -208,7 +208,7 @@ unity.Debug.LogError("error");
 					if (wireType == WireType.Varint)
 					{
 						int vLen = ProtoBasic.GetVarintDataLeng(buf, off);
-						int iValue = ProtoBasic.GetInt(buf, off);
+						long iValue = ProtoBasic.GetLong(buf, off);
 						off += vLen;
 						trade.created_time = iValue;
 					}
@@ -221,7 +221,7 @@ unity.Debug.LogError("error");
 					if (wireType == WireType.Varint)
 					{
 						int vLen = ProtoBasic.GetVarintDataLeng(buf, off);
-						int iValue = ProtoBasic.GetInt(buf, off);
+						long iValue = ProtoBasic.GetLong(buf, off);
 						off += vLen;
 						trade.pay_time = iValue;
 						trade.has_pay_time = true;
@@ -236,7 +236,7 @@ unity.Debug.LogError("error");
 					if (wireType == WireType.Varint)
 					{
 						int vLen = ProtoBasic.GetVarintDataLeng(buf, off);
-						int iValue = ProtoBasic.GetInt(buf, off);
+						long iValue = ProtoBasic.GetLong(buf, off);
 						off += vLen;
 						trade.closed_time = iValue;
 						trade.has_closed_time = true;
@@ -869,7 +869,7 @@ unity.Debug.LogError("error");
 					if (wireType == WireType.Varint)
 					{
 						int vLen = ProtoBasic.GetVarintDataLeng(buf, off);
-						int iValue = ProtoBasic.GetInt(buf, off);
+						long iValue = ProtoBasic.GetLong(buf, off);
 						off += vLen;
 						mail.time = iValue;
 					}
