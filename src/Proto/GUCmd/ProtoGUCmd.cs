@@ -35,7 +35,7 @@ public class SChuPaiKey{
 					// takes two bytes, so the string starts two bytes later and ends 300 bytes
 					// after that.
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int length = (int)ProtoBasic.GetInt(buf,msgStart);
+					int length = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.key = ProtoBasic.GetString(buf,msgStart,length);
 					// Moving past the string bytes puts msgStart on the next field header.
@@ -50,7 +50,7 @@ public class SChuPaiKey{
 					// For a varint field, lengthSize is the byte count of the value itself, not of
 					// a prefix. For example, 5 fits in one byte, while 200 takes two.
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_left_time = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_left_time = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.left_time = val_left_time;
 				} else {
@@ -61,7 +61,7 @@ public class SChuPaiKey{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_must_chupai = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_must_chupai = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.must_chupai = val_must_chupai;
 				} else {
@@ -107,7 +107,7 @@ public class BChuPaiKeyOwner{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_seat = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_seat = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.seat = val_seat;
 				} else {
@@ -118,7 +118,7 @@ public class BChuPaiKeyOwner{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_left_time = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_left_time = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.left_time = val_left_time;
 				} else {
@@ -164,7 +164,7 @@ public class SChuPaiResult{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_result = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_result = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.result = val_result;
 				} else {
@@ -175,7 +175,7 @@ public class SChuPaiResult{
 				if(wireType == WireType.Length_delimited){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int length = (int)ProtoBasic.GetInt(buf,msgStart);
+					int length = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					// The nested pattern is parsed only within its own length, so it cannot read
 					// into field 3 that follows.
@@ -191,7 +191,7 @@ public class SChuPaiResult{
 				case 3:
 				if(wireType == WireType.Length_delimited){
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int length = (int)ProtoBasic.GetInt(buf,msgStart);
+					int length = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					
 					// Field 3 is a packed run of bytes, and each byte becomes one element. A
@@ -250,7 +250,7 @@ public class BChuPai{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_seat = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_seat = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.seat = val_seat;
 				} else {
@@ -261,7 +261,7 @@ public class BChuPai{
 				if(wireType == WireType.Length_delimited){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int length = (int)ProtoBasic.GetInt(buf,msgStart);
+					int length = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.pattern = CPokerPattern.ParseFrom(buf,msgStart,length);
 					msg.has_pattern = true;
@@ -274,7 +274,7 @@ public class BChuPai{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_left_poker_num = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_left_poker_num = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.left_poker_num = val_left_poker_num;
 				} else {
@@ -319,7 +319,7 @@ public class BEscape{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_seat = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_seat = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.seat = val_seat;
 				} else {
@@ -330,7 +330,7 @@ public class BEscape{
 				if(wireType == WireType.Length_delimited){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int length = (int)ProtoBasic.GetInt(buf,msgStart);
+					int length = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					// The user record is parsed only within its own length, so compensation and
 					// card_used are read from the bytes after it.
@@ -344,7 +344,7 @@ public class BEscape{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_compensation = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_compensation = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.compensation = val_compensation;
 				} else {
@@ -355,7 +355,7 @@ public class BEscape{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_card_used = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_card_used = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.card_used = val_card_used;
 				} else {
@@ -432,7 +432,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Length_delimited){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int length = (int)ProtoBasic.GetInt(buf,msgStart);
+					int length = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.username1 = ProtoBasic.GetString(buf,msgStart,length);
 					msgStart += length;
@@ -444,7 +444,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Length_delimited){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int length = (int)ProtoBasic.GetInt(buf,msgStart);
+					int length = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.username2 = ProtoBasic.GetString(buf,msgStart,length);
 					msgStart += length;
@@ -456,7 +456,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Length_delimited){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int length = (int)ProtoBasic.GetInt(buf,msgStart);
+					int length = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.username3 = ProtoBasic.GetString(buf,msgStart,length);
 					msgStart += length;
@@ -468,7 +468,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Length_delimited){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int length = (int)ProtoBasic.GetInt(buf,msgStart);
+					int length = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.username4 = ProtoBasic.GetString(buf,msgStart,length);
 					msgStart += length;
@@ -480,7 +480,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_next_team1_host = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_next_team1_host = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					// The cast keeps any number, including one that PokerNumType does not define.
 					// No check is made, and ToString then prints the bare number.
@@ -493,7 +493,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_next_team2_host = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_next_team2_host = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.next_team2_host = (PokerNumType)val_next_team2_host;
 				} else {
@@ -504,7 +504,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_host_team = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_host_team = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.host_team = val_host_team;
 				} else {
@@ -515,7 +515,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_score1 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_score1 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.score1 = val_score1;
 				} else {
@@ -526,7 +526,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_score2 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_score2 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.score2 = val_score2;
 				} else {
@@ -537,7 +537,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_score3 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_score3 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.score3 = val_score3;
 				} else {
@@ -548,7 +548,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_score4 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_score4 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.score4 = val_score4;
 				} else {
@@ -559,7 +559,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_money1 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_money1 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.money1 = val_money1;
 				} else {
@@ -570,7 +570,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_money2 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_money2 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.money2 = val_money2;
 				} else {
@@ -581,7 +581,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_money3 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_money3 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.money3 = val_money3;
 				} else {
@@ -592,7 +592,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_money4 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_money4 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.money4 = val_money4;
 				} else {
@@ -603,7 +603,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_score_without_card1 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_score_without_card1 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					// The flag is set only when the field arrives with the varint wire type. A
 					// mismatch leaves both the flag and the value at false and 0.
@@ -617,7 +617,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_score_without_card2 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_score_without_card2 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.has_score_without_card2 = true;
 					msg.score_without_card2 = val_score_without_card2;
@@ -629,7 +629,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_score_without_card3 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_score_without_card3 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.has_score_without_card3 = true;
 					msg.score_without_card3 = val_score_without_card3;
@@ -641,7 +641,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_score_without_card4 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_score_without_card4 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.has_score_without_card4 = true;
 					msg.score_without_card4 = val_score_without_card4;
@@ -653,7 +653,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_money_without_card1 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_money_without_card1 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.has_money_without_card1 = true;
 					msg.money_without_card1 = val_money_without_card1;
@@ -665,7 +665,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_money_without_card2 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_money_without_card2 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.has_money_without_card2 = true;
 					msg.money_without_card2 = val_money_without_card2;
@@ -677,7 +677,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_money_without_card3 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_money_without_card3 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.has_money_without_card3 = true;
 					msg.money_without_card3 = val_money_without_card3;
@@ -689,7 +689,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_money_without_card4 = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_money_without_card4 = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.has_money_without_card4 = true;
 					msg.money_without_card4 = val_money_without_card4;
@@ -701,7 +701,7 @@ public class BRoundEnd{
 				if(wireType == WireType.Length_delimited){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int length = (int)ProtoBasic.GetInt(buf,msgStart);
+					int length = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					// table stays null when field 24 is absent. Unlike SMatchResult, there is no
 					// has_ flag to test for this.
@@ -787,7 +787,7 @@ public class SHostInfo{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_team1_host = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_team1_host = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.team1_host = (PokerNumType)val_team1_host;
 				} else {
@@ -798,7 +798,7 @@ public class SHostInfo{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_team2_host = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_team2_host = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.team2_host = (PokerNumType)val_team2_host;
 				} else {
@@ -809,7 +809,7 @@ public class SHostInfo{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_host_team = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_host_team = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.host_team = val_host_team;
 				} else {
@@ -845,7 +845,7 @@ public class SMatchResult{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_result = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_result = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.result = val_result;
 				} else {
@@ -856,7 +856,7 @@ public class SMatchResult{
 				if(wireType == WireType.Length_delimited){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int length = (int)ProtoBasic.GetInt(buf,msgStart);
+					int length = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.table = CTable.ParseFrom(buf,msgStart,length);
 					msg.has_table = true;
@@ -892,7 +892,7 @@ public class BMatchInfo{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_playercount = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_playercount = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.playercount = val_playercount;
 				} else {
@@ -925,7 +925,7 @@ public class SCancelMatchResult{
 				if(wireType == WireType.Varint){
 					
 					int lengthSize = ProtoBasic.GetVarintDataLeng(buf,msgStart);
-					int val_result = (int)ProtoBasic.GetInt(buf,msgStart);
+					int val_result = ProtoBasic.GetInt(buf,msgStart);
 					msgStart += lengthSize;
 					msg.result = val_result;
 				} else {
