@@ -330,7 +330,7 @@ namespace Proto.GUCmd
                 addr += header_length;
                 switch (field_num)
                 {
-                case (int)0x01://timestamp 时间戳
+                case 0x01://timestamp 时间戳
                     {
                         if (wire_type == WireType.Varint)
                         {
