@@ -144,7 +144,7 @@ namespace Proto.FenmeTo
 
 				switch (field_num)
 				{
-				case (int)0x01://房间的信息
+				case 0x01://房间的信息
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -168,7 +168,7 @@ namespace Proto.FenmeTo
 						}
 					} break;
 
-				case (int)0x02://用户的商品信息
+				case 0x02://用户的商品信息
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -187,7 +187,7 @@ namespace Proto.FenmeTo
 						}
 					} break;
 
-				case (int)0x03://gift的信息
+				case 0x03://gift的信息
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -207,7 +207,7 @@ namespace Proto.FenmeTo
 						}
 					} break;
 
-				case (int)0x04://聊天服务器地址
+				case 0x04://聊天服务器地址
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -226,7 +226,7 @@ namespace Proto.FenmeTo
 						}
 					} break;
 
-				case (int)0x05://我的背包
+				case 0x05://我的背包
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -246,7 +246,7 @@ namespace Proto.FenmeTo
 							Debug.LogError("error");
 						}
 					} break;
-				case (int)0x06:
+				case 0x06:
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -264,7 +264,7 @@ namespace Proto.FenmeTo
 							Debug.LogError("error");
 						}
 					} break;
-				case (int)0x07:
+				case 0x07:
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -282,7 +282,7 @@ namespace Proto.FenmeTo
 							Debug.LogError("error");
 						}
 					} break;
-				case (int)0x08:
+				case 0x08:
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -299,7 +299,7 @@ namespace Proto.FenmeTo
 							Debug.LogError("error");
 						}
 					} break;
-				case (int)0x09:
+				case 0x09:
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -317,7 +317,7 @@ namespace Proto.FenmeTo
 							Debug.LogError("error");
 						}
 					} break;
-				case (int)0x0a:
+				case 0x0a:
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -334,7 +334,7 @@ namespace Proto.FenmeTo
 							Debug.LogError("error");
 						}
 					} break;
-				case (int)0x0b:
+				case 0x0b:
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -350,7 +350,7 @@ namespace Proto.FenmeTo
 							Debug.LogError("error");
 						}
 					} break;
-				case (int)0x0c:
+				case 0x0c:
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -368,7 +368,7 @@ namespace Proto.FenmeTo
 							Debug.LogError("error");
 						}
 					} break;
-				case (int)0x0d:
+				case 0x0d:
 					{
 						// Field 13 is the only plain varint in this message and is read as an int.
 						if (wire_type == WireType.Varint)
@@ -386,7 +386,7 @@ namespace Proto.FenmeTo
 							Debug.LogError("error");
 						}
 					} break;
-				case (int)0x0e:
+				case 0x0e:
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -406,7 +406,7 @@ namespace Proto.FenmeTo
 					}
 					break;
 
-				case (int)0x0f:
+				case 0x0f:
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
@@ -509,7 +509,7 @@ namespace Proto.FenmeTo
 
 				switch (field_num)
 				{
-				case (int)0x01://room_id
+				case 0x01://room_id
 					{
 						if (wire_type == WireType.Varint)
 						{
@@ -525,7 +525,7 @@ namespace Proto.FenmeTo
 						}
 					} break;
 
-				case (int)0x02://game_server_addr
+				case 0x02://game_server_addr
 					{
 						if (wire_type == WireType.Length_delimited)
 						{
