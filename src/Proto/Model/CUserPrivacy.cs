@@ -682,9 +682,9 @@ namespace Proto.Model
 
                                 // Here the varint is the value itself, not a length, so off
                                 // advances only by dataLen.
-                                int leng = ProtoBasic.GetInt(buf, off);
+                                int data = ProtoBasic.GetInt(buf, off);
                                 off += dataLen;
-                                g.count = leng;
+                                g.count = data;
                                 g.has_count = true;
 
 
@@ -703,9 +703,9 @@ namespace Proto.Model
                             {
                                 int dataLen = ProtoBasic.GetVarintDataLeng(buf, off);
 
-                                int leng = ProtoBasic.GetInt(buf, off);
+                                int data = ProtoBasic.GetInt(buf, off);
                                 off += dataLen;
-                                g.state = leng;
+                                g.state = data;
                                 g.has_state = true;
 
 
