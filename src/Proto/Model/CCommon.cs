@@ -1146,8 +1146,6 @@ namespace Proto.Model
                         // from the first of those 8 bytes.
                         if (wType == WireType.Bit64)
                         {
-                            int dataLeng = ProtoBasic.GetVarintDataLeng(buf, readPos);
-                            int rawValue = ProtoBasic.GetInt(buf, readPos);
                             // The value is read at the start of the 8 bytes, before readPos moves.
                             retObj.price = ProtoBasic.GetDouble(buf, readPos);
                             readPos += 8;
