@@ -504,10 +504,10 @@ namespace Proto.FenmeTo {
                 case 3: //int32 source_type
                     if (wiretype == WireType.Varint) {
                         int varintLength = ProtoBasic.GetVarintDataLeng(buf, position);
-                        int result = ProtoBasic.GetInt(buf, position);
+                        int data = ProtoBasic.GetInt(buf, position);
                         position += varintLength;
                         instance.has_source_type = true;
-                        instance.source_type = result;
+                        instance.source_type = data;
                     } else {
                         Debug.LogError("error");
                     }
@@ -526,10 +526,10 @@ namespace Proto.FenmeTo {
                 case 5: //int32 target_type
                     if (wiretype == WireType.Varint) {
                         int varintLength = ProtoBasic.GetVarintDataLeng(buf, position);
-                        int result = ProtoBasic.GetInt(buf, position);
+                        int data = ProtoBasic.GetInt(buf, position);
                         position += varintLength;
                         instance.has_target_type = true;
-                        instance.target_type = result;
+                        instance.target_type = data;
                     } else {
                         Debug.LogError("error");
                     }
