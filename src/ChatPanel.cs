@@ -426,9 +426,9 @@ public class ChatPanel : MonoBehaviour
 	/// <summary>
 	/// The argument is used as a wind ID, which PopupAudioCloud converts.
 	/// </summary>
-	public static void PopupAudioCloudInterface(int figID, AudioClip clip)
+	public static void PopupAudioCloudInterface(int windID, AudioClip clip)
 	{
-		if (Instance) Instance.PopupAudioCloud(figID, clip);
+		if (Instance) Instance.PopupAudioCloud(windID, clip);
 	}
 	void PopupAudioCloud(int windID, AudioClip clip)
 	{
