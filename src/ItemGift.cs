@@ -59,14 +59,14 @@ public class ItemGift : MonoBehaviour {
 	public static ItemGift PopAGoldEgg(long money) {
 		float bigness = Mathf.Log10(money*3);
 		Commodity gold = Commodity.GetCommodityByName("GoldEgg");
-		ItemGift itemGift = ItemGift.PopAItemGift(Vector3.zero, -200, gold, GiftPanel.Instance.transform, new Vector2(-360, 200), 0.3f + bigness*0.3f);
+		ItemGift itemGift = ItemGift.PopAItemGift(Vector3.zero, -200, gold, GiftPanel.Instance.transform, MY_FIGURE_POS, 0.3f + bigness*0.3f);
 		itemGift.addMoney = money;
 		return itemGift;
 	}
 	public static ItemGift PopAYinpiao(long cash) {
 		float bigness = Mathf.Log10(cash*3);
 		Commodity yinPiao = Commodity.GetCommodityByName("Yinpiao");
-		ItemGift itemGift = ItemGift.PopAItemGift(Vector3.zero, -200, yinPiao, GiftPanel.Instance.transform, new Vector2(-360, 200), 0.8f + bigness*0.8f);
+		ItemGift itemGift = ItemGift.PopAItemGift(Vector3.zero, -200, yinPiao, GiftPanel.Instance.transform, MY_FIGURE_POS, 0.8f + bigness*0.8f);
 		itemGift.addCash = cash;
 		return itemGift;
 	}
@@ -120,7 +120,7 @@ public class ItemGift : MonoBehaviour {
             int count = Mathf.RoundToInt(gift.money / magn);
             itemgftcmdt = Commodity.GetCommodityByName("GoldEgg");
             for(int i = 0; i < count; i++) {
-                ItemGift itmgft = ItemGift.PopAItemGift(pos, -200, itemgftcmdt, GiftPanel.Instance.transform, new Vector2(-360, 200), 0.3f + bgness*0.3f);
+                ItemGift itmgft = ItemGift.PopAItemGift(pos, -200, itemgftcmdt, GiftPanel.Instance.transform, MY_FIGURE_POS, 0.3f + bgness*0.3f);
                 // The integer differences add up to exactly the total. 7 splits into 2 eggs of 3
                 // and 4.
                 itmgft.addMoney = gift.money * (i + 1) / count - gift.money * i / count;
@@ -132,7 +132,7 @@ public class ItemGift : MonoBehaviour {
             int count = Mathf.RoundToInt(gift.exp / magn);
             itemgftcmdt = Commodity.GetCommodityByName("ExpCoin");
             for(int i = 0; i < count; i++) {
-                ItemGift itmgft = ItemGift.PopAItemGift(pos, -200, itemgftcmdt, GiftPanel.Instance.transform, new Vector2(-360, 200), 0.3f + bgness*0.3f);
+                ItemGift itmgft = ItemGift.PopAItemGift(pos, -200, itemgftcmdt, GiftPanel.Instance.transform, MY_FIGURE_POS, 0.3f + bgness*0.3f);
                 itmgft.addExp = gift.exp * (i + 1) / count - gift.exp * i / count;
             }
         }
@@ -142,7 +142,7 @@ public class ItemGift : MonoBehaviour {
             int count = Mathf.RoundToInt(gift.second_money / magn);
             itemgftcmdt = Commodity.GetCommodityByName("Yinpiao");
             for(int i = 0; i < count; i++) {
-                ItemGift itmgft = ItemGift.PopAItemGift(pos, -200, itemgftcmdt, GiftPanel.Instance.transform, new Vector2(-360, 200), 0.8f + bgness*0.8f);
+                ItemGift itmgft = ItemGift.PopAItemGift(pos, -200, itemgftcmdt, GiftPanel.Instance.transform, MY_FIGURE_POS, 0.8f + bgness*0.8f);
                 itmgft.addCash = gift.second_money * (i + 1) / count - gift.second_money * i / count;
             }
         }
