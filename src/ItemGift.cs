@@ -155,7 +155,7 @@ public class ItemGift : MonoBehaviour {
 		}
 		hasTouched = true;
 		AudioManager.PlayOneShot(AudioManager.Instance.捡东西);
-		TweenPosition.Begin(gameObject, 0.3f, (Vector3) tarMovePos, UITweener.Method.EaseIn);
+		TweenPosition.Begin(gameObject, 0.3f, tarMovePos, UITweener.Method.EaseIn);
 		TweenScale.Begin(gameObject, 0.3f, Vector3.zero, UITweener.Method.EaseIn);
 		if (addMoney > 0) {
 			MyInfo.Instance.money += addMoney;
