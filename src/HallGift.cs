@@ -20,8 +20,7 @@ public class HallGift : MonoBehaviour {
 		Destroy(collider);
 		AudioManager.PlayOneShot(AudioManager.Instance.礼物炸开);
         ItemGift.PopGiftPacks(gift, transform.localPosition);
-        string str = "恭喜获得" + (gift.has_gift_name ? gift.gift_name : "神秘礼包") + "，快去背包看看多了什么吧";
-		Toast.CreateToast(str);
+		Toast.CreateToast("恭喜获得" + (gift.has_gift_name ? gift.gift_name : "神秘礼包") + "，快去背包看看多了什么吧");
 		Destroy(gameObject);
 	}
 }
