@@ -234,7 +234,7 @@ public abstract class GameEventManager : IGameEventRequest, IGameEventResponse {
 			}
 			Commodity com = Commodity.totalDict[result.cname];
 
-            if (com.buy_mode == 1) {
+            if (com.buy_mode == Commodity.BuyMode.MULTIPLE) {
 				MyInfo.Instance.UsedItem(result.cname, result.left_count);
 				if (com.CanUseInStore) {
 					HallEventManager.Instance.RequestUserInfo(new Proto.FenmeTo.UUserInfo(Username, Proto.FenmeTo.UUserInfo.ATTR_ALL_INFO));
