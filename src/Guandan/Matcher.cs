@@ -46,7 +46,7 @@ namespace Guandan
                 return false;
             foreach (var p in pokerList)
             {
-                if (p.IsJoker == true)
+                if (p.IsJoker)
                     return false;
             }
 
@@ -112,7 +112,7 @@ namespace Guandan
 
             foreach (var p in pokerList)
             {
-                if (p.IsJoker == true)
+                if (p.IsJoker)
                     return false;
             }
 
@@ -148,7 +148,7 @@ namespace Guandan
                 return false;
             foreach (var p in pokerList)
             {
-                if (p.IsJoker == true)
+                if (p.IsJoker)
                     return false;
             }
             int count = GetHeartHostCardCount(pokers, host);
@@ -226,7 +226,7 @@ namespace Guandan
 
             foreach (var p in pokerList)
             {
-                if (p.IsJoker == true)
+                if (p.IsJoker)
                     return false;
             }
 
