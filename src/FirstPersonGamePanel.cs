@@ -898,9 +898,9 @@ public class FirstPersonGamePanel : BaseGamePanel
 
     void OnLichengyilieBtnClick()
     {
-        var s = PokerLogic.Instance.ParseToPattern(Poker.GetPokerListFromProto(myCardLayout.ChosenCards));
+        var pattern = PokerLogic.Instance.ParseToPattern(Poker.GetPokerListFromProto(myCardLayout.ChosenCards));
         // These three pattern types are passed 0, and any other selection is passed -1.
-        if (s is AAAA || s is SuperABCDE ||  s is XXDD)
+        if (pattern is AAAA || pattern is SuperABCDE ||  pattern is XXDD)
         {
             myCardLayout.Lichengyilie(0);
         }
