@@ -934,12 +934,12 @@ public class FirstPersonGamePanel : BaseGamePanel
     {
         NGUITools.SetActive(btnVerticality.gameObject, true);
         NGUITools.SetActive(btnMatrix.gameObject, false);
-        UIButton b1 = btnLichengyilie.GetComponent<UIButton>();
-        b1.isEnabled = false;
-        b1.tweenTarget.GetComponent<UISprite>().color = new Color(0.5f, 0.5f, 0.5f, 1);
-        UIButton b2 = btnHuifulipai.GetComponent<UIButton>();
-        b2.isEnabled = false;
-        b2.tweenTarget.GetComponent<UISprite>().color = new Color(0.5f, 0.5f, 0.5f, 1);
+        UIButton lichengyilieButton = btnLichengyilie.GetComponent<UIButton>();
+        lichengyilieButton.isEnabled = false;
+        lichengyilieButton.tweenTarget.GetComponent<UISprite>().color = new Color(0.5f, 0.5f, 0.5f, 1);
+        UIButton huifulipaiButton = btnHuifulipai.GetComponent<UIButton>();
+        huifulipaiButton.isEnabled = false;
+        huifulipaiButton.tweenTarget.GetComponent<UISprite>().color = new Color(0.5f, 0.5f, 0.5f, 1);
         myCardLayout.MatrixLipai();
         myCardLayout.Evolve();
     }
@@ -947,10 +947,10 @@ public class FirstPersonGamePanel : BaseGamePanel
     {
         NGUITools.SetActive(btnMatrix.gameObject, true);
         NGUITools.SetActive(btnVerticality.gameObject, false);
-        UIButton b1 = btnLichengyilie.GetComponent<UIButton>();
-        b1.isEnabled = true;
-        UIButton b2 = btnHuifulipai.GetComponent<UIButton>();
-        b2.isEnabled = true;
+        UIButton lichengyilieButton = btnLichengyilie.GetComponent<UIButton>();
+        lichengyilieButton.isEnabled = true;
+        UIButton huifulipaiButton = btnHuifulipai.GetComponent<UIButton>();
+        huifulipaiButton.isEnabled = true;
         myCardLayout.VerticalityLipai();
         myCardLayout.Evolve();
     }
