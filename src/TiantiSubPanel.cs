@@ -67,7 +67,7 @@ public class TiantiSubPanel : InsideRoomSubPanel
         // Row step spreads the rows evenly from the top template down to the bottom one. For
         // example, top y 100, bottom y -100 and 11 names give a step of -20. howManyNames must be
         // at least 2, or this divides by zero.
-        Vector3 hmmm = new Vector3(0, (bottomScoreLabel.transform.localPosition.y - topNameLabel.transform.localPosition.y)
+        Vector3 rowStep = new Vector3(0, (bottomScoreLabel.transform.localPosition.y - topNameLabel.transform.localPosition.y)
             / (howManyNames - 1), 0);
 
         lblLeaderboardNames = new UILabel[howManyNames];
@@ -75,29 +75,29 @@ public class TiantiSubPanel : InsideRoomSubPanel
 
         for (int i = 0; i < howManyNames; i++)
         {
-            GameObject go2;
+            GameObject go;
 
-            go2 = Instantiate(topRankLabel) as GameObject;
-            go2.name = topRankLabel.name + " " + i;
-            go2.transform.parent = topRankLabel.transform.parent;
-            go2.transform.localPosition = rankPos + hmmm * i;
-            UILabel lblrankpit = go2.GetComponent<UILabel>();
-            lblrankpit.MakePixelPerfect();
+            go = Instantiate(topRankLabel) as GameObject;
+            go.name = topRankLabel.name + " " + i;
+            go.transform.parent = topRankLabel.transform.parent;
+            go.transform.localPosition = rankPos + rowStep * i;
+            UILabel lblRank = go.GetComponent<UILabel>();
+            lblRank.MakePixelPerfect();
             // Rank numbers are fixed (1 to N) and are never updated, so they are not kept.
-            lblrankpit.text = string.Empty + (i + 1);
+            lblRank.text = string.Empty + (i + 1);
 
-            go2 = Instantiate(topNameLabel) as GameObject;
-            go2.name = topNameLabel.name + " " + i;
-            go2.transform.parent = topNameLabel.transform.parent;
-            go2.transform.localPosition = namePos + hmmm * i;
-            lblLeaderboardNames[i] = go2.GetComponent<UILabel>();
+            go = Instantiate(topNameLabel) as GameObject;
+            go.name = topNameLabel.name + " " + i;
+            go.transform.parent = topNameLabel.transform.parent;
+            go.transform.localPosition = namePos + rowStep * i;
+            lblLeaderboardNames[i] = go.GetComponent<UILabel>();
             lblLeaderboardNames[i].MakePixelPerfect();
 
-            go2 = Instantiate(bottomScoreLabel) as GameObject;
-            go2.name = bottomScoreLabel.name + " " + i;
-            go2.transform.parent = bottomScoreLabel.transform.parent;
-            go2.transform.localPosition = scorePos + hmmm * i;
-            lblLeaderboardScores[i] = go2.GetComponent<UILabel>();
+            go = Instantiate(bottomScoreLabel) as GameObject;
+            go.name = bottomScoreLabel.name + " " + i;
+            go.transform.parent = bottomScoreLabel.transform.parent;
+            go.transform.localPosition = scorePos + rowStep * i;
+            lblLeaderboardScores[i] = go.GetComponent<UILabel>();
             lblLeaderboardScores[i].MakePixelPerfect();
         }
         // Only the clones stay; the templates have served their purpose.
@@ -140,8 +140,7 @@ public class TiantiSubPanel : InsideRoomSubPanel
 
     void OnTiantiKuaisupipeiBtnClick()
     {
-        var umatch = new Proto.GUCmd.UMatch();
-        GameEventManager.Instance.RequestMatch(umatch);
+        GameEventManager.Instance.RequestMatch(new Proto.GUCmd.UMatch());
 
         // Leaving is blocked while matching; StoppedPipei re-enables it.
         fanhuiBtn.isEnabled = false;
