@@ -362,8 +362,8 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 				watchers.Add(ToPlayerInfo(u));
 			}
 		}
-		if (table.has_team1_host) team1Host = (PokerNumType)table.team1_host;
-		if (table.has_team2_host) team2Host = (PokerNumType)table.team2_host;
+		if (table.has_team1_host) team1Host = table.team1_host;
+		if (table.has_team2_host) team2Host = table.team2_host;
 		if (table.has_host_team) hostTeam = table.host_team;
 		if (table.has_team1_name) teamNames[1] = table.team1_name;
 		if (table.has_team2_name) teamNames[2] = table.team2_name;
