@@ -1194,13 +1194,13 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	#endregion
 
 	#region 响应：裁判（主持人）
-	public override void ResponseBTeamName(BTeamName teanname) {
-		DebugManager.ResponseFunctionDebug("<G.ResponseBTeamName(team=" + teanname.team + ",name=" + teanname.name);
-		if (teanname.team != 1 && teanname.team != 2) {
-			Debug.LogError("bad team " + teanname.team);
+	public override void ResponseBTeamName(BTeamName teamName) {
+		DebugManager.ResponseFunctionDebug("<G.ResponseBTeamName(team=" + teamName.team + ",name=" + teamName.name);
+		if (teamName.team != 1 && teamName.team != 2) {
+			Debug.LogError("bad team " + teamName.team);
 			return;
 		}
-		teamNames[teanname.team] = teanname.name;
+		teamNames[teamName.team] = teamName.name;
 	}
 
 	public override void ResponseMShowStats(BShowStats showStats) {
