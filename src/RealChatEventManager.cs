@@ -85,8 +85,7 @@ public class RealChatEventManager : ChatEventManager {
 	/// </summary>
 	public override void ResponseLoginResult(SLoginResult result) {
 		DebugManager.ResponseFunctionDebug("<Chat.ResponseLoginResult(result=" + result.result);
-		var r = (Proto.ResultType)result.result;
-		if (r == Proto.ResultType.OK) {
+		if ((Proto.ResultType)result.result == Proto.ResultType.OK) {
             return;
 		} else {
 			Debug.LogError("未知错误:" + result.result);
