@@ -152,9 +152,8 @@ public class TiantiSubPanel : InsideRoomSubPanel
 
     void OnTiantiZhongzhipipeiBtnClick()
     {
-        var uCancelMatch = new Proto.GUCmd.UCancelMatch();
         // The buttons are not restored here; that happens when StoppedPipeiInterface is called.
-        GameEventManager.Instance.RequestCancelMatch(uCancelMatch);
+        GameEventManager.Instance.RequestCancelMatch(new Proto.GUCmd.UCancelMatch());
     }
 
     /// <summary>
