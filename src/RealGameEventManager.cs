@@ -362,8 +362,8 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 				watchers.Add(ToPlayerInfo(u));
 			}
 		}
-		if (table.has_team1_host) team1Host = (PokerNumType)table.team1_host;
-		if (table.has_team2_host) team2Host = (PokerNumType)table.team2_host;
+		if (table.has_team1_host) team1Host = table.team1_host;
+		if (table.has_team2_host) team2Host = table.team2_host;
 		if (table.has_host_team) hostTeam = table.host_team;
 		if (table.has_team1_name) teamNames[1] = table.team1_name;
 		if (table.has_team2_name) teamNames[2] = table.team2_name;
@@ -1194,13 +1194,13 @@ public class RealGameEventManager : GameEventManager, IServerConnectionListener 
 	#endregion
 
 	#region 响应：裁判（主持人）
-	public override void ResponseBTeamName(BTeamName teanname) {
-		DebugManager.ResponseFunctionDebug("<G.ResponseBTeamName(team=" + teanname.team + ",name=" + teanname.name);
-		if (teanname.team != 1 && teanname.team != 2) {
-			Debug.LogError("bad team " + teanname.team);
+	public override void ResponseBTeamName(BTeamName teamName) {
+		DebugManager.ResponseFunctionDebug("<G.ResponseBTeamName(team=" + teamName.team + ",name=" + teamName.name);
+		if (teamName.team != 1 && teamName.team != 2) {
+			Debug.LogError("bad team " + teamName.team);
 			return;
 		}
-		teamNames[teanname.team] = teanname.name;
+		teamNames[teamName.team] = teamName.name;
 	}
 
 	public override void ResponseMShowStats(BShowStats showStats) {
