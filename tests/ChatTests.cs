@@ -8,7 +8,7 @@ using Proto.CUCmd;
 using Servers;
 using static GameTests;
 
-/// <summary>Issue 7: chat (phrases, emoticons, typed text, voice, system news) on the stand-in chat server.</summary>
+/// <summary>Chat (phrases, emoticons, typed text, voice, system news) on the stand-in chat server.</summary>
 public class ChatTests : SceneTest
 {
 	/// <summary>"other" (对家) at our table: a plain client of the chat server; frames hand it what arrives.</summary>

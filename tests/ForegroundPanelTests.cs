@@ -4,7 +4,7 @@ using UnityEngine;
 using static SceneParts;
 using Xunit;
 
-/// <summary>Issue 5: toasts, the loading mask, the countdown clock, the billboard (as the hall scene holds it) and privacy slots.</summary>
+/// <summary>Toasts, the loading mask, the countdown clock, the billboard (as the hall scene holds it) and privacy slots.</summary>
 public class ForegroundPanelTests : SceneTest
 {
 	const string Long = "一二三四五六七八九十一二三四五"; // 15 characters: 300 px at font size 20, wrapped at 200

@@ -9,7 +9,7 @@ using Proto.GUCmd;
 using Proto.Model;
 using Servers;
 
-/// <summary>Issue 8: the game manager and the table (seats, ladder, kick, items), over the stand-in game server.</summary>
+/// <summary>The game manager and the table (seats, ladder, kick, items), over the stand-in game server.</summary>
 public class GameTests : SceneTest
 {
 	// Until, Flush, Push, LastToast, SitDown and the table's helpers serve the in-game and chat tests too (using static).

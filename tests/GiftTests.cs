@@ -8,7 +8,7 @@ using GCmd = Proto.GUCmd.CmdType;
 using HCmd = Proto.FenmeTo.CmdType;
 using CCmd = Proto.CUCmd.CmdType;
 
-/// <summary>Issue 11: the gift panel, opening a gift, collecting its items.</summary>
+/// <summary>The gift panel, opening a gift, collecting its items.</summary>
 public class GiftTests : SceneTest
 {
 	/// <summary>Logged in to the hall (which lists the goods) and chat.</summary>

@@ -8,7 +8,7 @@ using Proto.FenmeTo;
 using Proto.Model;
 using Servers;
 
-/// <summary>Issue 6: player state, the connections, the hall and the start that joins them.</summary>
+/// <summary>Player state, the connections, the hall and the start that joins them.</summary>
 public class HallTests : SceneTest
 {
 	/// <summary>A hall that answers nothing: the test pushes the replies itself.</summary>

@@ -6,7 +6,7 @@ using Proto.GUCmd;
 using Servers;
 using static GameTests;	// Flush, Push, SitDown
 
-/// <summary>Issue 9: the player's panel in a round, driven by the stand-in game server through the real
+/// <summary>The player's panel in a round, driven by the stand-in game server through the real
 /// game manager. Me in seat 0 (figures equal seats), 老王 opposite in seat 2; level 5 unless said.</summary>
 public class InGameTests : SceneTest
 {

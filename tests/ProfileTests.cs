@@ -7,7 +7,7 @@ using Xunit;
 using Proto.FenmeTo;
 using Servers;
 
-/// <summary>Issue 12: the extend menu, the profile, Weibo binding and posting a status.</summary>
+/// <summary>The extend menu, the profile, Weibo binding and posting a status.</summary>
 public class ProfileTests : SceneTest
 {
 	static void LogIn(string deviceId = "abcdefgh")

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 2: the start, temporary panels and ForegroundUI.</summary>
+/// <summary>The start, temporary panels and ForegroundUI.</summary>
 public class StartTests : SceneTest
 {
 	/// <summary>A temporary panel as a test-made prefab holds it; counts its Awake calls.</summary>

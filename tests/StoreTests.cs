@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using HallBuy = Proto.FenmeTo.UBuyCommodity;
 
-/// <summary>Issue 10: the store, the buy panel, refill and recharge, the lobby's tips and daily goods.</summary>
+/// <summary>The store, the buy panel, refill and recharge, the lobby's tips and daily goods.</summary>
 public class StoreTests : SceneTest
 {
 	static void LogIn()
