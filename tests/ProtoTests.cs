@@ -130,7 +130,7 @@ public class ProtoTests : SceneTest
 		byte[] d = ProtoBasic.EncoderBody(4, -12.75);
 		Assert.Equal(WireType.Bit64, ProtoBasic.GetWireType(d, 0));
 		Assert.Equal(-12.75, ProtoBasic.GetDouble(d, 1));
-		Assert.Equal((WireType)5, ProtoBasic.GetWireType(ProtoBasic.EncoderBody(4, 1.5f), 0));
+		Assert.Equal(WireType.Bit32, ProtoBasic.GetWireType(ProtoBasic.EncoderBody(4, 1.5f), 0));
 	}
 
 	[Fact]
