@@ -64,14 +64,14 @@ namespace Speex {
 		/// </summary>
 		public SpeexFrames GetSpeexFrames() {
 			SpeexFrames result = new SpeexFrames();
-			int magic = OggSpeexEncoder.MAGIC.Length;
-			if (data.Length < magic + 8 || Encoding.ASCII.GetString(data, 0, magic) != OggSpeexEncoder.MAGIC) {
+			int magicLength = OggSpeexEncoder.MAGIC.Length;
+			if (data.Length < magicLength + 8 || Encoding.ASCII.GetString(data, 0, magicLength) != OggSpeexEncoder.MAGIC) {
 				Debug.LogError("not a speex stream (" + data.Length + " bytes)");
 				return result;
 			}
-			result.rate = System.BitConverter.ToInt32(data, magic);
-			int count = System.BitConverter.ToInt32(data, magic + 4);
-			int pos = magic + 8;
+			result.rate = System.BitConverter.ToInt32(data, magicLength);
+			int count = System.BitConverter.ToInt32(data, magicLength + 4);
+			int pos = magicLength + 8;
 			for (int i = 0; i < count; i++) {
 				int length = pos + 2 <= data.Length ? data[pos] | (data[pos + 1] << 8) : -1;
 				if (length < 0 || pos + 2 + length > data.Length) {
