@@ -49,9 +49,9 @@ public class ProfileTests : SceneTest
 		Assert.Equal(new[] { "退出登录", "商店评星", "设置", "真实信息", "新浪微博", "个人信息", "VIP中心" }, buttons.Select(b => b.uiLabel.text));
 		Assert.Equal("button-vip中心", buttons[6].uiSprite.spriteName);
 		for (int i = 0; i < buttons.Length; i++)
-			Assert.Equal(menu.oriPnt + Vector3.up * 48 * i, buttons[i].transform.localPosition);
-		Assert.Equal(new Vector3(192, 7 * 48, 1), menu.fgCldr.localScale);
-		Assert.Equal(new Vector3(192, 7 * 48 - 120 + 150 + 6, 1), menu.uiSlcSpr.transform.localScale);
+			Assert.Equal(menu.oriPnt + Vector3.up * ProfileScene.MenuButtonHeight * i, buttons[i].transform.localPosition);
+		Assert.Equal(new Vector3(192, 7 * ProfileScene.MenuButtonHeight, 1), menu.fgCldr.localScale);
+		Assert.Equal(new Vector3(192, 7 * ProfileScene.MenuButtonHeight - 120 + 150 + 6, 1), menu.uiSlcSpr.transform.localScale);
 
 		Click(buttons[2]);	// settings: the action, then the menu closes and gives the extend button back
 		FrameLoop.Step(0.02f);
