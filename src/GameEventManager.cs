@@ -516,7 +516,7 @@ public abstract class GameEventManager : IGameEventRequest, IGameEventResponse {
 	public abstract void ResponseMyBagResult(SMyBagResult result);	//  返回背包结果
 	public abstract void RequestCardLayout(MCardLayout layout);	// 请求整牌
 	public abstract void ResponseMCardLayout(MCardLayout layout);	//  返回牌的排列 
-	public abstract void ResponseBTeamName(BTeamName teanname);	//  返回队伍名
+	public abstract void ResponseBTeamName(BTeamName teamName);	//  返回队伍名
 	public abstract void ResponseMShowStats(BShowStats showStats);	//  返回牌局统计
 	public abstract void ResponseResumeGame(BResumeGame result);	// 比赛恢复 
 	public abstract void ResponsePauseGame(BPauseGame result);	// 比赛暂停 
