@@ -62,7 +62,7 @@ namespace Proto.Model {
                 pos += headLength;
                 switch(fieldNum) {
                     case 1:
-                        if(wireType!=WireType.Variant) { 
+                        if(wireType!=WireType.Varint) { 
                                 Debug.LogError("error");
                                 break;
                         }

@@ -87,7 +87,7 @@ namespace Proto.Model {
                     pos += headLength;
                     switch(fieldNum) {
                         case 1:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                  Debug.LogError("error");
                                  break;
                             }
@@ -98,7 +98,7 @@ namespace Proto.Model {
                             message.has_room_id = true;
                             break;
                         case 2:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                  Debug.LogError("error");
                                  break;
                             }
@@ -109,7 +109,7 @@ namespace Proto.Model {
                             message.has_type = true;
                             break;
                         case 3:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                  Debug.LogError("error");
                                  break;
                             }
@@ -121,7 +121,7 @@ namespace Proto.Model {
                             message.has_max_player_num = true;
                             break;
                         case 4:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                  Debug.LogError("error");
                                  break;
                             }
@@ -132,7 +132,7 @@ namespace Proto.Model {
                             message.has_current_player_num = true;
                             break;
                         case 5:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                  Debug.LogError("error");
                                  break;
                             }
@@ -143,7 +143,7 @@ namespace Proto.Model {
                             message.has_score_threshold = true;
                             break;
                         case 6: 
-                             if(wireType!=WireType.Variant) { 
+                             if(wireType!=WireType.Varint) { 
                                  Debug.LogError("error");
                                  break;
                              }
@@ -154,7 +154,7 @@ namespace Proto.Model {
                              message.has_vip_threshhold = true;
                              break;
                         case 7: 
-                             if(wireType!=WireType.Variant) { 
+                             if(wireType!=WireType.Varint) { 
                                  Debug.LogError("error");
                                  break;
                              }
@@ -165,7 +165,7 @@ namespace Proto.Model {
                              message.has_money_threshhold = true;
                              break;
                          case 8:
-                             if(wireType!=WireType.Variant) { 
+                             if(wireType!=WireType.Varint) { 
                                  Debug.LogError("error");
                                  break;
                              }
@@ -225,7 +225,7 @@ namespace Proto.Model {
                              pos += length_12;
                              break;
                          case 13:
-                             if(wireType!=WireType.Variant) { 
+                             if(wireType!=WireType.Varint) { 
                                  Debug.LogError("error");
                                  break;
                              }
@@ -235,7 +235,7 @@ namespace Proto.Model {
                              message.with_audience =   value_13 ;
                              break;
                         case 14:
-                             if(wireType!=WireType.Variant) { 
+                             if(wireType!=WireType.Varint) { 
                                  Debug.LogError("error");
                                  break;
                              }

@@ -98,7 +98,7 @@ namespace Proto.Model {
                     pos += headLength;
                     switch(fieldNum) {
                         case 1:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                 Debug.LogError("error");
                                 break;
                             }
@@ -114,7 +114,7 @@ namespace Proto.Model {
                             message.has_room_id = true;
                             break;
                         case 2:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                 Debug.LogError("error");
                                 break;
                             }
@@ -125,7 +125,7 @@ namespace Proto.Model {
                             message.has_table_id = true;
                             break;
                         case 3:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                 Debug.LogError("error");
                                 break;
                             }
@@ -136,7 +136,7 @@ namespace Proto.Model {
                             message.has_type = true;
                             break;
                         case 4:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                 Debug.LogError("error");
                                 break;
                             }
@@ -147,7 +147,7 @@ namespace Proto.Model {
                             message.has_player_count = true;
                             break;
                         case 5:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                 Debug.LogError("error");
                                 break;
                             }
@@ -213,7 +213,7 @@ namespace Proto.Model {
                             pos += length_9;
                             break;
                         case 10:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                 Debug.LogError("error");
                                 break;
                             }
@@ -224,7 +224,7 @@ namespace Proto.Model {
                             message.has_team1_host = true;
                             break;
                         case 11:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                 Debug.LogError("error");
                                 break;
                             }
@@ -235,7 +235,7 @@ namespace Proto.Model {
                             message.has_team2_host = true;
                             break;
                         case 12: 
-                             if(wireType!=WireType.Variant) { 
+                             if(wireType!=WireType.Varint) { 
                                  Debug.LogError("error");
                                  break;
                              }
@@ -246,7 +246,7 @@ namespace Proto.Model {
                              message.has_host_team = true;
                              break;
                         case 13: 
-                             if(wireType!=WireType.Variant) { 
+                             if(wireType!=WireType.Varint) { 
                                  Debug.LogError("error");
                                  break;
                              }
@@ -307,7 +307,7 @@ namespace Proto.Model {
                              pos += length_17;
                              break;
                         case 18:
-                            if(wireType!=WireType.Variant) { 
+                            if(wireType!=WireType.Varint) { 
                                 Debug.LogError("error");
                                 break;
                             }
